@@ -1,0 +1,1613 @@
+using log4net;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.ComponentModel;
+using CalendarService;
+using CalendarService.DTO;
+using System;
+
+namespace App
+{
+    public sealed partial class TransactionDetailWindow : BaseWindow
+    {
+        private static readonly ILog Log = LogManager.GetLogger(ResourceStrings.rd(2130889173));
+        
+        public ObservableBulkList<ItemDTO> ItemList
+        {
+            get { return itemList; }
+        }
+
+        public System.Collections.Generic.List<AdditionalChargesLabel> AdditionalChargesList
+        {
+            get { return DataService.ckr(false); }
+        }
+
+        public System.Collections.Generic.List<PaymentMethod> PaymentMethodList
+        {
+            get { return DataService.ckq(false); }
+        }
+
+        public System.Collections.Generic.List<TaxCode> TaxCodeList
+        {
+            get { return DataService.ckm(false); }
+        }
+
+        public TransactionDetailDTO Transaction;
+        public TransactionDetailWindow(Window x, TransactionDetailDTO y)
+        {
+            Log.Info(ResourceStrings.rd(2130888976));
+            ItemCache.GetInstance().Refresh(false);
+            IsLoading(false);
+            Owner = x;
+            InitializeComponent();
+            if (string.Compare(y.TransactionType.TypeName, ResourceStrings.rd(2130857827), true) == 0)
+            {
+                LoadIncomeItems();
+            }
+            else
+            {
+                LoadExpenseItems();
+            }
+            DataService.ckx(false);
+            LoadTransaction(y);
+            Log.Info(ResourceStrings.rd(2130889203));
+        }
+        private CalendarService.PaymentMethod pendingPaymentMethod;
+        private CalendarService.DTO.ItemDTO pendingItem;
+        private System.Nullable<System.DateTime> originalDueDate;
+        private ObservableBulkList<CalendarService.DTO.ItemDTO> itemList = new ObservableBulkList<CalendarService.DTO.ItemDTO>();
+        public ObservableBulkList<CalendarService.LineItemDTO> LineItems = new ObservableBulkList<CalendarService.LineItemDTO>();
+        public ObservableBulkList<CalendarService.PaymentDetailDTO> PaymentDetails = new ObservableBulkList<CalendarService.PaymentDetailDTO>();
+        private CalendarService.TransactionSettings settings;
+        private double discountTotal;
+        private bool roundOffEnabled = false;
+        private int dueDateGracePeriod = 0;
+        private bool loading;
+        private double[] lineItemColumnWidths = new double[] { 0.2, 0.2, 0.1, 0.05, 0.1, 0.1, 0.1, 0.15, 0 };
+        private double[] paymentColumnWidths = new double[] { 0.25, 0.25, 0.25, 0.25, 0 };
+
+        internal bool IsLoading()
+        {
+            return loading;
+        }
+
+        internal void IsLoading(bool x)
+        {
+            loading = x;
+        }
+
+        /// <summary>
+        /// The category handler is attached in OnWindowLoaded rather than in XAML, so that the
+        /// initial category selection made while loading does not trigger template and due-date
+        /// changes.
+        /// </summary>
+        ~TransactionDetailWindow()
+        {
+            categoryComboBox.SelectionChanged -= OnCategorySelectionChanged;
+        }
+
+        private void LoadIncomeItems()
+        {
+            Log.Info(ResourceStrings.rd(2130889127));
+            CalendarService.DTO.ItemDTO x = CreateEmptyItem();
+            this.ItemList.Add(x);
+            CalendarService.ItemType y = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130889111));
+            // Income shows every cached item except one item type; expense shows only two item
+            // types. Both lists start with the blank placeholder.
+            foreach (CalendarService.DTO.ItemDTO @as in ItemCache.GetInstance().Items())
+            {
+                if (@as.ItemType.ItemTypeId != y.ItemTypeId)
+                {
+                    itemList.Add(@as);
+                }
+            }
+            Log.Info(ResourceStrings.rd(2130890341));
+        }
+
+        private void LoadExpenseItems()
+        {
+            Log.Info(ResourceStrings.rd(2130890324));
+            CalendarService.DTO.ItemDTO @as = CreateEmptyItem();
+            this.ItemList.Add(@as);
+            CalendarService.ItemType by = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130889111));
+            CalendarService.ItemType @do = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130890245));
+            foreach (CalendarService.DTO.ItemDTO y in ItemCache.GetInstance().Items())
+            {
+                if (y.ItemType.ItemTypeId == by.ItemTypeId || y.ItemType.ItemTypeId == @do.ItemTypeId)
+                {
+                    itemList.Add(y);
+                }
+            }
+            Log.Info(ResourceStrings.rd(2130890259));
+        }
+
+        private static CalendarService.DTO.ItemDTO CreateEmptyItem()
+        {
+            CalendarService.DTO.ItemDTO x = new CalendarService.DTO.ItemDTO();
+            x.Id = -1;
+            x.Name = LocalizedStrings.GetText2130892861();
+            x.ShortName = LocalizedStrings.GetText2130892861();
+            return x;
+        }
+
+        private void ApplyItemDefaults(CalendarService.LineItemDTO x, double y)
+        {
+            Log.Info(ResourceStrings.rd(2130890435));
+            // An item with a negative Id is the blank placeholder from CreateEmptyItem. Choosing
+            // it clears every computed and copied field of the line. Quantity is left as it was.
+            if (x.Item != null && x.Item.Id < 0)
+            {
+                x.Id = -1;
+                x.Amount = 0;
+                x.Description = string.Empty;
+                x.Discount = 0;
+                x.DiscountCode = null;
+                x.DiscountRate = 0;
+                x.Rate = 0;
+                x.Tax = 0;
+                x.TaxCodeName = string.Empty;
+                x.TaxRate = 0;
+                x.UnitOfMeasure = string.Empty;
+                x.TotalAmount = 0;
+            }
+            else
+            {
+                // Defaults are copied from the item only for a new line or one whose item was just
+                // changed (Line_Number <= 0). A saved line keeps its own rate, description and
+                // discount.
+                if (x.Item != null && x.Line_Number <= 0)
+                {
+                    x.Rate = x.Item.Rate;
+                    x.Description = x.Item.Description;
+                    x.Quantity = y;
+                    x.TaxCodeName = x.Item.TaxCode.CodeName;
+                    if (x.Item.DiscountCode != null)
+                    {
+                        x.DiscountCode = x.Item.DiscountCode;
+                        x.DiscountRate = x.Item.DiscountCode.DiscountRate;
+                    }
+                    else
+                    {
+                        x.DiscountCode = null;
+                        x.DiscountRate = 0;
+                        x.Discount = 0;
+                    }
+                }
+            }
+            Log.Info(ResourceStrings.rd(2130890426));
+        }
+
+        private void OnCloseIndicatorMouseUp(object x, MouseButtonEventArgs y)
+        {
+            Close();
+        }
+
+        private bool SaveTransaction()
+        {
+            Log.Info(ResourceStrings.rd(2130890608));
+            if (categoryComboBox.SelectedItem == null)
+            {
+                MessageBox.Show(LocalizedStrings.GetText2130894280(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                categoryComboBox.Focus();
+                categoryComboBox.IsDropDownOpen = true;
+                return false;
+            }
+            double @if = 0;
+            // Blank charge boxes pass validation. Only non-empty text that does not parse as a
+            // number is rejected. The parsed value is discarded, because the boxes are bound to
+            // AdditionalCharges1 and AdditionalCharges2.
+            if (!string.IsNullOrWhiteSpace(additionalCharge1Box.Text) && !double.TryParse(additionalCharge1Box.Text, out @if))
+            {
+                MessageBox.Show(LocalizedStrings.GetText2130837840(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                additionalCharge1Box.Focus();
+                return false;
+            }
+            if (!string.IsNullOrWhiteSpace(additionalCharge2Box.Text) && !double.TryParse(additionalCharge2Box.Text, out @if))
+            {
+                MessageBox.Show(LocalizedStrings.GetText2130837840(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                additionalCharge2Box.Focus();
+                return false;
+            }
+
+
+            // The agent is only replaced when a real contact (Id > 0) is selected. Clearing the
+            // combo does not remove an agent already on the record.
+            if (agentComboBox.SelectedItem != null && (agentComboBox.SelectedItem as ContactRefDTO).Id > 0)
+            {
+                Transaction.Agent = agentComboBox.SelectedItem as ContactRefDTO;
+            }
+            // A commission without an agent is rejected. The commission fields must be zero when
+            // no agent is set.
+            if (Transaction.Agent == null)
+            {
+                if (Transaction.CommissionAmount != 0 || Transaction.CommissionPercentage != 0)
+                {
+                    MessageBox.Show(LocalizedStrings.GetText2130839372(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                    agentComboBox.Focus();
+                    agentComboBox.IsDropDownOpen = true;
+                    return false;
+                }
+            }
+            Transaction.TransactionCategory = categoryComboBox.SelectedItem as TransactionCategory;
+            Transaction.Contact = contactComboBox.SelectedItem as ContactRefDTO;
+            System.Collections.Generic.List<CalendarService.LineItemDTO> @do = new System.Collections.Generic.List<CalendarService.LineItemDTO>();
+            foreach (CalendarService.LineItemDTO x in this.LineItems)
+            {
+                // Only lines with a real item (Id > 0) and a non-zero quantity are saved.
+                // Placeholder and empty rows are discarded. Negative quantities are kept.
+                if (x.Item != null && x.Item.Id > 0 && x.Quantity != 0)
+                {
+                    @do.Add(x);
+                }
+            }
+            Transaction.LineItems = @do.ToArray();
+            System.Collections.Generic.List<PaymentDetailDTO> id = new System.Collections.Generic.List<CalendarService.PaymentDetailDTO>();
+            foreach (CalendarService.PaymentDetailDTO by in PaymentDetails)
+            {
+                // Only payments with a method and a positive amount are saved. Zero or negative
+                // amounts are dropped.
+                if (by.PaymentMethod != null && by.Amount > 0)
+                {
+                    id.Add(by);
+                }
+            }
+            Transaction.PaymentDetails = id.ToArray();
+            if (additionalCharge1ComboBox.SelectedItem != null)
+            {
+                Transaction.AdditionalChargesLabel1 = additionalCharge1ComboBox.SelectedItem as AdditionalChargesLabel;
+            }
+            if (additionalCharge2ComboBox.SelectedItem != null)
+            {
+                Transaction.AdditionalChargesLabel2 = additionalCharge2ComboBox.SelectedItem as AdditionalChargesLabel;
+            }
+            if (commissionTypeComboBox.SelectedIndex == 0)
+            {
+                Transaction.IsCommissionPercentage = true;
+            }
+            else
+            {
+                Transaction.IsCommissionPercentage = false;
+            }
+
+            try
+            {
+                // The service returns the saved record, which replaces the local one. The original
+                // due date is passed along with it. The grids are refilled from the returned lines
+                // and payments.
+                Transaction = DataService.it(Transaction, originalDueDate);
+                TransactionCache.GetInstance().Refresh(true);
+                this.DataContext = Transaction;
+                if (Transaction.LineItems != null)
+                {
+                    this.LineItems.ex(Transaction.LineItems.ToArray());
+                }
+                if (Transaction.PaymentDetails != null)
+                {
+                    this.PaymentDetails.ex(Transaction.PaymentDetails.ToArray());
+                }
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(LocalizedStrings.GetText2130850872(), LocalizedStrings.GetText2130851322(), MessageBoxButton.OK, MessageBoxImage.Hand);
+            }
+            IsLoading(true);
+            Log.Info(ResourceStrings.rd(2130890583));
+            return true;
+        }
+
+        private void OnSaveAndCloseClick(object x, RoutedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130860998));
+            if (SaveTransaction())
+                Close();
+            else
+                y.Handled = true;
+
+            Log.Info(ResourceStrings.rd(2130860968));
+        }
+
+        private void OnSaveAndNewClick(object x, RoutedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130860118));
+            if (SaveTransaction())
+            {
+                TransactionDetailDTO @as = new TransactionDetailDTO();
+                @as.Id = Guid.Empty;
+                @as.TransactionType = Transaction.TransactionType;
+                @as.Contact = Transaction.Contact;
+                LineItems.Clear();
+                PaymentDetails.Clear();
+                LoadTransaction(@as);
+            }
+            else
+            {
+                y.Handled = true;
+            }
+            Log.Info(ResourceStrings.rd(2130860091));
+        }
+
+        private void LoadTransaction(TransactionDetailDTO x)
+        {
+            Log.Info(ResourceStrings.rd(2130890557));
+            Transaction = x;
+            // The due date is captured before a new record's due date is defaulted below. For a
+            // new record it holds the DTO's incoming value.
+            originalDueDate = new DateTime?(x.DueDate);
+            if (Transaction.LineItems != null)
+            {
+                this.LineItems.ex(Transaction.LineItems.ToArray<LineItemDTO>());
+            }
+            if (Transaction.PaymentDetails != null)
+            {
+                this.PaymentDetails.ex(Transaction.PaymentDetails.ToArray<PaymentDetailDTO>());
+            }
+            lineItemsGrid.ItemsSource = this.LineItems;
+            paymentsGrid.ItemsSource = this.PaymentDetails;
+            // New records start with percentage commission. This has to be set before
+            // ApplyIncomeSettings or ApplyExpenseSettings reads it to choose the combo index.
+            if (Transaction.Id == Guid.Empty)
+            {
+                Transaction.IsCommissionPercentage = true;
+            }
+            settings = DataService.ckt(false);
+            if (string.Compare(Transaction.TransactionType.TypeName, ResourceStrings.rd(2130857827), true) == 0)
+            {
+                titleTextBox.Text = LocalizedStrings.Text2130846987;
+                ApplyIncomeSettings();
+            }
+            else
+            {
+                titleTextBox.Text = LocalizedStrings.Text2130847068;
+                ApplyExpenseSettings();
+            }
+            if (Transaction.Id != Guid.Empty)
+            {
+                lastModifiedByLabel.Content = LocalizedStrings.GetText2130849409() + Transaction.LastModifiedBy.FullName;
+                lastModifiedOnLabel.Content = LocalizedStrings.GetText2130849430() + Transaction.LastModifiedOn.ToString(ResourceStrings.rd(2130860413));
+                titleTextBox.Text = titleTextBox.Text + ResourceStrings.rd(2130860403) + LocalizedStrings.Text2130851387;
+            }
+            else
+            {
+                lastModifiedOnLabel.Content = string.Empty;
+                lastModifiedByLabel.Content = string.Empty;
+                titleTextBox.Text = titleTextBox.Text + ResourceStrings.rd(2130860403) + LocalizedStrings.GetText2130846325();
+                // dueDateGracePeriod is 0 until a category is chosen, so a new record is due
+                // today. OnCategorySelectionChanged then moves it by the category's grace period.
+                Transaction.DueDate = DateTime.Today.AddDays((double)dueDateGracePeriod);
+                Transaction.TransactionDate = DateTime.Today;
+            }
+            string y = settings.HomeCurrency.CurrencyName;
+            
+            if (!string.IsNullOrEmpty(y))
+            {
+                grandTotalLabel.Content = LocalizedStrings.GrandTotal + ResourceStrings.rd(2130890729) + y + ResourceStrings.rd(2130890739);
+            }
+            DataContext = Transaction;
+            // An inactive saved record is read-only: every save, copy and cancel button and the
+            // whole detail area are disabled.
+            if (!Transaction.IsActive && Transaction.Id != Guid.Empty)
+            {
+                saveAndCloseButton.IsEnabled = false;
+                saveButton.IsEnabled = false;
+                saveAndPrintButton.IsEnabled = false;
+                cancelButton.IsEnabled = false;
+                saveAndNewButton.IsEnabled = false;
+                copyButton.IsEnabled = false;
+                detailsGrid.IsEnabled = false;
+            }
+            // A new record opens with no category and the category drop-down open, because saving
+            // requires a category.
+            if (Transaction.Id == Guid.Empty)
+            {
+                categoryComboBox.SelectedItem = null;
+                categoryComboBox.IsDropDownOpen = true;
+                categoryComboBox.Focus();
+            }
+            Log.Info(ResourceStrings.rd(2130890749));
+        }
+
+        private void ApplyIncomeSettings()
+        {
+            // Fewer than two additional charges hides the second charge's label combo and box. The
+            // first charge stays visible.
+            if (settings.AdditionalChargesCountIncome < 2)
+            {
+                additionalCharge1Panel.Visibility = System.Windows.Visibility.Hidden;
+                additionalCharge2Box.Visibility = System.Windows.Visibility.Hidden;
+            }
+            if (!settings.IncludeAgentInfoIncome)
+            {
+                agentLabel.Visibility = System.Windows.Visibility.Collapsed;
+                agentComboBox.Visibility = System.Windows.Visibility.Collapsed;
+                agentCommissionLabel.Visibility = System.Windows.Visibility.Collapsed;
+                agentPanel.Visibility = System.Windows.Visibility.Collapsed;
+            }
+            else
+            {
+                if (Transaction.IsCommissionPercentage)
+                {
+                    commissionTypeComboBox.SelectedIndex = 0;
+                    commissionAmountBox.IsReadOnly = true;
+                    commissionPercentBox.IsReadOnly = false;
+                }
+                else
+                {
+                    commissionTypeComboBox.SelectedIndex = 1;
+                    commissionAmountBox.IsReadOnly = false;
+                    commissionPercentBox.IsReadOnly = true;
+                }
+            }
+            // Round-off is shown if the settings enable it or the record already carries one, so
+            // an existing round-off stays visible and editable. Once enabled, roundOffEnabled is
+            // never reset in this window.
+            if (settings.EnableRoundOffIncome || Transaction.RoundOff != 0)
+            {
+                roundOffLabel.Visibility = System.Windows.Visibility.Visible;
+                roundOffBox.Visibility = System.Windows.Visibility.Visible;
+                roundOffEnabled = true;
+            }
+            else
+            {
+                roundOffLabel.Visibility = System.Windows.Visibility.Hidden;
+                roundOffBox.Visibility = System.Windows.Visibility.Hidden;
+            }
+        }
+
+        private void ApplyExpenseSettings()
+        {
+            if (settings.AdditionalChargesCountExpense < 2)
+            {
+                additionalCharge1Panel.Visibility = System.Windows.Visibility.Hidden;
+                additionalCharge2Box.Visibility = System.Windows.Visibility.Hidden;
+            }
+            if (!settings.IncludeAgentInfoExpense)
+            {
+                agentLabel.Visibility = System.Windows.Visibility.Collapsed;
+                agentComboBox.Visibility = System.Windows.Visibility.Collapsed;
+                agentCommissionLabel.Visibility = System.Windows.Visibility.Collapsed;
+                agentPanel.Visibility = System.Windows.Visibility.Collapsed;
+            }
+            else
+            {
+                if (Transaction.IsCommissionPercentage)
+                {
+                    commissionTypeComboBox.SelectedIndex = 0;
+                    commissionAmountBox.IsReadOnly = true;
+                    commissionPercentBox.IsReadOnly = false;
+                }
+                else
+                {
+                    commissionTypeComboBox.SelectedIndex = 1;
+                    commissionAmountBox.IsReadOnly = false;
+                    commissionPercentBox.IsReadOnly = true;
+                }
+            }
+
+            if (settings.EnableRoundOffExpense || Transaction.RoundOff != 0)
+            {
+                roundOffLabel.Visibility = System.Windows.Visibility.Visible;
+                roundOffBox.Visibility = System.Windows.Visibility.Visible;
+                roundOffEnabled = true;
+            }
+            else
+            {
+                roundOffLabel.Visibility = System.Windows.Visibility.Hidden;
+                roundOffBox.Visibility = System.Windows.Visibility.Hidden;
+            }
+        }
+
+        private void OnDeleteClick(object x, RoutedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130861668));
+            if (Transaction.Id == Guid.Empty)
+            {
+                Close();
+            }
+            else
+            {
+                MessageBoxResult @as = MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
+                if (@as == MessageBoxResult.Yes)
+                {
+                    try
+                    {
+                        DataService.it(Transaction);
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show(LocalizedStrings.GetText2130850891(), LocalizedStrings.GetText2130851322(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                    }
+                    finally
+                    {
+                        Close();
+                    }
+                }
+            }
+            Log.Info(ResourceStrings.rd(2130861634));
+        }
+
+        private void OnWindowLoaded(object x, RoutedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130861814));
+            LoadCategories(Transaction.TransactionCategory);
+            LoadContacts(Transaction.Contact);
+            LoadAgents(Transaction.Agent);
+            SelectAdditionalTaxCode();
+            // Copy is available only for a saved, active record. Its internal tax panel is shown
+            // only when the record already has an internal tax code.
+            if (Transaction.IsActive && Transaction.Id != Guid.Empty)
+            {
+                copyButton.IsEnabled = true;
+                if (Transaction.InternalTaxCode != null)
+                {
+                    internalTaxPanel.Visibility = System.Windows.Visibility.Visible;
+                    SelectInternalTaxCode(Transaction.InternalTaxCode);
+                }
+            }
+            else
+            {
+                copyButton.IsEnabled = false;
+            }
+            // The handler is attached only after the category, contact and agent lists are filled,
+            // so restoring the saved category does not overwrite notes or the due date.
+            categoryComboBox.SelectionChanged += OnCategorySelectionChanged;
+            Log.Info(ResourceStrings.rd(2130861782));
+        }
+
+        private void SelectAdditionalTaxCode()
+        {
+            foreach (CalendarService.TaxCode x in TaxCodeList)
+            {
+                if (Transaction.AdditionalTaxCode != null && Transaction.AdditionalTaxCode.TaxCodeId == x.TaxCodeId)
+                {
+                    additionalTaxComboBox.SelectedItem = x;
+                }
+            }
+        }
+
+        private void LoadCategories(TransactionCategory x)
+        {
+            Log.Info(ResourceStrings.rd(2130890664));
+            System.Collections.Generic.List<TransactionCategory> y = new System.Collections.Generic.List<TransactionCategory>();
+            System.Collections.Generic.List<TransactionCategory> @as = DataService.ckp(false);
+            TransactionCategory by = null;
+            foreach (CalendarService.TransactionCategory @do in @as)
+            {
+                if (@do.TransactionType.TransactionTypeId == Transaction.TransactionType.TransactionTypeId)
+                {
+                    y.Add(@do);
+                    if (Transaction.TransactionCategory != null && @do.TransactionCategoryId == Transaction.TransactionCategory.TransactionCategoryId)
+                    {
+                        by = @do;
+                    }
+                }
+            }
+            categoryComboBox.ItemsSource = y;
+            categoryComboBox.SelectedItem = by;
+            Log.Info(ResourceStrings.rd(2130890638));
+        }
+
+        private void OnContactSelectionChanged(object x, SelectionChangedEventArgs y)
+        {
+            LoadContacts(Transaction.Contact);
+        }
+
+        private void LoadContacts(ContactRefDTO x)
+        {
+            Log.Info(ResourceStrings.rd(2130889843));
+            System.Collections.Generic.List<ContactRefDTO> by = new System.Collections.Generic.List<ContactRefDTO>();
+            foreach (ContactRefDTO @if in ContactService.cmh().cmg())
+            {
+                by.Add(@if);
+            }
+            contactComboBox.ItemsSource = by;
+            foreach (CalendarService.DTO.ContactRefDTO @do in contactComboBox.ItemsSource)
+            {
+                if (Transaction.Contact != null && @do.Id == Transaction.Contact.Id)
+                {
+                    contactComboBox.SelectedItem = @do;
+                }
+            }
+            Log.Info(ResourceStrings.rd(2130889822));
+        }
+
+        private void LoadAgents(ContactRefDTO x)
+        {
+            Log.Info(ResourceStrings.rd(2130889736));
+            System.Collections.Generic.List<ContactRefDTO> by = new System.Collections.Generic.List<ContactRefDTO>();
+            foreach (ContactRefDTO @if in ContactService.cmh().cmg())
+            {
+                by.Add(@if);
+            }
+            agentComboBox.ItemsSource = by;
+            foreach (CalendarService.DTO.ContactRefDTO @do in agentComboBox.ItemsSource)
+            {
+                if (Transaction.Agent != null && @do.Id == Transaction.Agent.Id)
+                {
+                    agentComboBox.SelectedItem = @do;
+                }
+            }
+            Log.Info(ResourceStrings.rd(2130889969));
+        }
+
+        private void OnPaymentDeleteMouseDown(object x, MouseButtonEventArgs y)
+        {
+            PaymentDetailDTO @as = (x as DataGridCell).DataContext as PaymentDetailDTO;
+            // Cancelling the confirmation keeps the payment. A cell without a payment skips the
+            // prompt and goes straight to removal.
+            if (@as != null && MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+            {
+                y.Handled = true;
+                return;
+            }
+            PaymentDetails.Remove(@as);
+            // One empty payment row dated today is kept, so the grid never becomes empty.
+            if (PaymentDetails.Count == 0)
+            {
+                PaymentDetailDTO by = new PaymentDetailDTO();
+                by.PaymentDate = DateTime.Today;
+                PaymentDetails.Add(by);
+            }
+            y.Handled = true;
+        }
+
+        private void OnLineItemsGridSizeChanged(object x, SizeChangedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130889945));
+            DataGrid @as = x as DataGrid;
+            if (y.WidthChanged && @as != null)
+            {
+                // 45 px are reserved before the ratios are applied, and the last column is then
+                // fixed at 20 px. The line-item loop indexes lineItemColumnWidths by column count,
+                // so it needs one ratio per column (nine).
+                double by = y.NewSize.Width - 45;
+                for (int @do = 0; @do < @as.Columns.Count; @do++)
+                {
+                    @as.Columns[@do].Width = by * lineItemColumnWidths[@do];
+                }
+                @as.Columns[@as.Columns.Count - 1].Width = 20;
+                y.Handled = true;
+            }
+            Log.Info(ResourceStrings.rd(2130889860));
+        }
+
+        private void OnPaymentsGridSizeChanged(object x, SizeChangedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130890094));
+            DataGrid @as = x as DataGrid;
+            if (y.WidthChanged && @as != null)
+            {
+                double by = y.NewSize.Width - 45;
+                // Math.Min keeps the payment loop within both the ratio array and the actual
+                // columns.
+                for (int @do = 0; @do < Math.Min(paymentColumnWidths.Length, @as.Columns.Count); @do++)
+                {
+                    @as.Columns[@do].Width = by * paymentColumnWidths[@do];
+                }
+                @as.Columns[@as.Columns.Count - 1].Width = 20;
+                y.Handled = true;
+            }
+            Log.Info(ResourceStrings.rd(2130890076));
+        }
+
+        private void OnCellPreviewMouseDown(object x, MouseButtonEventArgs y)
+        {
+            DataGridCell @as = x as DataGridCell;
+            CellEventHelper.oh(@as, y);
+        }
+
+        private void OnCellPreviewTextInput(object x, TextCompositionEventArgs y)
+        {
+            DataGridCell @as = x as DataGridCell;
+            CellEventHelper.oh(@as, y);
+        }
+
+        private void OnItemSelectionChanged(object x, SelectionChangedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130889993));
+            if (x != null)
+            {
+                DataGridCell @as = CellEventHelper.oh<DataGridCell>(x as ComboBox);
+                if (@as != null)
+                {
+                    CalendarService.LineItemDTO by = @as.DataContext as CalendarService.LineItemDTO;
+                    if (by != null)
+                    {
+                        CalendarService.DTO.ItemDTO @do = (x as ComboBox).SelectedItem as CalendarService.DTO.ItemDTO;
+                        // Changing the item marks the line as new again (Line_Number −1), so
+                        // ApplyItemDefaults and CalculateLineItem reload the rate, tax and
+                        // discount from the new item.
+                        if (by.Item != null && @do.Id != by.Item.Id)
+                        {
+                            by.Item = @do;
+                            by.Line_Number = -1;
+                        }
+                        // A new line defaults to quantity 1. A zero-rate item gets quantity 0
+                        // instead, and the save filter drops zero-quantity lines. An existing
+                        // non-zero quantity is kept.
+                        double id = 1;
+                        if (by.Item != null && by.Item.Rate == 0 && by.Line_Number <= 0)
+                        {
+                            id = 0;
+                        }
+                        ApplyItemDefaults(by, by.Quantity == 0 ? id : by.Quantity);
+                        DataGridRow @if = CellEventHelper.oh<DataGridRow>(x as ComboBox);
+                        RefreshLineItemRow(@if);
+                    }
+                    else
+                    {
+                        // The combo is on the placeholder row, which has no line yet. The chosen
+                        // item is parked in pendingItem and consumed by OnLineItemInitializing
+                        // when the grid creates the row. That is triggered here by focusing column
+                        // 1 and beginning an edit. The placeholder (Id <= 0) does not start a row.
+                        pendingItem = (x as ComboBox).SelectedItem as CalendarService.DTO.ItemDTO;
+                        DataGridRow @in = CellEventHelper.oh<DataGridRow>(@as);
+                        if (@in != null && pendingItem != null && pendingItem.Id > 0)
+                        {
+                            DataGridCell @is = CellEventHelper.oh(lineItemsGrid, @in, 1);
+                            if (@is != null)
+                            {
+                                @is.Focus();
+                                lineItemsGrid.BeginEdit();
+                            }
+                        }
+                    }
+                }
+            }
+            y.Handled = true;
+            Log.Info(ResourceStrings.rd(2130890229));
+        }
+
+        private void OnItemComboLoaded(object x, RoutedEventArgs y)
+        {
+            // With no items or methods the cell combo is disabled. Selection is then restored by
+            // Id, because the list holds other instances than the line's own.
+            if (this.ItemList.Count == 0)
+            {
+                (x as ComboBox).IsEnabled = false;
+            }
+            if (x != null)
+            {
+                DataGridCell @as = CellEventHelper.oh<DataGridCell>(x as ComboBox);
+                if (@as != null)
+                {
+                    CalendarService.LineItemDTO by = @as.DataContext as CalendarService.LineItemDTO;
+                    if (by != null)
+                    {
+                        foreach (CalendarService.DTO.ItemDTO @do in this.ItemList)
+                        {
+                            if (by.Item != null && @do.Id == by.Item.Id)
+                            {
+                                (x as ComboBox).SelectedItem = @do;
+                                break;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        (x as ComboBox).SelectedIndex = 0;
+                    }
+                }
+            }
+            y.Handled = true;
+        }
+
+        private void OnPaymentMethodComboLoaded(object x, RoutedEventArgs y)
+        {
+            if (PaymentMethodList.Count == 0)
+            {
+                (x as ComboBox).IsEnabled = false;
+            }
+            if (x != null)
+            {
+                DataGridCell @as = CellEventHelper.oh<DataGridCell>(x as ComboBox);
+                if (@as != null)
+                {
+                    CalendarService.PaymentDetailDTO by = @as.DataContext as CalendarService.PaymentDetailDTO;
+                    if (by != null)
+                    {
+                        foreach (CalendarService.PaymentMethod @do in this.PaymentMethodList)
+                        {
+                            if (by.PaymentMethod != null && by.PaymentMethod.PaymentMethodId == @do.PaymentMethodId)
+                            {
+                                (x as ComboBox).SelectedItem = @do;
+                                break;
+                            }
+                        }
+                    }
+                }
+            }
+            y.Handled = true;
+        }
+
+        private void OnPaymentMethodSelectionChanged(object x, SelectionChangedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130890144));
+            if (x != null)
+            {
+                DataGridCell @as = CellEventHelper.oh<DataGridCell>(x as ComboBox);
+                if (@as != null)
+                {
+                    CalendarService.PaymentDetailDTO by = @as.DataContext as CalendarService.PaymentDetailDTO;
+                    if (by != null)
+                    {
+                        by.PaymentMethod = (x as ComboBox).SelectedItem as CalendarService.PaymentMethod;
+                    }
+                    else
+                    {
+                        // As with items, a method chosen on the placeholder row is parked and
+                        // applied by OnPaymentInitializing. Column 2 is focused to start the new
+                        // row.
+                        pendingPaymentMethod = (x as ComboBox).SelectedItem as CalendarService.PaymentMethod;
+                        DataGridRow @do = CellEventHelper.oh<DataGridRow>(@as);
+                        if (@do != null)
+                        {
+                            DataGridCell id = CellEventHelper.oh(paymentsGrid, @do, 2);
+                            if (id != null)
+                            {
+                                id.Focus();
+                                paymentsGrid.BeginEdit();
+                            }
+                        }
+                    }
+                }
+            }
+            y.Handled = true;
+            Log.Info(ResourceStrings.rd(2130890133));
+        }
+
+        private void OnComboPreviewMouseDown(object x, MouseButtonEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130864044));
+            ComboBox @as = x as ComboBox;
+            if (@as != null && !@as.IsDropDownOpen)
+            {
+                @as.Focus();
+                @as.IsDropDownOpen = true;
+                y.Handled = true;
+            }
+            Log.Info(ResourceStrings.rd(2130863203));
+        }
+
+        private void OnDiscountTextChanged(object x, RoutedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130887241));
+            TextBox @as = x as TextBox;
+            if (@as != null)
+            {
+                DataGridRow by = CellEventHelper.oh<DataGridRow>(@as);
+                if (by != null)
+                {
+                    CalendarService.LineItemDTO @do = by.DataContext as CalendarService.LineItemDTO;
+                    if (@do != null)
+                    {
+                        double id = 0;
+                        if (double.TryParse(@as.Text, out id))
+                        {
+                            // Typing a discount that differs from the current one detaches the
+                            // discount code, so CalculateLineItem stops replacing the typed value
+                            // with the code's percentage.
+                            if (@do.Discount != id)
+                            {
+                                @do.Discount = id;
+                                @do.DiscountCode = null;
+                                @do.DiscountRate = 0;
+                            }
+                        }
+                        RefreshLineItemRow(by);
+                    }
+                }
+            }
+            y.Handled = true;
+            Log.Info(ResourceStrings.rd(2130887216));
+        }
+
+        private void OnLineValueTextChanged(object x, RoutedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130887190));
+            TextBox @as = x as TextBox;
+            if (@as != null)
+            {
+                DataGridRow by = CellEventHelper.oh<DataGridRow>(@as);
+                RefreshLineItemRow(by);
+            }
+            y.Handled = true;
+            Log.Info(ResourceStrings.rd(2130887421));
+        }
+
+        private void OnRoundOffTextChanged(object x, RoutedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130887190));
+            double @as = Transaction.RoundOff;
+            if (double.TryParse(roundOffBox.Text, out @as))
+            {
+                Transaction.RoundOff = @as;
+                UpdateTotals(false);
+            }
+            Log.Info(ResourceStrings.rd(2130887421));
+        }
+
+        private void UpdateTotals(bool x)
+        {
+            Log.Info(ResourceStrings.rd(2130887331));
+            double y = 0;
+            discountTotal = 0;
+            foreach (CalendarService.LineItemDTO id in this.LineItems)
+            {
+                y += id.TotalAmount;
+                discountTotal += id.Discount;
+            }
+            // TotalAmount is already net of each line's discount, so adding the discounts back
+            // gives the pre-discount subtotal. For lines with totals 90 and 45 and discounts 10
+            // and 5, SubTotal is 150 and discountTotal is 15.
+            Transaction.SubTotal = y + discountTotal;
+            if (Transaction.AdditionalTaxCode != null)
+            {
+                // The additional tax is charged on the post-discount line totals, which already
+                // include line tax. For totals of 135 and a 2% code it is 2.7. When no code is
+                // selected, the previous AdditionalTaxes value stays in the total.
+                Transaction.AdditionalTaxes = y * (Transaction.AdditionalTaxCode.TaxRate / 100);
+            }
+            // The flag is true only when the caller asks for it, round-off is enabled, and the
+            // grand total stored on the record no longer equals the sum of the parts plus the
+            // current round-off. That means an input has changed since the round-off was last set.
+            // A matching total leaves a saved record's round-off as it is.
+            if (x && roundOffEnabled)
+            {
+                double @do = y + Transaction.AdditionalTaxes + Transaction.AdditionalCharges1 + Transaction.AdditionalCharges2 + Transaction.RoundOff;
+                if (Transaction.GrandTotal != @do)
+                {
+                    x = true;
+                }
+                else
+                {
+                    x = false;
+                }
+            }
+            else
+            {
+                x = false;
+            }
+            // The grand total is built first without round-off, so the round-off can be derived
+            // from it. The round-off is added only after that.
+            Transaction.GrandTotal = y + Transaction.AdditionalTaxes + Transaction.AdditionalCharges1 + Transaction.AdditionalCharges2;
+            if (roundOffEnabled || Transaction.RoundOff != 0)
+            {
+                if (Transaction.Id == Guid.Empty || x)
+                {
+                    // The round-off is the amount that brings the grand total to a whole number.
+                    // For 123.46 it is 123 − 123.46 = −0.46. Math.Round rounds halves to even by
+                    // default, so 122.5 gives 122 and a round-off of −0.5. This recalculation
+                    // happens only for an unsaved record or when the flag below reports a change.
+                    // Otherwise the stored round-off is kept.
+                    Transaction.RoundOff = (long)Math.Round(Transaction.GrandTotal) - Transaction.GrandTotal;
+                }
+                roundOffBox.Text = Transaction.RoundOff.ToString(ResourceStrings.rd(2130887305));
+            }
+            // The round-off is added to the grand total whether or not the round-off box is shown.
+            // A record loaded with a non-zero round-off keeps it in its total.
+            Transaction.GrandTotal = Transaction.GrandTotal + Transaction.RoundOff;
+            grandTotalBox.Text = Transaction.GrandTotal.ToString(ResourceStrings.rd(2130887305));
+            additionalTaxesBox.Text = Transaction.AdditionalTaxes.ToString(ResourceStrings.rd(2130887305));
+            if (Transaction.IsCommissionPercentage)
+            {
+                // A percentage commission is derived from the final grand total, round-off
+                // included. For 5% of 1000 it is 50. A fixed amount is left as typed.
+                Transaction.CommissionAmount = Transaction.CommissionPercentage / 100 * Transaction.GrandTotal;
+            }
+            commissionAmountBox.Text = Transaction.CommissionAmount.ToString(ResourceStrings.rd(2130887305));
+            discountTotalBox.Text = discountTotal.ToString(ResourceStrings.rd(2130887305));
+            amountWordsLabel.Content = CurrencyFormatter.mh(Transaction.GrandTotal, settings.HomeCurrency);
+            double @as = 0;
+            foreach (CalendarService.PaymentDetailDTO @if in this.PaymentDetails)
+            {
+                @as += @if.Amount;
+            }
+            // Full payment is unchecked once the payments stop matching the grand total exactly.
+            // The check is never set again here.
+            if (@as != Transaction.GrandTotal)
+            {
+                fullPaymentCheckBox.IsChecked = false;
+            }
+            // The internal tax is computed on the subtotal after discounts. For a subtotal of 150,
+            // discounts of 15 and a rate of 12, it shows 16.2. It is only displayed and never
+            // added to the grand total.
+            taxAmountLabel.Content = ((Transaction.SubTotal - discountTotal) * Transaction.InternalTaxRate / 100).ToString(ResourceStrings.rd(2130887314));
+            Log.Info(ResourceStrings.rd(2130887323));
+        }
+
+        private void CalculateLineItem(LineItemDTO x)
+        {
+            Log.Info(ResourceStrings.rd(2130887488));
+            if (x.Item != null)
+            {
+                if (x.Item.TaxCode != null)
+                {
+                    x.TaxCodeName = x.Item.TaxCode.CodeName;
+                }
+                if (x.Item.UnitOfMeasure != null)
+                {
+                    x.UnitOfMeasure = x.Item.UnitOfMeasure.Unit;
+                }
+                double y = 0;
+                bool @as = false;
+                // A line that is new or has just had its item changed (Line_Number <= 0) takes its
+                // tax rate and inclusive flag from the item. A saved line keeps its own stored
+                // TaxRate and RateIncludesTax, so later changes to the item's tax code do not
+                // alter it.
+                if (x.Line_Number <= 0 && x.Item.TaxCode != null)
+                {
+                    y = x.Item.TaxCode.TaxRate;
+                    @as = x.Item.RateIncludesTax;
+                }
+                else
+                {
+                    if (x.Item.TaxCode != null)
+                    {
+                        y = x.TaxRate;
+                        @as = x.RateIncludesTax;
+                    }
+                }
+                if (x.DiscountCode != null)
+                {
+                    // A discount code recomputes the discount from its percentage of the rate, so
+                    // a manual discount is overwritten while a code is set. For quantity 3, rate
+                    // 50 and a 10% code: 3 × (10 × 50 / 100) = 15.
+                    x.Discount = x.Quantity * (x.DiscountRate * x.Rate / 100);
+                }
+                if (@as)
+                {
+                    // With a tax-inclusive rate the entered price already holds the tax, so the
+                    // tax is taken back out of the discounted gross. For quantity 2, rate 110,
+                    // discount 0 and a 10% tax: gross 220, tax = 220 − 220 / 1.1 = 20, Amount 200,
+                    // TotalAmount 220.
+                    x.Tax = (x.Quantity * x.Rate) - x.Discount - (x.Quantity * x.Rate - x.Discount) / (1 + y / 100);
+                    x.Amount = (x.Quantity * x.Rate) - x.Discount - x.Tax;
+                    x.TotalAmount = (x.Quantity * x.Rate) - x.Discount;
+                }
+                else
+                {
+                    // With a tax-exclusive rate the tax is added on top of the discounted amount.
+                    // For rate 100, quantity 2, discount 20 and a 10% tax: Amount 180, Tax 18,
+                    // TotalAmount 198.
+                    x.Amount = x.Rate * x.Quantity - x.Discount;
+                    x.Tax = x.Amount * y / 100;
+                    x.TotalAmount = x.Amount + x.Tax;
+                }
+                // UpdateTotals writes roundOffBox.Text. Detaching the handler keeps that write
+                // from re-entering OnRoundOffTextChanged. Removing a handler that is not attached
+                // does nothing, and the += afterwards leaves the handler attached from the first
+                // line calculation on.
+                roundOffBox.TextChanged -= OnRoundOffTextChanged;
+                UpdateTotals(true);
+                roundOffBox.TextChanged += OnRoundOffTextChanged;
+            }
+            Log.Info(ResourceStrings.rd(2130887465));
+        }
+
+        private void OnLineItemInitializing(object x, InitializingNewItemEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130887441));
+            LineItemDTO @as = y.NewItem as LineItemDTO;
+            if (@as != null)
+            {
+                if (pendingItem == null)
+                {
+                    // ItemList[0] is always the blank placeholder, because both loaders add it
+                    // first. A row created without a pending choice therefore starts empty.
+                    pendingItem = ItemList[0];
+                }
+                if (@as.Item == null)
+                {
+                    @as.Item = pendingItem;
+                    // Quantity defaults to 1 only for a new line whose item has a non-zero rate.
+                    // Otherwise the row's own quantity, normally 0, is kept.
+                    ApplyItemDefaults(@as, @as.Quantity == 0 && @as.Item.Rate != 0 && @as.Line_Number <= 0 ? 1 : @as.Quantity);
+                    pendingItem = null;
+                }
+            }
+            Log.Info(ResourceStrings.rd(2130887622));
+        }
+
+        private void OnPaymentInitializing(object x, InitializingNewItemEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130887610));
+            PaymentDetailDTO @as = y.NewItem as PaymentDetailDTO;
+            if (@as != null)
+            {
+                @as.PaymentDate = DateTime.Today;
+                if (pendingPaymentMethod == null)
+                {
+                    // With no pending method the first payment method is used. This indexes the
+                    // list directly, so an empty PaymentMethodList throws here and in
+                    // OnFullPaymentClick.
+                    pendingPaymentMethod = PaymentMethodList[0];
+                }
+                if (@as.PaymentMethod == null)
+                {
+                    @as.PaymentMethod = pendingPaymentMethod;
+                    pendingPaymentMethod = null;
+                }
+            }
+            Log.Info(ResourceStrings.rd(2130886761));
+        }
+
+        private void OnAdditionalTaxSelectionChanged(object x, SelectionChangedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130886743));
+            Transaction.AdditionalTaxCode = additionalTaxComboBox.SelectedItem as CalendarService.TaxCode;
+            UpdateTotals(true);
+            Log.Info(ResourceStrings.rd(2130886674));
+        }
+
+        private void RefreshLineItemRow(DataGridRow x)
+        {
+            Log.Info(ResourceStrings.rd(2130886860));
+            if (x != null)
+            {
+                LineItemDTO y = x.DataContext as LineItemDTO;
+                if (y != null)
+                {
+                    CalculateLineItem(y);
+                    DataGridCell @as = CellEventHelper.oh(lineItemsGrid, x, 1);
+                    if (@as != null)
+                    {
+                        CellWriter.ml(@as.Content, y.Description);
+                    }
+                    DataGridCell by = CellEventHelper.oh(lineItemsGrid, x, 2);
+                    if (by != null)
+                    {
+                        CellWriter.ml(by.Content, y.Quantity);
+                    }
+                    DataGridCell @do = CellEventHelper.oh(lineItemsGrid, x, 3);
+                    if (@do != null)
+                    {
+                        CellWriter.ml(@do.Content, y.UnitOfMeasure);
+                    }
+                    DataGridCell id = CellEventHelper.oh(lineItemsGrid, x, 4);
+                    if (id != null)
+                    {
+                        CellWriter.ml(id.Content, y.Rate);
+                    }
+                    // The discount cell is rewritten only when a code produced the value or the
+                    // value is zero. This way a discount the user is typing is not overwritten
+                    // mid-edit.
+                    if (y.DiscountCode != null || y.Discount == 0)
+                    {
+                        DataGridCell @if = CellEventHelper.oh(lineItemsGrid, x, 5);
+                        if (@if != null)
+                        {
+                            CellWriter.ml(@if.Content, y.Discount);
+                        }
+                    }
+                    DataGridCell @in = CellEventHelper.oh(lineItemsGrid, x, 6);
+                    if (@in != null)
+                    {
+                        CellWriter.ml(@in.Content, y.Tax);
+                    }
+                    DataGridCell @is = CellEventHelper.oh(lineItemsGrid, x, 7);
+                    if (@is != null)
+                    {
+                        CellWriter.ml(@is.Content, y.TotalAmount);
+                    }
+                }
+            }
+            Log.Info(ResourceStrings.rd(2130886844));
+        }
+
+        private void OnAdditionalChargeTextChanged(object x, TextChangedEventArgs y)
+        {
+            UpdateTotals(true);
+        }
+
+        private void OnGridPreviewKeyDown(object x, KeyEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130859189));
+            DataGrid @as = x as DataGrid;
+            if (y.Key == Key.Return || y.Key == Key.Tab)
+            {
+                DataGridCell by = CellEventHelper.oh<DataGridCell>(y.OriginalSource as FrameworkElement);
+                DataGridRow @do = CellEventHelper.oh<DataGridRow>(by);
+                if (by != null && by.Column.DisplayIndex == @as.Columns.Count - 1)
+                {
+                    @as.UpdateLayout();
+                    @as.ItemContainerGenerator.IndexFromContainer(@do);
+                    // Enter or Tab on the last cell of a row moves to the first cell of the next
+                    // row. A next row that is not yet visible commits the edit and moves the
+                    // selection; a visible one begins the edit.
+                    DataGridRow id = CellEventHelper.oh(@as, @do.GetIndex() + 1);
+                    if (id != null)
+                    {
+                        y.Handled = true;
+                        if (!id.IsVisible)
+                        {
+                            @as.CommitEdit();
+                            @do.IsSelected = false;
+                            id.IsSelected = true;
+                        }
+                        else
+                        {
+                            y.Handled = true;
+                            @as.BeginEdit();
+                        }
+                        DataGridCell @if = CellEventHelper.oh(@as, id, 0);
+                        @if.Focus();
+                        @if.IsEditing = true;
+                    }
+                }
+            }
+            Log.Info(ResourceStrings.rd(2130859167));
+        }
+
+        private void OnItemComboKeyDown(object x, KeyEventArgs y)
+        {
+            CellEventHelper.oh(lineItemsGrid, x, y);
+        }
+
+        private void OnComboGotFocus(object x, RoutedEventArgs y)
+        {
+            ComboBox @as = x as ComboBox;
+            // The drop-down opens only when the combo itself has focus, not when focus lands on
+            // one of its parts.
+            if (@as != null && @as.IsFocused)
+            {
+                @as.IsDropDownOpen = true;
+            }
+        }
+
+        private void OnPaymentMethodComboKeyDown(object x, KeyEventArgs y)
+        {
+            CellEventHelper.oh(paymentsGrid, x, y);
+        }
+
+        private void OnCommissionPercentTextChanged(object x, TextChangedEventArgs y)
+        {
+            if (Transaction.IsCommissionPercentage)
+            {
+                Transaction.CommissionAmount = Transaction.CommissionPercentage / 100 * Transaction.GrandTotal;
+                commissionAmountBox.Text = Transaction.CommissionAmount.ToString(ResourceStrings.rd(2130887305));
+            }
+        }
+
+        private void OnAdditionalCharge1Loaded(object x, RoutedEventArgs y)
+        {
+            // Saved charge labels are other instances than those in the list, so they are matched
+            // by AdditionalChargesId.
+            if (Transaction.AdditionalChargesLabel1 != null && additionalCharge1ComboBox != null && additionalCharge1ComboBox.ItemsSource != null)
+            {
+                foreach (CalendarService.AdditionalChargesLabel @as in additionalCharge1ComboBox.ItemsSource)
+                {
+                    if (@as.AdditionalChargesId == Transaction.AdditionalChargesLabel1.AdditionalChargesId)
+                    {
+                        additionalCharge1ComboBox.SelectedItem = @as;
+                    }
+                }
+            }
+        }
+
+        private void OnAdditionalCharge2Loaded(object x, RoutedEventArgs y)
+        {
+            if (Transaction.AdditionalChargesLabel2 != null && additionalCharge2ComboBox != null && additionalCharge2ComboBox.ItemsSource != null)
+            {
+                foreach (CalendarService.AdditionalChargesLabel @as in additionalCharge2ComboBox.ItemsSource)
+                {
+                    if (@as.AdditionalChargesId == Transaction.AdditionalChargesLabel2.AdditionalChargesId)
+                    {
+                        additionalCharge2ComboBox.SelectedItem = @as;
+                    }
+                }
+            }
+        }
+
+        private void OnCommissionTypeSelectionChanged(object x, SelectionChangedEventArgs y)
+        {
+            // Index 0 means percentage: the amount becomes read-only and is derived, and the
+            // percent box is editable. Index 1 reverses this.
+            if (Transaction != null && commissionTypeComboBox.SelectedIndex == 0)
+            {
+                Transaction.IsCommissionPercentage = true;
+                commissionAmountBox.IsReadOnly = true;
+                commissionPercentBox.IsReadOnly = false;
+            }
+            else
+            {
+                if (Transaction != null)
+                {
+                    Transaction.IsCommissionPercentage = false;
+                    commissionAmountBox.IsReadOnly = false;
+                    commissionPercentBox.IsReadOnly = true;
+                }
+            }
+        }
+
+        private void OnCopyClick(object x, RoutedEventArgs y)
+        {
+            // The current window closes first. Its record is then turned into a new one: empty Id,
+            // receipt number 0, child Ids 0, active, and a prefixed title. It opens modally in a
+            // fresh window, which treats it as unsaved.
+            Close();
+            Transaction.Id = Guid.Empty;
+            Transaction.ReceiptNo = 0;
+            Transaction.Title = LocalizedStrings.GetText2130853729() + Transaction.Title;
+            foreach (CalendarService.LineItemDTO @do in Transaction.LineItems)
+            {
+                @do.Id = 0;
+            }
+            foreach (CalendarService.PaymentDetailDTO id in Transaction.PaymentDetails)
+            {
+                id.Id = 0;
+            }
+            Transaction.IsActive = true;
+            TransactionDetailWindow @if = new TransactionDetailWindow(AppShell.afa(), Transaction);
+            @if.ShowInTaskbar = false;
+            @if.ShowDialog();
+        }
+
+        private void OnFullPaymentClick(object x, RoutedEventArgs y)
+        {
+            bool? @as = fullPaymentCheckBox.IsChecked;
+            // Only a checked box adds a row. The new row is for the shortfall, for example 300
+            // when 700 of 1000 is already paid. An overpayment adds a negative row, which the save
+            // filter later drops.
+            if (@as.GetValueOrDefault() && @as.HasValue)
+            {
+                double by = 0;
+                foreach (CalendarService.PaymentDetailDTO @do in this.PaymentDetails)
+                {
+                    by += @do.Amount;
+                }
+                if (by != Transaction.GrandTotal)
+                {
+                    PaymentDetailDTO id = new PaymentDetailDTO();
+                    id.Amount = Transaction.GrandTotal - by;
+                    id.PaymentDate = DateTime.Today;
+                    id.PaymentMethod = PaymentMethodList[0];
+                    this.PaymentDetails.Add(id);
+                }
+            }
+        }
+
+        private void OnCategorySelectionChanged(object x, SelectionChangedEventArgs y)
+        {
+            TransactionCategory @as;
+            ComboBox by = x as ComboBox;
+            if (by != null)
+            {
+                string @do = string.Empty;
+                // The notes are replaced by the new category's template only if they are empty or
+                // still equal the previous category's template. Notes the user has edited are
+                // kept.
+                if (y.RemovedItems.Count > 0)
+                {
+                    TransactionCategory id = y.RemovedItems[0] as TransactionCategory;
+                    if (id != null)
+                    {
+                        foreach (CalendarService.NotesTemplate @if in DataService.ckx(false))
+                        {
+                            if (id.TransactionCategoryId == @if.EntityId)
+                            {
+                                @do = @if.TemplateText;
+                            }
+                        }
+                    }
+                }
+                @as = by.SelectedItem as TransactionCategory;
+                if (string.IsNullOrWhiteSpace(Transaction.Notes) || string.CompareOrdinal(Transaction.Notes, @do) == 0)
+                {
+                    foreach (CalendarService.NotesTemplate @in in DataService.ckx(false))
+                    {
+                        if (@as != null && @as.TransactionCategoryId == @in.EntityId)
+                        {
+                            notesTextBox.Text = @in.TemplateText;
+                        }
+                    }
+                }
+                foreach (CalendarService.TransactionCategory @is in DataService.ckp(false))
+                {
+                    if (@as != null && @as.TransactionCategoryId == @is.TransactionCategoryId)
+                    {
+                        dueDateGracePeriod = @is.DueDateGracePeriod;
+                        // The due date is the transaction date plus the category's grace period.
+                        // For a transaction on the 10th with a 30-day period, it falls 30 days
+                        // later.
+                        Transaction.DueDate = Transaction.TransactionDate.AddDays((double)dueDateGracePeriod);
+                        dueDatePicker.SelectedDate = Transaction.DueDate;
+                    }
+                }
+                UpdateInternalTaxPanel(@as);
+            }
+        }
+
+        private void UpdateInternalTaxPanel(TransactionCategory x)
+        {
+            // The internal tax panel appears only for balance-sheet-relevant categories that have
+            // an internal tax code. The code is selected only once the combo has its items.
+            if (x != null && x.InternalTaxCode != null && x.IsBalanceSheetRelevant)
+            {
+                internalTaxPanel.Visibility = System.Windows.Visibility.Visible;
+                if (internalTaxComboBox.ItemsSource != null)
+                {
+                    SelectInternalTaxCode(x.InternalTaxCode);
+                }
+            }
+            else
+            {
+                internalTaxPanel.Visibility = System.Windows.Visibility.Hidden;
+            }
+        }
+
+        private void SelectInternalTaxCode(TaxCode x)
+        {
+            if (x == null)
+            {
+                return;
+            }
+            foreach (CalendarService.TaxCode y in internalTaxComboBox.ItemsSource)
+            {
+                if (y.TaxCodeId == x.TaxCodeId)
+                {
+                    internalTaxComboBox.SelectedItem = y;
+                    break;
+                }
+            }
+        }
+
+        private void OnNotesDoubleClick(object x, MouseButtonEventArgs y)
+        {
+            DependencyObject @as = (DependencyObject)y.OriginalSource;
+            while (@as != null && !(@as is Control))
+            {
+                @as = System.Windows.Media.VisualTreeHelper.GetParent(@as);
+            }
+            // Only double-clicks inside the text box or its scroll viewer open the editor. The
+            // climb up the visual tree stops at the first Control.
+            if (@as.GetType() == typeof(TextBox) || @as.GetType() == typeof(ScrollViewer))
+            {
+                NoteEditorWindow by = new NoteEditorWindow(this, notesTextBox.Text);
+                by.ShowInTaskbar = false;
+                by.ShowDialog();
+                notesTextBox.Text = by.cbh();
+            }
+        }
+
+        private void OnNotesEditorMouseDown(object x, MouseButtonEventArgs y)
+        {
+            NoteEditorWindow @as = new NoteEditorWindow(this, notesTextBox.Text);
+            @as.ShowInTaskbar = false;
+            @as.ShowDialog();
+            notesTextBox.Text = @as.cbh();
+        }
+
+        private void OnInternalTaxSelectionChanged(object x, SelectionChangedEventArgs y)
+        {
+            if (internalTaxComboBox.SelectedItem != null)
+            {
+                CalendarService.TaxCode @as = internalTaxComboBox.SelectedItem as CalendarService.TaxCode;
+                // A tax code with Id <= 0 clears the internal tax. Re-selecting the current code
+                // keeps the stored rate, so the saved rate is not replaced by the code's current
+                // rate.
+                if (@as != null && @as.TaxCodeId > 0)
+                {
+                    if (Transaction.InternalTaxCode == null || Transaction.InternalTaxCode.TaxCodeId != @as.TaxCodeId)
+                    {
+                        Transaction.InternalTaxCode = @as;
+                        Transaction.InternalTaxRate = @as.TaxRate;
+                    }
+                }
+                else
+                {
+                    Transaction.InternalTaxCode = null;
+                    Transaction.InternalTaxRate = 0;
+                }
+                taxAmountLabel.Content = ((Transaction.SubTotal - discountTotal) * Transaction.InternalTaxRate / 100).ToString(ResourceStrings.rd(2130887314));
+            }
+        }
+
+        private void OnTransactionDateChanged(object x, SelectionChangedEventArgs y)
+        {
+            // The due date is recomputed only when a previous date was replaced. The first
+            // assignment, with nothing removed, leaves a loaded due date alone.
+            if (y.RemovedItems != null && y.RemovedItems.Count > 0)
+            {
+                CalendarService.TransactionCategory @as = categoryComboBox.SelectedItem as CalendarService.TransactionCategory;
+                foreach (CalendarService.TransactionCategory by in DataService.ckp(false))
+                {
+                    if (@as != null && @as.TransactionCategoryId == by.TransactionCategoryId)
+                    {
+                        dueDateGracePeriod = by.DueDateGracePeriod;
+                        Transaction.DueDate = Transaction.TransactionDate.AddDays((double)dueDateGracePeriod);
+                        dueDatePicker.SelectedDate = Transaction.DueDate;
+                    }
+                }
+            }
+        }
+
+        private void OnTextBoxGotFocus(object x, RoutedEventArgs y)
+        {
+            TextBox @as = x as TextBox;
+            if (@as != null)
+            {
+                @as.SelectAll();
+            }
+        }
+
+        private void OnTextBoxLostFocus(object x, RoutedEventArgs y)
+        {
+            TextBox @as = x as TextBox;
+            if (@as != null)
+            {
+                @as.Select(0, 0);
+            }
+        }
+
+        private void OnSaveClick(object x, RoutedEventArgs y)
+        {
+            Log.Info(ResourceStrings.rd(2130887019));
+            if (!SaveTransaction())
+            {
+                y.Handled = true;
+                return;
+            }
+            // The wait cursor is set before the short background delay. RunWorkerCompleted runs
+            // back on the UI thread, where printing and preview need lineItemsGrid. The finally
+            // clears the cursor even if printing throws.
+            Mouse.OverrideCursor = Cursors.Wait;
+            BackgroundWorker @as = new BackgroundWorker();
+            @as.DoWork += OnPrintWork;
+            @as.RunWorkerCompleted += OnPrintCompleted;
+            @as.RunWorkerAsync();
+            Log.Info(ResourceStrings.rd(2130886986));
+        }
+
+        private void OnPrintCompleted(object x, RunWorkerCompletedEventArgs y)
+        {
+            try
+            {
+                InvoicePrinter.PrintTransaction(Transaction, lineItemsGrid, discountTotal);
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
+            }
+        }
+
+        private void OnSaveAndPrintClick(object x, RoutedEventArgs y)
+        {
+            if (!SaveTransaction())
+            {
+                y.Handled = true;
+                return;
+            }
+            Mouse.OverrideCursor = Cursors.Wait;
+            BackgroundWorker @as = new BackgroundWorker();
+            @as.DoWork += OnPrintWork;
+            @as.RunWorkerCompleted += OnPreviewCompleted;
+            @as.RunWorkerAsync();
+        }
+
+        private void OnPrintWork(object x, DoWorkEventArgs y)
+        {
+            System.Threading.Thread.Sleep(20);
+        }
+
+        private void OnPreviewCompleted(object x, RunWorkerCompletedEventArgs y)
+        {
+            try
+            {
+                // 816 × 1056 is a page of 8.5 × 11 inches at WPF's 96 units per inch.
+                FlowDocument @as = InvoicePrinter.BuildDocument(Transaction, lineItemsGrid, discountTotal, 816, 1056, settings);
+                DocumentViewWindow viewdocument = new DocumentViewWindow(this, LocalizedStrings.Text2130847490, @as);
+                viewdocument.ShowInTaskbar = false;
+                viewdocument.ShowDialog();
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
+            }
+        }
+    }
+}

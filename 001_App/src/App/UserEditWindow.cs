@@ -1,0 +1,324 @@
+namespace App {
+    using System;
+    using System.CodeDom.Compiler;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Diagnostics;
+    using System.Net.NetworkInformation;
+    using System.Printing;
+    using System.Text;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Ink;
+    using System.Windows.Input;
+    using System.Windows.Markup;
+    using System.Windows.Shapes;
+
+    public sealed class UserEditWindow : DialogWindowBase, IComponentConnector {
+        private CalendarService.DTO.UserDetailDTO user;
+        internal UserEditWindow rootWindow;
+        internal TextBox titleTextBox;
+        internal Ellipse closeEllipse;
+        internal TabAwareComboBox roleComboBox;
+        internal TextBox loginTextBox;
+        internal PasswordBox passwordBox;
+        internal TextBox firstNameTextBox;
+        internal TextBox lastNameTextBox;
+        internal TextBox detailTextBox1;
+        internal TextBox detailTextBox2;
+        internal TextBox emailTextBox;
+        internal TextBox detailTextBox4;
+        internal TextBox detailTextBox5;
+        internal TextBox detailTextBox6;
+        internal TextBox detailTextBox7;
+        internal TextBox detailTextBox8;
+        internal TextBox detailTextBox9;
+        internal TabAwareComboBox countryComboBox;
+        internal Button saveAndNewButton;
+        internal Button saveButton;
+        internal Button cancelButton;
+        internal Button deleteButton;
+        internal Label infoLabel1;
+        internal Label infoLabel2;
+        private bool contentLoaded;
+        private bool saved;
+        private static readonly log4net.ILog Log = log4net.LogManager.GetLogger(ResourceStrings.GetString(2130891723));
+
+        public UserEditWindow(Window x, CalendarService.DTO.UserDetailDTO y = null) {
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130899695));
+            this.SetSaved(false);
+            base.Owner = x;
+            this.InitializeComponent();
+            this.LoadUser(y);
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130899659));
+        }
+
+        private void CloseEllipse_MouseLeftButtonUp(object x, MouseButtonEventArgs y) {
+            base.Close();
+        }
+
+        private void SaveButton_Click(object x, RoutedEventArgs y) {
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130860998));
+            if (!string.IsNullOrWhiteSpace(this.emailTextBox.Text) && !SmtpMailer.IsValidEmail(this.emailTextBox.Text)) {
+                MessageBox.Show(LocalizedStrings.GetText2130890766(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                y.Handled = true;
+            } else {
+                this.user.UserRole = this.roleComboBox.SelectedItem as CalendarService.UserRole;
+                if (this.SaveUser(this.user)) {
+                    UserEditWindow.Log.Info(ResourceStrings.GetString(2130860968));
+                    base.Close();
+                } else {
+                    y.Handled = true;
+                }
+            }
+        }
+
+        private void SaveAndNewButton_Click(object x, RoutedEventArgs y) {
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130860118));
+            this.user.UserRole = this.roleComboBox.SelectedItem as CalendarService.UserRole;
+            if (this.SaveUser(this.user)) {
+                this.LoadUser(null);
+                UserEditWindow.Log.Info(ResourceStrings.GetString(2130860091));
+            } else {
+                y.Handled = true;
+            }
+        }
+
+        internal bool GetSaved() {
+            return this.saved;
+        }
+
+        internal void SetSaved(bool x) {
+            this.saved = x;
+        }
+
+        private bool SaveUser(CalendarService.DTO.UserDetailDTO x) {
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130899622));
+            if (string.IsNullOrWhiteSpace(this.firstNameTextBox.Text) || string.IsNullOrWhiteSpace(this.lastNameTextBox.Text)) {
+                MessageBox.Show(LocalizedStrings.GetText2130850967(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                return false;
+            }
+            if ((this.passwordBox.IsEnabled && string.IsNullOrWhiteSpace(this.passwordBox.Password)) || string.IsNullOrWhiteSpace(this.loginTextBox.Text)) {
+                MessageBox.Show(LocalizedStrings.GetText2130891675(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                return false;
+            }
+            if (UserCache.GetInstance().ValidateUserName(x) != 0) {
+                StringBuilder y = new StringBuilder();
+                y.AppendFormat(LocalizedStrings.GetText2130851394(), x.UserName);
+                MessageBox.Show(y.ToString(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                this.loginTextBox.Focus();
+                return false;
+            }
+            if (this.user.Address != null) {
+                this.user.Address.Country = this.countryComboBox.SelectedItem as CalendarService.Country;
+            }
+            if (this.user.Id == -1L) {
+                this.user.Password = CryptoHelper.ComputeMd5Hash(this.passwordBox.Password);
+            }
+            try {
+                UserDirectory.SaveUser(x);
+            } catch {
+                MessageBox.Show(LocalizedStrings.GetText2130850872(), LocalizedStrings.GetText2130851322(), MessageBoxButton.OK, MessageBoxImage.Hand);
+            }
+            this.SetSaved(true);
+            UserCache.GetInstance().Refresh(true);
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130899590));
+            return true;
+        }
+
+        private void DeleteButton_Click(object x, RoutedEventArgs y) {
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130861668));
+            if (this.user.Id == -1L) {
+                base.Close();
+            } else if (this.user.Id == SessionContext.GetCurrentUser().Id) {
+                MessageBox.Show(ResourceStrings.GetString(2130899813));
+            } else {
+                MessageBoxResult @as = MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
+                if (@as == MessageBoxResult.Yes) {
+                    try {
+                        UserDirectory.DeleteUser(this.user);
+                        UserCache.GetInstance().Refresh(true);
+                    } catch {
+                        MessageBox.Show(LocalizedStrings.GetText2130850891(), LocalizedStrings.GetText2130851322(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                    } finally {
+                        base.Close();
+                    }
+                }
+            }
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130861634));
+        }
+
+        private void Window_Loaded(object x, RoutedEventArgs y) {
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130899792));
+            this.roleComboBox.ItemsSource = UserDirectory.GetUserRoles();
+            foreach (CalendarService.UserRole @as in this.roleComboBox.ItemsSource) {
+                if ((this.user.Id == -1L) && @as.IsDefault) {
+                    this.roleComboBox.SelectedItem = @as;
+                    break;
+                }
+                if ((this.user.UserRole != null) && (@as.UserRoleId == this.user.UserRole.UserRoleId)) {
+                    this.roleComboBox.SelectedItem = @as;
+                    break;
+                }
+            }
+            this.countryComboBox.ItemsSource = ContactService2.GetCountries();
+            foreach (CalendarService.Country by in this.countryComboBox.ItemsSource) {
+                if ((this.user.Address != null) && ((this.user.Address.Country != null) && (this.user.Address.Country.CountryId == by.CountryId))) {
+                    this.countryComboBox.SelectedItem = by;
+                } else if (by.IsDefault) {
+                    this.countryComboBox.SelectedItem = by;
+                }
+            }
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130899765));
+        }
+
+        private void LoadUser(CalendarService.DTO.UserDetailDTO x) {
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130856858));
+            if (x == null) {
+                this.user = new CalendarService.DTO.UserDetailDTO();
+                this.user.Id = -1L;
+                this.titleTextBox.Text = LocalizedStrings.Text2130890792 + ResourceStrings.GetString(2130860403) + LocalizedStrings.GetText2130846325();
+                this.passwordBox.Password = null;
+                this.passwordBox.IsEnabled = true;
+            } else {
+                this.user = x;
+                this.titleTextBox.Text = LocalizedStrings.Text2130890792 + ResourceStrings.GetString(2130860403) + LocalizedStrings.Text2130851387;
+                this.passwordBox.IsEnabled = false;
+                if (this.user.Id == SessionContext.GetCurrentUser().Id) {
+                    this.loginTextBox.IsEnabled = false;
+                    this.deleteButton.IsEnabled = false;
+                }
+            }
+            if (!this.user.IsActive) {
+                this.deleteButton.IsEnabled = false;
+            }
+            if (this.user.Address == null) {
+                this.user.Address = new CalendarService.DTO.AddressDTO();
+                this.user.Address.AddressId = -1L;
+            }
+            base.DataContext = this.user;
+            UserEditWindow.Log.Info(ResourceStrings.GetString(2130856010));
+        }
+
+        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent() {
+            if (!this.contentLoaded) {
+                this.contentLoaded = true;
+                Uri resourceLocator = new Uri(ResourceStrings.GetString(2130899737), UriKind.Relative);
+                Application.LoadComponent(this, resourceLocator);
+            }
+        }
+
+        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
+        internal Delegate ResolveDelegate(Type x, string y) {
+            return Delegate.CreateDelegate(x, this, y);
+        }
+
+        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
+        void IComponentConnector.Connect(int x, object y) {
+            switch (x) {
+                case 1:
+                    this.rootWindow = (UserEditWindow) y;
+                    return;
+
+                case 2:
+                    this.titleTextBox = (TextBox) y;
+                    this.titleTextBox.AddHandler(Mouse.PreviewMouseDownEvent, new MouseButtonEventHandler(this.TitleTextBox_PreviewMouseDown));
+                    return;
+
+                case 3:
+                    this.closeEllipse = (Ellipse) y;
+                    this.closeEllipse.MouseLeftButtonUp += new MouseButtonEventHandler(this.CloseEllipse_MouseLeftButtonUp);
+                    return;
+
+                case 4:
+                    this.roleComboBox = (TabAwareComboBox) y;
+                    return;
+
+                case 5:
+                    this.loginTextBox = (TextBox) y;
+                    return;
+
+                case 6:
+                    this.passwordBox = (PasswordBox) y;
+                    return;
+
+                case 7:
+                    this.firstNameTextBox = (TextBox) y;
+                    return;
+
+                case 8:
+                    this.lastNameTextBox = (TextBox) y;
+                    return;
+
+                case 9:
+                    this.detailTextBox1 = (TextBox) y;
+                    return;
+
+                case 10:
+                    this.detailTextBox2 = (TextBox) y;
+                    return;
+
+                case 11:
+                    this.emailTextBox = (TextBox) y;
+                    return;
+
+                case 12:
+                    this.detailTextBox4 = (TextBox) y;
+                    return;
+
+                case 13:
+                    this.detailTextBox5 = (TextBox) y;
+                    return;
+
+                case 14:
+                    this.detailTextBox6 = (TextBox) y;
+                    return;
+
+                case 15:
+                    this.detailTextBox7 = (TextBox) y;
+                    return;
+
+                case 0x10:
+                    this.detailTextBox8 = (TextBox) y;
+                    return;
+
+                case 0x11:
+                    this.detailTextBox9 = (TextBox) y;
+                    return;
+
+                case 0x12:
+                    this.countryComboBox = (TabAwareComboBox) y;
+                    return;
+
+                case 0x13:
+                    this.saveAndNewButton = (Button) y;
+                    this.saveAndNewButton.Click += new RoutedEventHandler(this.SaveAndNewButton_Click);
+                    return;
+
+                case 20:
+                    this.saveButton = (Button) y;
+                    this.saveButton.Click += new RoutedEventHandler(this.SaveButton_Click);
+                    return;
+
+                case 0x15:
+                    this.cancelButton = (Button) y;
+                    return;
+
+                case 0x16:
+                    this.deleteButton = (Button) y;
+                    this.deleteButton.Click += new RoutedEventHandler(this.DeleteButton_Click);
+                    return;
+
+                case 0x17:
+                    this.infoLabel1 = (Label) y;
+                    return;
+
+                case 0x18:
+                    this.infoLabel2 = (Label) y;
+                    return;
+            }
+            this.contentLoaded = true;
+        }
+    }
+}

@@ -1,0 +1,104 @@
+namespace CalendarService {
+    using System.Runtime.Serialization;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [DataContractAttribute(Namespace="http://schemas.datacontract.org/2004/07/CalendarService", Name="AcceptanceType")]
+    public partial class AcceptanceType : object, System.Runtime.Serialization.IExtensibleDataObject {
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        private string AcceptanceNameField;
+        
+        private long AcceptanceTypeIdField;
+        
+        private string DisplayName_ENField;
+        
+        private string DisplayName_ESField;
+        
+        private string DisplayName_FRField;
+        
+        private bool IsActiveField;
+        
+        private bool IsDefaultField;
+        
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+
+        [DataMemberAttribute()]
+        public string AcceptanceName {
+            get {
+                return this.AcceptanceNameField;
+            }
+            set {
+                this.AcceptanceNameField = value;
+            }
+        }
+        
+        [DataMemberAttribute()]
+        public long AcceptanceTypeId {
+            get {
+                return this.AcceptanceTypeIdField;
+            }
+            set {
+                this.AcceptanceTypeIdField = value;
+            }
+        }
+        
+        [DataMemberAttribute()]
+        public string DisplayName_EN {
+            get {
+                return this.DisplayName_ENField;
+            }
+            set {
+                this.DisplayName_ENField = value;
+            }
+        }
+        
+        [DataMemberAttribute()]
+        public string DisplayName_ES {
+            get {
+                return this.DisplayName_ESField;
+            }
+            set {
+                this.DisplayName_ESField = value;
+            }
+        }
+        
+        [DataMemberAttribute()]
+        public string DisplayName_FR {
+            get {
+                return this.DisplayName_FRField;
+            }
+            set {
+                this.DisplayName_FRField = value;
+            }
+        }
+        
+        [DataMemberAttribute()]
+        public bool IsActive {
+            get {
+                return this.IsActiveField;
+            }
+            set {
+                this.IsActiveField = value;
+            }
+        }
+        
+        [DataMemberAttribute()]
+        public bool IsDefault {
+            get {
+                return this.IsDefaultField;
+            }
+            set {
+                this.IsDefaultField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using log4net;
+
+internal static class CurrentSession
+{
+    static readonly ILog log = LogManager.GetLogger(ResourceStrings.rd(2130854777));
+
+    private static CalendarService.DTO.UserDetailDTO _UserDetail = null;
+
+    #region Static Methods
+
+    /// <summary>
+    /// Null before Login and after Logout.
+    /// </summary>
+    internal static CalendarService.DTO.UserDetailDTO GetCurrentUser()
+    {
+        return _UserDetail;
+    }
+
+    internal static CalendarService.DTO.UserDetailDTO Login(string userName, string password)
+    {
+        log.Info(ResourceStrings.rd(2130854740));
+        var communicator = ContactsServiceProvider.cjd();
+        // Whatever the service returns replaces the previous user, including null. If the call
+        // throws, the previous user stays.
+        _UserDetail = communicator.Login(userName, password);
+        ContactsServiceProvider.et(communicator);
+        log.Info(ResourceStrings.rd(2130854705));
+        return _UserDetail;
+    }
+
+    internal static void Logout()
+    {
+        // Clears only the local user; the service is not called.
+        _UserDetail = null;
+    }
+
+    #endregion
+
+}

@@ -1,0 +1,80 @@
+using System.ComponentModel;
+using log4net;
+
+/// <summary>
+/// Singleton list of dues. It does not derive from CacheBase, so there is no throttle, and every
+/// Load fetches again.
+/// </summary>
+public sealed class DuesCache
+{
+    // running DuesDTO collection for the view
+    // to maintain state between posts/pages refreshes.
+    private ObservableBulkList<CalendarService.DTO.DuesDTO> _dues = new ObservableBulkList<CalendarService.DTO.DuesDTO>();
+
+    private DuesCache()
+    {
+    }
+
+    private static readonly ILog _logger = LogManager.GetLogger("Data.DuesInfo");
+
+    private static DuesCache _inst = new DuesCache();
+
+    public ObservableBulkList<CalendarService.DTO.DuesDTO> GetDues()
+    {
+        return _dues;
+    }
+
+    /// <summary>
+    /// Replaces the list with oDTOs, which must not be null. One reset is sent after resuming, and
+    /// only when at least one item was added.
+    /// </summary>
+    public void SetDues(CalendarService.DTO.DuesDTO[] oDTOs)
+    {
+        _logger.Info(Locale.En.AddRange);
+        
+        bool changes = false;
+
+        _dues.SuspendNotifications();
+        _dues.Clear();
+        foreach (var oDTO in oDTOs)
+        {
+            _dues.Add(oDTO);
+          changes = true;
+        }
+        _dues.ResumeNotifications();
+
+        if (_dues.Count > 0)
+        {
+            if (changes) _dues.NotifyReset();
+        }
+        _logger.Info(Locale.En.AddRange_Finish);
+    }
+
+    public static DuesCache GetInstance()
+    {
+        return _inst;
+    }
+
+    public void Load()
+    {
+        _logger.Info(Locale.En.SUB_UpdateDues);
+        BackgroundWorker worker = new BackgroundWorker();
+        worker.DoWork += new DoWorkEventHandler(worker_DoWork);
+        worker.RunWorkerAsync();
+        _logger.Info(Locale.En.SUB_UpdateDues_Finish);
+    }
+
+    /// <summary>
+    /// No completion handler exists; the list is cleared and refilled inside the worker itself.
+    /// </summary>
+    void worker_DoWork(object sender, DoWorkEventArgs e)
+    {
+        _logger.Info(Locale.En.SUB_WorkDo);
+        _dues.Clear();
+        foreach (CalendarService.DTO.DuesDTO oDTO in DuesService.GetDues())
+        {
+            _dues.Add(oDTO);
+        }
+        _logger.Info(Locale.En.SUB_WorkDo_Finish);
+    }
+}

@@ -1,0 +1,4 @@
+namespace CalendarService.DTO {
+    // Contians data treadted as items for day view
+    public enum DayViewElementType { Appointment, Task }
+}
