@@ -80,7 +80,7 @@ namespace CalendarService.DataAccessLayer
             PersistenceManager.getInstance().Save<User>(adminUser);
 
             //Masterdatasetup
-            CalendarService.MasterDataManager.setupMasterData();
+            MasterDataManager.setupMasterData();
         }
     }
 
