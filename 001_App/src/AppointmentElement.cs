@@ -6,6 +6,7 @@ using System.Windows.Data;
 using App;
 using BusinessCalendarApp.UIControls;
 using log4net;
+using IAppointmentLayout = AppointmentPeriodSource;
 
 /// <summary>
 /// A panel that displays the appointments of the source list that fall in

@@ -27,14 +27,14 @@ using log4net;
                 _Logo.HorizontalAlignment = PrintFormatFactory.ParseHorizontalAlignment(printFormat.LogoAlignment);
                 _Logo.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-                CellEventHelper.oh(_Logo, printFormat.LogoFile);
+                CellEventHelper.LoadImage(_Logo, printFormat.LogoFile);
             }
             return _Logo;
         }
         internal static System.Windows.Controls.Grid CreateHeaderGrid(PrintFormat printFormat)
         {
             _log.Info(ResourceStrings.rd(2130898613));
-            Grid contentGrid = CellEventHelper.oh(4, 0);
+            Grid contentGrid = CellEventHelper.CreateGrid(4, 0);
             contentGrid.SnapsToDevicePixels = true;
             CalendarService.DTO.CompanyInfoDTO company = EmailSettingsService.jl();
             if (company == null) return contentGrid;
@@ -45,7 +45,7 @@ using log4net;
             _CompanyBox.BorderBrush = Brushes.Black;
             _CompanyBox.BorderThickness = new Thickness(0, 0, 0, 1);
             _CompanyBox.Margin = new Thickness(0, 0, 0, 5);
-            CellEventHelper.oh(printFormat.CompanyHeaderFont, _CompanyBox, true);
+            CellEventHelper.ApplyFontToTextBox(printFormat.CompanyHeaderFont, _CompanyBox, true);
             StringBuilder builder = BuildCompanyAddress(company);
             TextBox _CompanyAddrBox = new TextBox();
             _CompanyAddrBox.TextWrapping = TextWrapping.Wrap;
@@ -57,7 +57,7 @@ using log4net;
             _CompanyAddrBox.BorderThickness = new Thickness(0);
             _CompanyAddrBox.SnapsToDevicePixels = true;
             _CompanyAddrBox.Background = Brushes.Transparent;
-            CellEventHelper.oh(printFormat.AddressFont, _CompanyAddrBox, true);
+            CellEventHelper.ApplyFontToTextBox(printFormat.AddressFont, _CompanyAddrBox, true);
 
             Border HeaderBorder = new Border();
             HeaderBorder.BorderThickness = new Thickness(1);
@@ -143,9 +143,9 @@ using log4net;
                     System.Windows.Documents.TableColumn col = new System.Windows.Documents.TableColumn();
                     col.Width = new System.Windows.GridLength(colWidth, System.Windows.GridUnitType.Star);
                     table.Columns.Add(col);
-                    System.Windows.Controls.Label colHeader = CellEventHelper.oh(dg.Columns[i].Header.ToString(), System.Windows.HorizontalAlignment.Right);
+                    System.Windows.Controls.Label colHeader = CellEventHelper.CreateLabel(dg.Columns[i].Header.ToString(), System.Windows.HorizontalAlignment.Right);
                     colHeader.Margin = new Thickness(0, 0, 1, 0);
-                    CellEventHelper.oh(printFormat.DefaultFont, colHeader, false);
+                    CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, colHeader, false);
                     colHeader.FontWeight = System.Windows.FontWeights.SemiBold;
                     System.Windows.Documents.TableCell headerCell = new System.Windows.Documents.TableCell(new System.Windows.Documents.BlockUIContainer(colHeader));
                     headerRow.Cells.Add(headerCell);
@@ -153,7 +153,7 @@ using log4net;
             }
             for (i = 0; i < dg.Items.Count; i++)
             {
-                DataGridRow row = CellEventHelper.oh(dg, i);
+                DataGridRow row = CellEventHelper.GetRow(dg, i);
                 object dataObject = row.DataContext;
                 if (dataObject.GetType() == typeof(CalendarService.LineItemDTO))
                 {
@@ -177,14 +177,14 @@ using log4net;
                 {
                     if (columnWidth[j] > 0)
                     {
-                        DataGridCell cell = CellEventHelper.oh(dg, row, j);
+                        DataGridCell cell = CellEventHelper.GetCell(dg, row, j);
 
                         string cellValue = GetCellText(cell);
 
-                        System.Windows.Controls.TextBlock ceTextBlock = CellEventHelper.oh(cellValue, System.Windows.HorizontalAlignment.Right, 11d);
+                        System.Windows.Controls.TextBlock ceTextBlock = CellEventHelper.CreateTextBlock(cellValue, System.Windows.HorizontalAlignment.Right, 11d);
                         ceTextBlock.TextWrapping = TextWrapping.Wrap;
                         ceTextBlock.Padding = padding;
-                        CellEventHelper.oh(printFormat.DefaultFont, ceTextBlock, false);
+                        CellEventHelper.ApplyFontToTextBlock(printFormat.DefaultFont, ceTextBlock, false);
                         System.Windows.Documents.TableCell ceCell = new System.Windows.Documents.TableCell(new System.Windows.Documents.BlockUIContainer(ceTextBlock));
                         tblrow.Cells.Add(ceCell);
                     }
@@ -197,11 +197,11 @@ using log4net;
         internal static System.Windows.Controls.Grid CreateContactGrid(CalendarService.DTO.ContactDetailDTO customer, bool addAddress, string ff, PrintFormat printFormat)
         {
             _log.Info(ResourceStrings.rd(2130898041));
-            Grid attnGrid = CellEventHelper.oh(2, 0);
+            Grid attnGrid = CellEventHelper.CreateGrid(2, 0);
             if (customer != null)
             {
-                Label lblAttn = CellEventHelper.oh(ff, System.Windows.HorizontalAlignment.Left);
-                CellEventHelper.oh(printFormat.DefaultFont, lblAttn, true);
+                Label lblAttn = CellEventHelper.CreateLabel(ff, System.Windows.HorizontalAlignment.Left);
+                CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, lblAttn, true);
                 var details = new System.Text.StringBuilder();
                 details.AppendLine(customer.FirstName + ResourceStrings.rd(2130901472) + customer.LastName);
                 if (addAddress)
@@ -214,9 +214,9 @@ using log4net;
                 if (!string.IsNullOrWhiteSpace(customer.TIN)) details.AppendLine(App.LocalizedStrings.Text2130893883 + customer.TIN);
                 if (!string.IsNullOrWhiteSpace(customer.CST)) details.AppendLine(App.LocalizedStrings.Text2130852972 + customer.CST);
                 details.AppendLine();
-                Label aLabel = CellEventHelper.oh(details.ToString(), System.Windows.HorizontalAlignment.Left);
+                Label aLabel = CellEventHelper.CreateLabel(details.ToString(), System.Windows.HorizontalAlignment.Left);
                 aLabel.Margin = new Thickness(10, 0, 0, 0);
-                CellEventHelper.oh(printFormat.DefaultFont, aLabel, true);
+                CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, aLabel, true);
                 attnGrid.Children.Add(lblAttn);
                 attnGrid.Children.Add(aLabel);
                 Grid.SetRow(lblAttn, 0);
@@ -230,7 +230,7 @@ using log4net;
             string value = string.Empty;
             if (cell != null)
             {
-                System.Windows.Controls.TextBlock textblock = CellEventHelper.oi<System.Windows.Controls.TextBlock>(cell);
+                System.Windows.Controls.TextBlock textblock = CellEventHelper.FindDescendant<System.Windows.Controls.TextBlock>(cell);
 
                 if (textblock != null)
                 {

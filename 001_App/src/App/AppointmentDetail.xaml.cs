@@ -757,8 +757,8 @@ namespace App
             {
                 if (currentCheckbox.IsChecked == true)
                 {
-                    ListViewItem item = GridCellHelper.FindVisualParent<ListViewItem>(currentCheckbox);
-                    CheckBox isOptional = GridCellHelper.FindByName("chkOptional", item) as CheckBox;
+                    ListViewItem item = CellEventHelper.FindAncestor<ListViewItem>(currentCheckbox);
+                    CheckBox isOptional = CellEventHelper.FindChildByName("chkOptional", item) as CheckBox;
                     if (isOptional != null)
                     {
                         isOptional.IsChecked = false;
@@ -785,8 +785,8 @@ namespace App
                 // Finding checkbox in listview item
                 if (currentCheckbox.IsChecked == true)
                 {
-                    ListViewItem item = GridCellHelper.FindVisualParent<ListViewItem>(currentCheckbox);
-                    CheckBox isRequired = GridCellHelper.FindByName("chkRequired", item) as CheckBox;
+                    ListViewItem item = CellEventHelper.FindAncestor<ListViewItem>(currentCheckbox);
+                    CheckBox isRequired = CellEventHelper.FindChildByName("chkRequired", item) as CheckBox;
                     if (isRequired != null)
                     {
                         isRequired.IsChecked = false;

@@ -125,9 +125,9 @@ namespace App
             foreach (BusinessCalendarApp.UIControls.AppointmentViewPeriod businessday in GetTimelineView().GetPeriods())
             {
                 var dayandeventdsiplay = new AppointmentElement();
-                dayandeventdsiplay.SetData(businessday);
-                dayandeventdsiplay.SetData(this.GetTimelineView());
-                dayandeventdsiplay.SetData(this.GetOwnerListView());
+                dayandeventdsiplay.SetViewPeriod(businessday);
+                dayandeventdsiplay.SetLayoutProvider(this.GetTimelineView());
+                dayandeventdsiplay.SetAppointmentList(this.GetOwnerListView());
                 var blah = dayandeventdsiplay;
                 visualChildren.Add(blah);
                 blah.InvalidateVisual();

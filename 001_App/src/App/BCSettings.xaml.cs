@@ -424,13 +424,13 @@ namespace App
         private void DataGrid_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DataGridCell cell = sender as DataGridCell;
-            GridCellHelper.oh(cell, e);
+            CellEventHelper.BeginCellEdit(cell, e);
         }
 
         private void DataGrid_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             DataGridCell cell = sender as DataGridCell;
-            GridCellHelper.oh(cell, e);
+            CellEventHelper.BeginCellEdit(cell, e);
         }
 
         private void MessageDisplayDecsCheckboxChecked(object sender, RoutedEventArgs e)
@@ -602,7 +602,7 @@ namespace App
             ComboBox comboBox = sender as ComboBox;
             if (comboBox != null)
             {
-                DataGridCell cell = GridCellHelper.oh<DataGridCell>(sender as ComboBox);
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(sender as ComboBox);
                 if (cell != null)
                 {
                     TransactionCategory tc = cell.DataContext as TransactionCategory;
@@ -622,7 +622,7 @@ namespace App
             ComboBox cmb = sender as ComboBox;
             if (cmb != null)
             {
-                DataGridCell cell = GridCellHelper.oh<DataGridCell>(sender as ComboBox);
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(sender as ComboBox);
                 if (cell != null)
                 {
                     TransactionCategory tc = cell.DataContext as TransactionCategory;
@@ -646,7 +646,7 @@ namespace App
 
         private void TaxCodeComboBox_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            GridCellHelper.oh(PrimaryGrid, sender, e);
+            CellEventHelper.HandleTabInComboBox(PrimaryGrid, sender, e);
         }
 
         private void TaxCodeComboBox_GotFocus(object sender, RoutedEventArgs e)

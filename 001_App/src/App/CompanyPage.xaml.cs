@@ -49,6 +49,8 @@ namespace App
         /// into the DTO, and then update the central database
         /// </summary>
         /// <returns></returns>
+        public bool Validate() { return this.Save(); }
+
         public Boolean Save()
         {
             log.Info("Entering save");

@@ -215,7 +215,7 @@ namespace App
         private void ClickAllText(object sender, MouseButtonEventArgs e)
         {
             DataGridCell dgc = sender as DataGridCell;
-            GridCellHelper.PreviewMouseLeftButtonDown(dgc, e);
+            CellEventHelper.BeginCellEdit(dgc, e);
         }
 
         /// <summary>
@@ -228,7 +228,7 @@ namespace App
             DataGridCell dgc = sender as DataGridCell;
             // Typing into a cell reuses the mouse-down helper, so the first keystroke is handled
             // like a click.
-            GridCellHelper.PreviewMouseLeftButtonDown(dgc, e);
+            CellEventHelper.BeginCellEdit(dgc, e);
         }
 
         /// <summary>
@@ -282,8 +282,8 @@ namespace App
 
 
 
-                DataGridCell current = GridCellHelper.FindAncestor<DataGridCell>(e.OriginalSource as FrameworkElement);
-                DataGridRow currentRow = GridCellHelper.FindAncestor<DataGridRow>(current);
+                DataGridCell current = CellEventHelper.FindAncestor<DataGridCell>(e.OriginalSource as FrameworkElement);
+                DataGridRow currentRow = CellEventHelper.FindAncestor<DataGridRow>(current);
                 // Only Enter or Tab in the last column moves focus on to the first cell of the
                 // next row.
                 if ((current != null && current.Column.DisplayIndex == dataGrid.Columns.Count - 1))
@@ -292,7 +292,7 @@ namespace App
                     // is looked up.
                     dataGrid.UpdateLayout();
                     dataGrid.ItemContainerGenerator.IndexFromContainer(currentRow);
-                    DataGridRow row = GridCellHelper.GetRow(dataGrid, currentRow.GetIndex() + 1);
+                    DataGridRow row = CellEventHelper.GetRow(dataGrid, currentRow.GetIndex() + 1);
                     if (row != null)
                     {
                         e.Handled = true;
@@ -312,7 +312,7 @@ namespace App
                         }
                         // The first column of the next row receives focus and is put into editing
                         // mode.
-                        DataGridCell gridCell = GridCellHelper.GetCell(dataGrid, row, 0);
+                        DataGridCell gridCell = CellEventHelper.GetCell(dataGrid, row, 0);
                         gridCell.Focus();
                         gridCell.IsEditing = true;
                     }

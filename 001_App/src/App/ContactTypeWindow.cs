@@ -182,13 +182,13 @@ namespace App
         private void Cell_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DataGridCell cell = sender as DataGridCell;
-            GridCellHelper.oh(cell, e);
+            CellEventHelper.BeginCellEdit(cell, e);
         }
 
         private void Cell_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             DataGridCell cell = sender as DataGridCell;
-            GridCellHelper.oh(cell, e);
+            CellEventHelper.BeginCellEdit(cell, e);
         }
     }
 }

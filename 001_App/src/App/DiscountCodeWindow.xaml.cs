@@ -152,17 +152,17 @@ namespace App {
 		}
 		private void DataGridCell_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
 			DataGridCell cell = sender as DataGridCell;
-			GridCellHelper.TryCast(cell, e);
+			CellEventHelper.BeginCellEdit(cell, e);
 		}
 		private void DataGridCell_PreviewTextInput(object sender, TextCompositionEventArgs e) {
 			DataGridCell cell = sender as DataGridCell;
-			GridCellHelper.TryCast(cell, e);
+			CellEventHelper.BeginCellEdit(cell, e);
 		}
 		private void cbDataGridRow_MouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
 			DiscountCodeWindow._logger.Info(ResourceStrings.Reference(2130864044));
 			ComboBox cb = sender as ComboBox;
 			if (!(cb is null)) {
-				GridCellHelper.TryCast<DataGridCell>((FrameworkElement)cb);
+				CellEventHelper.FindAncestor<DataGridCell>((FrameworkElement)cb);
 				cb.IsDropDownOpen = true;
 				e.Handled = true;
 			}

@@ -398,7 +398,7 @@ namespace App
                 {
                     cell.Focus();
                 }
-                DataGrid dataGrid = GridCellHelper.FindVisualParent<DataGrid>(cell);
+                DataGrid dataGrid = CellEventHelper.FindAncestor<DataGrid>(cell);
                 if (dataGrid != null)
                 {
                     // In full-row selection mode the whole row is selected, otherwise only the
@@ -412,7 +412,7 @@ namespace App
                     }
                     else
                     {
-                        DataGridRow row = GridCellHelper.FindVisualParent<DataGridRow>(cell);
+                        DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(cell);
                         if (row != null && !row.IsSelected)
                         {
                             row.IsSelected = true;

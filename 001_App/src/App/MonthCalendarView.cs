@@ -43,6 +43,13 @@ namespace App {
 
         private static readonly log4net.ILog Log = log4net.LogManager.GetLogger(ResourceStrings.rd(2130874053));
 
+        private void OnLoaded(object sender, System.Windows.RoutedEventArgs e) {
+            // The all-users choice saved by OnMultiWeekClick is restored, and the shown month
+            // gets its summaries.
+            this.MultiWeekCheckBox.IsChecked = AppSettings.GetReadOnly();
+            this.ReloadMonth();
+        }
+
         private void OnCalendarRefresh(object sender, CalendarRefreshArgs e) {
             Log.Info(ResourceStrings.rd(2130874218));
             this.ReloadMonth();

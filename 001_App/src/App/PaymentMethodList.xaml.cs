@@ -223,13 +223,13 @@ namespace App
             var cell = sender as DataGridCell;
             // The same helper handles both the mouse and the text input events for a cell; the
             // cast gives null if the sender is not a cell.
-            GridCellHelper.oh( cell, e );
+            CellEventHelper.BeginCellEdit( cell, e );
         }
 
         void OnCellPreviewTextInput( object sender, TextCompositionEventArgs e )
         {
             var cell = sender as DataGridCell;
-            GridCellHelper.oh( cell, e );
+            CellEventHelper.BeginCellEdit( cell, e );
         }
     }
 }

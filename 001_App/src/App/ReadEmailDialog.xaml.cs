@@ -306,6 +306,8 @@ namespace App {
             Log.Info(ResourceStrings.GetString(2130844026));
         }
         
+        public bool Validate() { return this.Save(); }
+        
         public bool Save() {
             Log.Info(ResourceStrings.GetString(2130842066));
             string emailAddress = emailBox.Text;

@@ -4,7 +4,7 @@ using CalendarService;
 
 namespace App
 {
-    public sealed partial class PasswordChangeView : UserControl, IFormPage
+    public sealed partial class PasswordChangeView : UserControl, IWizardStep
     {
         //log4net logger
         private static readonly ILog logger = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
@@ -44,6 +44,8 @@ namespace App
         {
             this.currentPasswordBox.Focus();
         }
+
+        public bool Validate() { return this.beforeSave(); }
 
         public string GetTitle()
         {

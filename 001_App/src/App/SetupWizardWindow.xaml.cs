@@ -145,7 +145,7 @@ namespace App {
 				this.Close();
 			}
 			e.Handled = true;
-			AboutWindow mw = new AboutWindow(CurrentApp.GetInstance());
+			InfoDialogWindow mw = new InfoDialogWindow(CurrentApp.GetInstance());
 			mw.ShowInTaskbar = false;
 			mw.ShowDialog();
 			_logger.Info(ResourceStrings.Reference(2130892790));

@@ -223,13 +223,13 @@ namespace App
         void OnCellPreviewMouseLeftButtonDown( object sender, MouseButtonEventArgs e )
         {
             var cell = sender as DataGridCell;
-            GridCellHelper.oh( cell, e );
+            CellEventHelper.BeginCellEdit( cell, e );
         }
 
         void OnCellPreviewTextInput( object sender, TextCompositionEventArgs e )
         {
             var cell = sender as DataGridCell;
-            GridCellHelper.oh( cell, e );
+            CellEventHelper.BeginCellEdit( cell, e );
         }
     }
 }

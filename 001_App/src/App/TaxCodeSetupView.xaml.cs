@@ -104,7 +104,7 @@ namespace App {
                     // Rows are read through the grid's visual cells rather than the bound items,
                     // because the chosen component rates live only in the combo boxes'
                     // SelectedItem and not in a binding.
-                    DataGridRow nr = GridCellHelper.oh(GroupTaxGrid, i);
+                    DataGridRow nr = CellEventHelper.GetRow(GroupTaxGrid, i);
 
                     TaxCode[] taxcodeList = new TaxCode[3];
 
@@ -113,9 +113,9 @@ namespace App {
                     // so j - 3 maps them onto slots 0 to 2 of the three-entry GroupTax array.
                     for (int j = 3; j < 6; ++j) {
 
-                        DataGridCell ccCell = GridCellHelper.oh(GroupTaxGrid, nr, j);
+                        DataGridCell ccCell = CellEventHelper.GetCell(GroupTaxGrid, nr, j);
 
-                        ComboBox cmb = GridCellHelper.oi<ComboBox>(ccCell);
+                        ComboBox cmb = CellEventHelper.FindDescendant<ComboBox>(ccCell);
 
                         if (cmb != null) {
                             if (cmb.SelectedItem != null) {
@@ -294,13 +294,13 @@ namespace App {
         private void DataGridCell_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DataGridCell cell = sender as DataGridCell;
-            GridCellHelper.oh(cell, e);
+            CellEventHelper.BeginCellEdit(cell, e);
         }
 
         private void DataGridCell_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             DataGridCell cell = sender as DataGridCell;
-            GridCellHelper.oh(cell, e);
+            CellEventHelper.BeginCellEdit(cell, e);
         }
 
         private void comboBox_MouseDown(object sender, MouseButtonEventArgs e)
@@ -309,7 +309,7 @@ namespace App {
 
             ComboBox cmb = sender as ComboBox;
             if (cmb != null) {
-                GridCellHelper.oh<DataGridCell>(cmb);
+                CellEventHelper.FindAncestor<DataGridCell>(cmb);
                 cmb.IsDropDownOpen = true;
                 e.Handled = true;
             }
@@ -324,15 +324,15 @@ namespace App {
             TaxCode taxCode;
 
             ComboBox combo = sender as ComboBox;
-            DataGridRow nr = GridCellHelper.oh<DataGridRow>(combo);
+            DataGridRow nr = CellEventHelper.FindAncestor<DataGridRow>(combo);
             double val = 0;
             // The rate shown in column 2 is rebuilt from all three selections in the row, not just
             // from the combo box that changed. For example, 5 + 2.5 with an empty third slot gives
             // 7.5.
             for (columnIndex = 3; columnIndex < 6; ++columnIndex) {
-                DataGridCell rr = GridCellHelper.oh(GroupTaxGrid, nr, columnIndex);
+                DataGridCell rr = CellEventHelper.GetCell(GroupTaxGrid, nr, columnIndex);
 
-                ComboBox cmb = GridCellHelper.oi<ComboBox>(rr);
+                ComboBox cmb = CellEventHelper.FindDescendant<ComboBox>(rr);
 
                 if (cmb != null) {
                     if (cmb.SelectedItem != null) {
@@ -343,7 +343,7 @@ namespace App {
                     }
                 }
             }
-            DataGridCell col = GridCellHelper.oh(GroupTaxGrid, nr, 2);
+            DataGridCell col = CellEventHelper.GetCell(GroupTaxGrid, nr, 2);
             RateFormatter.ml(col.Content, val);
             e.Handled = true;
 
@@ -364,7 +364,7 @@ namespace App {
                 int columnIndex;
                 // Tag holds the slot index 0 to 2, and if parsing fails the index is 0.
                 int.TryParse(combo.Tag as string, out columnIndex);
-                DataGridCell dataGridCell = GridCellHelper.oh<DataGridCell>(sender as ComboBox);
+                DataGridCell dataGridCell = CellEventHelper.FindAncestor<DataGridCell>(sender as ComboBox);
                 if (dataGridCell != null) {
                     taxDataContent = dataGridCell.DataContext as TaxCode;
                     TaxCode groupTaxCode = null;
@@ -392,7 +392,7 @@ namespace App {
 
         private void DataGridCell_KeyDown(object sender, KeyEventArgs e)
         {
-            GridCellHelper.oh(GroupTaxGrid, sender, e);
+            CellEventHelper.HandleTabInComboBox(GroupTaxGrid, sender, e);
         }
 
         private void GroupTaxTypeEdit_Loaded(object sender, RunWorkerCompletedEventArgs e)
@@ -401,14 +401,14 @@ namespace App {
             {
                 int columnIndex;
                 ComboBox cmb;
-                DataGridRow dataGridRow = GridCellHelper.oh(GroupTaxGrid, rowIndex);
+                DataGridRow dataGridRow = CellEventHelper.GetRow(GroupTaxGrid, rowIndex);
                 // The stored TaxRate is reset and then summed from the three selections, which
                 // keeps the saved group rate consistent with the read-only Rate column.
                 this.groupTaxCodeList[rowIndex].TaxRate = 0;
                 for (columnIndex = 3; columnIndex < 6; ++columnIndex)
                 {
-                    DataGridCell dataGridCell = GridCellHelper.oh(GroupTaxGrid, dataGridRow, columnIndex);
-                    cmb = GridCellHelper.oi<ComboBox>(dataGridCell);
+                    DataGridCell dataGridCell = CellEventHelper.GetCell(GroupTaxGrid, dataGridRow, columnIndex);
+                    cmb = CellEventHelper.FindDescendant<ComboBox>(dataGridCell);
 
                     if (cmb != null)
                     {
@@ -423,7 +423,7 @@ namespace App {
                     }
                 }
 
-                DataGridCell col = GridCellHelper.oh(GroupTaxGrid, dataGridRow, 2);
+                DataGridCell col = CellEventHelper.GetCell(GroupTaxGrid, dataGridRow, 2);
                 RateFormatter.ml(col.Content, this.groupTaxCodeList[rowIndex].TaxRate);
             }
 

@@ -655,6 +655,20 @@ namespace App
             y.Handled = true;
         }
 
+        private void OnLineItemDeleteMouseDown(object x, MouseButtonEventArgs y)
+        {
+            LineItemDTO @as = (x as DataGridCell).DataContext as LineItemDTO;
+            // As for payments, cancelling keeps the line; the totals follow the removal.
+            if (@as != null && MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+            {
+                y.Handled = true;
+                return;
+            }
+            LineItems.Remove(@as);
+            UpdateTotals(true);
+            y.Handled = true;
+        }
+
         private void OnLineItemsGridSizeChanged(object x, SizeChangedEventArgs y)
         {
             Log.Info(ResourceStrings.rd(2130889945));
@@ -697,13 +711,13 @@ namespace App
         private void OnCellPreviewMouseDown(object x, MouseButtonEventArgs y)
         {
             DataGridCell @as = x as DataGridCell;
-            CellEventHelper.oh(@as, y);
+            CellEventHelper.BeginCellEdit(@as, y);
         }
 
         private void OnCellPreviewTextInput(object x, TextCompositionEventArgs y)
         {
             DataGridCell @as = x as DataGridCell;
-            CellEventHelper.oh(@as, y);
+            CellEventHelper.BeginCellEdit(@as, y);
         }
 
         private void OnItemSelectionChanged(object x, SelectionChangedEventArgs y)
@@ -711,7 +725,7 @@ namespace App
             Log.Info(ResourceStrings.rd(2130889993));
             if (x != null)
             {
-                DataGridCell @as = CellEventHelper.oh<DataGridCell>(x as ComboBox);
+                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
                 if (@as != null)
                 {
                     CalendarService.LineItemDTO by = @as.DataContext as CalendarService.LineItemDTO;
@@ -735,7 +749,7 @@ namespace App
                             id = 0;
                         }
                         ApplyItemDefaults(by, by.Quantity == 0 ? id : by.Quantity);
-                        DataGridRow @if = CellEventHelper.oh<DataGridRow>(x as ComboBox);
+                        DataGridRow @if = CellEventHelper.FindAncestor<DataGridRow>(x as ComboBox);
                         RefreshLineItemRow(@if);
                     }
                     else
@@ -745,10 +759,10 @@ namespace App
                         // when the grid creates the row. That is triggered here by focusing column
                         // 1 and beginning an edit. The placeholder (Id <= 0) does not start a row.
                         pendingItem = (x as ComboBox).SelectedItem as CalendarService.DTO.ItemDTO;
-                        DataGridRow @in = CellEventHelper.oh<DataGridRow>(@as);
+                        DataGridRow @in = CellEventHelper.FindAncestor<DataGridRow>(@as);
                         if (@in != null && pendingItem != null && pendingItem.Id > 0)
                         {
-                            DataGridCell @is = CellEventHelper.oh(lineItemsGrid, @in, 1);
+                            DataGridCell @is = CellEventHelper.GetCell(lineItemsGrid, @in, 1);
                             if (@is != null)
                             {
                                 @is.Focus();
@@ -772,7 +786,7 @@ namespace App
             }
             if (x != null)
             {
-                DataGridCell @as = CellEventHelper.oh<DataGridCell>(x as ComboBox);
+                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
                 if (@as != null)
                 {
                     CalendarService.LineItemDTO by = @as.DataContext as CalendarService.LineItemDTO;
@@ -804,7 +818,7 @@ namespace App
             }
             if (x != null)
             {
-                DataGridCell @as = CellEventHelper.oh<DataGridCell>(x as ComboBox);
+                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
                 if (@as != null)
                 {
                     CalendarService.PaymentDetailDTO by = @as.DataContext as CalendarService.PaymentDetailDTO;
@@ -829,7 +843,7 @@ namespace App
             Log.Info(ResourceStrings.rd(2130890144));
             if (x != null)
             {
-                DataGridCell @as = CellEventHelper.oh<DataGridCell>(x as ComboBox);
+                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
                 if (@as != null)
                 {
                     CalendarService.PaymentDetailDTO by = @as.DataContext as CalendarService.PaymentDetailDTO;
@@ -843,10 +857,10 @@ namespace App
                         // applied by OnPaymentInitializing. Column 2 is focused to start the new
                         // row.
                         pendingPaymentMethod = (x as ComboBox).SelectedItem as CalendarService.PaymentMethod;
-                        DataGridRow @do = CellEventHelper.oh<DataGridRow>(@as);
+                        DataGridRow @do = CellEventHelper.FindAncestor<DataGridRow>(@as);
                         if (@do != null)
                         {
-                            DataGridCell id = CellEventHelper.oh(paymentsGrid, @do, 2);
+                            DataGridCell id = CellEventHelper.GetCell(paymentsGrid, @do, 2);
                             if (id != null)
                             {
                                 id.Focus();
@@ -879,7 +893,7 @@ namespace App
             TextBox @as = x as TextBox;
             if (@as != null)
             {
-                DataGridRow by = CellEventHelper.oh<DataGridRow>(@as);
+                DataGridRow by = CellEventHelper.FindAncestor<DataGridRow>(@as);
                 if (by != null)
                 {
                     CalendarService.LineItemDTO @do = by.DataContext as CalendarService.LineItemDTO;
@@ -912,7 +926,7 @@ namespace App
             TextBox @as = x as TextBox;
             if (@as != null)
             {
-                DataGridRow by = CellEventHelper.oh<DataGridRow>(@as);
+                DataGridRow by = CellEventHelper.FindAncestor<DataGridRow>(@as);
                 RefreshLineItemRow(by);
             }
             y.Handled = true;
@@ -1153,22 +1167,22 @@ namespace App
                 if (y != null)
                 {
                     CalculateLineItem(y);
-                    DataGridCell @as = CellEventHelper.oh(lineItemsGrid, x, 1);
+                    DataGridCell @as = CellEventHelper.GetCell(lineItemsGrid, x, 1);
                     if (@as != null)
                     {
                         CellWriter.ml(@as.Content, y.Description);
                     }
-                    DataGridCell by = CellEventHelper.oh(lineItemsGrid, x, 2);
+                    DataGridCell by = CellEventHelper.GetCell(lineItemsGrid, x, 2);
                     if (by != null)
                     {
                         CellWriter.ml(by.Content, y.Quantity);
                     }
-                    DataGridCell @do = CellEventHelper.oh(lineItemsGrid, x, 3);
+                    DataGridCell @do = CellEventHelper.GetCell(lineItemsGrid, x, 3);
                     if (@do != null)
                     {
                         CellWriter.ml(@do.Content, y.UnitOfMeasure);
                     }
-                    DataGridCell id = CellEventHelper.oh(lineItemsGrid, x, 4);
+                    DataGridCell id = CellEventHelper.GetCell(lineItemsGrid, x, 4);
                     if (id != null)
                     {
                         CellWriter.ml(id.Content, y.Rate);
@@ -1178,18 +1192,18 @@ namespace App
                     // mid-edit.
                     if (y.DiscountCode != null || y.Discount == 0)
                     {
-                        DataGridCell @if = CellEventHelper.oh(lineItemsGrid, x, 5);
+                        DataGridCell @if = CellEventHelper.GetCell(lineItemsGrid, x, 5);
                         if (@if != null)
                         {
                             CellWriter.ml(@if.Content, y.Discount);
                         }
                     }
-                    DataGridCell @in = CellEventHelper.oh(lineItemsGrid, x, 6);
+                    DataGridCell @in = CellEventHelper.GetCell(lineItemsGrid, x, 6);
                     if (@in != null)
                     {
                         CellWriter.ml(@in.Content, y.Tax);
                     }
-                    DataGridCell @is = CellEventHelper.oh(lineItemsGrid, x, 7);
+                    DataGridCell @is = CellEventHelper.GetCell(lineItemsGrid, x, 7);
                     if (@is != null)
                     {
                         CellWriter.ml(@is.Content, y.TotalAmount);
@@ -1210,8 +1224,8 @@ namespace App
             DataGrid @as = x as DataGrid;
             if (y.Key == Key.Return || y.Key == Key.Tab)
             {
-                DataGridCell by = CellEventHelper.oh<DataGridCell>(y.OriginalSource as FrameworkElement);
-                DataGridRow @do = CellEventHelper.oh<DataGridRow>(by);
+                DataGridCell by = CellEventHelper.FindAncestor<DataGridCell>(y.OriginalSource as FrameworkElement);
+                DataGridRow @do = CellEventHelper.FindAncestor<DataGridRow>(by);
                 if (by != null && by.Column.DisplayIndex == @as.Columns.Count - 1)
                 {
                     @as.UpdateLayout();
@@ -1219,7 +1233,7 @@ namespace App
                     // Enter or Tab on the last cell of a row moves to the first cell of the next
                     // row. A next row that is not yet visible commits the edit and moves the
                     // selection; a visible one begins the edit.
-                    DataGridRow id = CellEventHelper.oh(@as, @do.GetIndex() + 1);
+                    DataGridRow id = CellEventHelper.GetRow(@as, @do.GetIndex() + 1);
                     if (id != null)
                     {
                         y.Handled = true;
@@ -1234,7 +1248,7 @@ namespace App
                             y.Handled = true;
                             @as.BeginEdit();
                         }
-                        DataGridCell @if = CellEventHelper.oh(@as, id, 0);
+                        DataGridCell @if = CellEventHelper.GetCell(@as, id, 0);
                         @if.Focus();
                         @if.IsEditing = true;
                     }
@@ -1245,7 +1259,7 @@ namespace App
 
         private void OnItemComboKeyDown(object x, KeyEventArgs y)
         {
-            CellEventHelper.oh(lineItemsGrid, x, y);
+            CellEventHelper.HandleTabInComboBox(lineItemsGrid, x, y);
         }
 
         private void OnComboGotFocus(object x, RoutedEventArgs y)
@@ -1261,7 +1275,7 @@ namespace App
 
         private void OnPaymentMethodComboKeyDown(object x, KeyEventArgs y)
         {
-            CellEventHelper.oh(paymentsGrid, x, y);
+            CellEventHelper.HandleTabInComboBox(paymentsGrid, x, y);
         }
 
         private void OnCommissionPercentTextChanged(object x, TextChangedEventArgs y)

@@ -65,6 +65,26 @@ namespace App
         }
 
         /// <summary>
+        /// Detaches from the shared filter list, so it no longer keeps this view alive.
+        /// </summary>
+        public void Dispose()
+        {
+            FilterOptions.CollectionChanged -= OnFilterOptionsChanged;
+        }
+
+        /// <summary>
+        /// Attaches the filter handlers and the auto-sort once the XAML has built the boxes and
+        /// the list.
+        /// </summary>
+        private void OnViewInitialized(object sender, EventArgs e)
+        {
+            FilterOptions.CollectionChanged += OnFilterOptionsChanged;
+            FilterBox.SelectionChanged += OnFilterChanged;
+            DateRangeBox.SelectionChanged += OnDateRangeChanged;
+            ListViewSortBehavior.ApplyAutoSort(TransactionList);
+        }
+
+        /// <summary>
         /// There is one ratio per GridView column, by index. Entries 0 and 1 are zero because those
         /// columns get fixed widths instead.
         /// </summary>

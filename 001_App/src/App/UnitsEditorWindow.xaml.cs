@@ -246,16 +246,16 @@ namespace App
 
         private void cell_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // Both cell handlers pass the cell and the event on to GridCellHelper. The cast yields
+            // Both cell handlers pass the cell and the event on to CellEventHelper. The cast yields
             // null if the sender is not a DataGridCell.
             DataGridCell cell = sender as DataGridCell;
-            GridCellHelper.CellButtonClick(cell, e);
+            CellEventHelper.BeginCellEdit(cell, e);
         }
 
         private void cell_EditingElementPreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             DataGridCell cell = sender as DataGridCell;
-            GridCellHelper.CellButtonClick(cell, e);
+            CellEventHelper.BeginCellEdit(cell, e);
         }
         #endregion
     }
