@@ -50,7 +50,7 @@ internal sealed class InvoicePrinter {
         }
         if (!string.IsNullOrWhiteSpace(transaction.Notes)) {
             Run notesRun = new Run(transaction.Notes);
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, notesRun, false);
+            CellEventHelper.ApplyFontToRun(printFormat.DefaultFont, notesRun, false);
             Paragraph notesParagraph = new Paragraph(notesRun);
             document.Blocks.Add(notesParagraph);
         }
@@ -75,7 +75,7 @@ internal sealed class InvoicePrinter {
         TextBlock convertedAmountBlock = CreateConvertedAmountText(convertedAmount, settings.HomeCurrency.CurrencyName, printFormat);
         BlockUIContainer convertedAmountContainer;
         if (convertedAmountBlock != null) {
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, convertedAmountBlock, false);
+            CellEventHelper.ApplyFontToTextBlock(printFormat.DefaultFont, convertedAmountBlock, false);
             convertedAmountBlock.Margin = new Thickness(0d, 10d, 0d, 0d);
             convertedAmountContainer = new BlockUIContainer(convertedAmountBlock);
             document.Blocks.Add(convertedAmountContainer);
@@ -87,19 +87,19 @@ internal sealed class InvoicePrinter {
             amountInWords = LocalizedStrings.GetText2130848748() + amountInWords;
             amountInWordsBlock = CellEventHelper.CreateTextBlock(amountInWords, HorizontalAlignment.Left, 11d);
             amountInWordsBlock.Margin = new Thickness(0d, 10d, 0d, 0d);
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, amountInWordsBlock, false);
+            CellEventHelper.ApplyFontToTextBlock(printFormat.DefaultFont, amountInWordsBlock, false);
             BlockUIContainer amountInWordsContainer = new BlockUIContainer(amountInWordsBlock);
             document.Blocks.Add(amountInWordsContainer);
         }
         if (isInvoice) {
             TextBlock signatoryBlock = CellEventHelper.CreateTextBlock(settings.SignatoryLabel, HorizontalAlignment.Right, 11d);
             signatoryBlock.Margin = new Thickness(0d, 25d, 0d, 0d);
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, signatoryBlock, false);
+            CellEventHelper.ApplyFontToTextBlock(printFormat.DefaultFont, signatoryBlock, false);
             BlockUIContainer signatoryContainer = new BlockUIContainer(signatoryBlock);
             document.Blocks.Add(signatoryContainer);
             if (!string.IsNullOrWhiteSpace(settings.TermsandconditionsLabel)) {
                 Run termsRun = new Run(settings.TermsandconditionsLabel);
-                CellEventHelper.ApplyFont(printFormat.TermsAndConditionsFont, termsRun, false);
+                CellEventHelper.ApplyFontToRun(printFormat.TermsAndConditionsFont, termsRun, false);
                 Paragraph termsParagraph = new Paragraph(termsRun);
                 termsParagraph.Margin = new Thickness(0d, 15d, 0d, 0d);
                 document.Blocks.Add(termsParagraph);
@@ -128,17 +128,17 @@ internal sealed class InvoicePrinter {
         log.Info("Enter GenerateFooterContent");
         Grid grid = CellEventHelper.CreateGrid(2, 0);
         Label receiptLabel = CellEventHelper.CreateLabel(LocalizedStrings.GetText2130846593() + transaction.ReceiptNo, HorizontalAlignment.Right);
-        CellEventHelper.ApplyFont(printFormat.DefaultFont, receiptLabel, false);
+        CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, receiptLabel, false);
         grid.Children.Add(receiptLabel);
         Grid.SetRow(receiptLabel, 0);
         Label dateLabel = CellEventHelper.CreateLabel(LocalizedStrings.GetText2130848185() + transaction.TransactionDate.ToString("dd/MMM/yyyy"),
             HorizontalAlignment.Right);
         grid.Children.Add(dateLabel);
-        CellEventHelper.ApplyFont(printFormat.DefaultFont, dateLabel, false);
+        CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, dateLabel, false);
         Grid.SetRow(dateLabel, 1);
         if (!string.IsNullOrWhiteSpace(transaction.Title)) {
             Label titleLabel = CellEventHelper.CreateLabel(transaction.Title, HorizontalAlignment.Left);
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, titleLabel, false);
+            CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, titleLabel, false);
             grid.Children.Add(titleLabel);
             Grid.SetRow(titleLabel, 0);
         }
@@ -152,9 +152,9 @@ internal sealed class InvoicePrinter {
         Thickness margin = new Thickness(0, 5, 0, 0);
         Label totalLabel = CellEventHelper.CreateLabel(LocalizedStrings.Text2130839527, HorizontalAlignment.Left);
         totalLabel.Margin = margin;
-        CellEventHelper.ApplyFont(printFormat.DefaultFont, totalLabel, false);
+        CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, totalLabel, false);
         Label totalValue = CellEventHelper.CreateLabel(transaction.SubTotal.ToString("N" + printFormat.DecimalDigits), HorizontalAlignment.Right);
-        CellEventHelper.ApplyFont(printFormat.DefaultFont, totalValue, false);
+        CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, totalValue, false);
         totalValue.Margin = margin;
         amountsGrid.Children.Add(totalLabel);
         amountsGrid.Children.Add(totalValue);
@@ -172,11 +172,11 @@ internal sealed class InvoicePrinter {
             ++row;
             Label additionalTaxLabel = CellEventHelper.CreateLabel(additionalTaxText, HorizontalAlignment.Left);
             additionalTaxLabel.Margin = margin;
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, additionalTaxLabel, false);
+            CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, additionalTaxLabel, false);
             Label additionalTaxValue = CellEventHelper.CreateLabel(
                 transaction.AdditionalTaxes.ToString("N" + printFormat.DecimalDigits), HorizontalAlignment.Right);
             additionalTaxValue.Margin = margin;
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, additionalTaxValue, false);
+            CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, additionalTaxValue, false);
             amountsGrid.Children.Add(additionalTaxLabel);
             amountsGrid.Children.Add(additionalTaxValue);
             Grid.SetRow(additionalTaxLabel, row);
@@ -188,11 +188,11 @@ internal sealed class InvoicePrinter {
             string charges1Text = transaction.AdditionalChargesLabel1.DisplayName_EN;
             Label charges1Label = CellEventHelper.CreateLabel(charges1Text, HorizontalAlignment.Left);
             charges1Label.Margin = margin;
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, charges1Label, false);
+            CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, charges1Label, false);
             Label charges1Value = CellEventHelper.CreateLabel(
                 transaction.AdditionalCharges1.ToString("N" + printFormat.DecimalDigits), HorizontalAlignment.Right);
             charges1Value.Margin = margin;
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, charges1Value, false);
+            CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, charges1Value, false);
             amountsGrid.Children.Add(charges1Label);
             amountsGrid.Children.Add(charges1Value);
             ++row;
@@ -205,11 +205,11 @@ internal sealed class InvoicePrinter {
             string charges2Text = transaction.AdditionalChargesLabel2.DisplayName_EN;
             Label charges2Label = CellEventHelper.CreateLabel(charges2Text, HorizontalAlignment.Left);
             charges2Label.Margin = margin;
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, charges2Label, false);
+            CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, charges2Label, false);
             Label charges2Value = CellEventHelper.CreateLabel(
                 transaction.AdditionalCharges2.ToString("N" + printFormat.DecimalDigits), HorizontalAlignment.Right);
             charges2Value.Margin = margin;
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, charges2Value, false);
+            CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, charges2Value, false);
             amountsGrid.Children.Add(charges2Label);
             amountsGrid.Children.Add(charges2Value);
             ++row;
@@ -221,11 +221,11 @@ internal sealed class InvoicePrinter {
         if (transaction.RoundOff != 0d) {
             Label roundOffLabel = CellEventHelper.CreateLabel(LocalizedStrings.Text2130893488, HorizontalAlignment.Left);
             roundOffLabel.Margin = margin;
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, roundOffLabel, false);
+            CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, roundOffLabel, false);
             Label roundOffValue = CellEventHelper.CreateLabel(transaction.RoundOff.ToString("N" + printFormat.DecimalDigits),
                 HorizontalAlignment.Right);
             roundOffValue.Margin = margin;
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, roundOffValue, false);
+            CellEventHelper.ApplyFontToLabel(printFormat.DefaultFont, roundOffValue, false);
             amountsGrid.Children.Add(roundOffLabel);
             amountsGrid.Children.Add(roundOffValue);
             ++row;
@@ -241,12 +241,12 @@ internal sealed class InvoicePrinter {
         TextBlock grandTotalLabel = CellEventHelper.CreateTextBlock(grandTotalText,
             HorizontalAlignment.Left, 11);
         grandTotalLabel.Margin = margin;
-        CellEventHelper.ApplyFont(printFormat.DefaultFont, grandTotalLabel, false);
+        CellEventHelper.ApplyFontToTextBlock(printFormat.DefaultFont, grandTotalLabel, false);
         grandTotalLabel.FontWeight = FontWeights.Bold;
         TextBlock grandTotalValue = CellEventHelper.CreateTextBlock(transaction.GrandTotal.ToString("N" + printFormat.DecimalDigits),
             HorizontalAlignment.Right, 11);
         grandTotalValue.Margin = margin;
-        CellEventHelper.ApplyFont(printFormat.DefaultFont, grandTotalValue, false);
+        CellEventHelper.ApplyFontToTextBlock(printFormat.DefaultFont, grandTotalValue, false);
         grandTotalValue.FontWeight = FontWeights.Bold;
         amountsGrid.Children.Add(grandTotalLabel);
         amountsGrid.Children.Add(grandTotalValue);
@@ -316,10 +316,10 @@ internal sealed class InvoicePrinter {
             for (int i = 0; i < taxTotals.Count; i++) {
                 System.Collections.Generic.KeyValuePair<string, double> entry = taxTotals.ElementAt(i);
                 TextBlock nameBlock = CellEventHelper.CreateTextBlock(entry.Key, HorizontalAlignment.Right, 10);
-                CellEventHelper.ApplyFont(printFormat.DefaultFont, nameBlock, false);
+                CellEventHelper.ApplyFontToTextBlock(printFormat.DefaultFont, nameBlock, false);
                 TextBlock valueBlock = CellEventHelper.CreateTextBlock(entry.Value.ToString("N" + printFormat.DecimalDigits),
                     HorizontalAlignment.Right, 10);
-                CellEventHelper.ApplyFont(printFormat.DefaultFont, valueBlock, false);
+                CellEventHelper.ApplyFontToTextBlock(printFormat.DefaultFont, valueBlock, false);
                 valueBlock.Margin = new Thickness(10, 0, 0, 0);
                 taxGrid.Children.Add(nameBlock);
                 taxGrid.Children.Add(valueBlock);
@@ -338,7 +338,7 @@ internal sealed class InvoicePrinter {
             text.AppendFormat("{0} ({1}) - {2}", LocalizedStrings.GetText2130894168(),
                 currencyName, amount.ToString("N" + printFormat.DecimalDigits));
             amountBlock = CellEventHelper.CreateTextBlock(text.ToString(), HorizontalAlignment.Left, 11);
-            CellEventHelper.ApplyFont(printFormat.DefaultFont, amountBlock, false);
+            CellEventHelper.ApplyFontToTextBlock(printFormat.DefaultFont, amountBlock, false);
         }
         return amountBlock;
     }

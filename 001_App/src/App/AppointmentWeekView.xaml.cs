@@ -237,7 +237,7 @@ namespace App
            logger.Info(ResourceStrings.GetString(2130901579));
             if (itemcontainersgenerated && !refreshcontainers) return;
 
-            var generator = ((IItemContainerGenerator)GetOwnerListView().ItemContainerGenerator).GetItemContainerGeneratorForPanel(this);
+            IItemContainerGenerator generator = ((IItemContainerGenerator)GetOwnerListView().ItemContainerGenerator).GetItemContainerGeneratorForPanel(this);
             // Drops all existing containers before generating, so items are never duplicated in
             // itemContainers.
             generator.RemoveAll();

@@ -224,7 +224,7 @@ namespace App {
         
         private void SaveButton_Click(object sender, System.Windows.RoutedEventArgs e) {
             try {
-                if (saveTarget.GetTitle()) {
+                if (saveTarget.Save()) {
                     Close();
                 }
             } catch {

@@ -1356,7 +1356,7 @@ namespace App
                 id.Id = 0;
             }
             Transaction.IsActive = true;
-            TransactionDetailWindow @if = new TransactionDetailWindow(AppShell.afa(), Transaction);
+            TransactionDetailWindow @if = new TransactionDetailWindow(CurrentApp.GetInstance(), Transaction);
             @if.ShowInTaskbar = false;
             @if.ShowDialog();
         }

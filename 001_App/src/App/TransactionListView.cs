@@ -165,7 +165,7 @@ namespace App
             }
             else
             {
-                Window owner = AppShell.afa();
+                Window owner = CurrentApp.GetInstance();
 
                 TransactionDetailWindow modal = new TransactionDetailWindow(owner, selectedTransaction);
                 modal.ShowInTaskbar = false;
@@ -284,7 +284,7 @@ namespace App
         {
             log.Info("Entering Create Transaction of type");
 
-            Window owner = AppShell.afa();
+            Window owner = CurrentApp.GetInstance();
 
             if (ItemCache.GetInstance().Items().Count == 0)
             {
