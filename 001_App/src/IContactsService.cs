@@ -1,5 +1,6 @@
 using System;
 using System.ServiceModel;
+using CalendarService1 = CalendarService.ServiceFaults;
 
 	[ServiceContractAttribute(Namespace="CalendarService", ConfigurationName="IContactsService")]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

@@ -1,4 +1,5 @@
 using System;
+using App;
 
 internal sealed class PageLinkCatalog {
     public PageLinkCatalog() {

@@ -1,4 +1,5 @@
 using System;
+using App;
 using System.Text;
 using System.Windows.Controls;
 using System.Windows.Documents;

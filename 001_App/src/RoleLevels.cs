@@ -1,3 +1,5 @@
+using App;
+
 public static class RoleLevels
 {
     /// <summary>
