@@ -57,7 +57,7 @@ namespace App {
             // Any code with a non-empty GroupTax goes to the group grid and every other code,
             // including one with a null GroupTax, goes to the single-rate grid.
             foreach (TaxCode taxcode in DiscountService.ckm(true)) {
-                if (taxcode.GroupTax != null && taxcode.GroupTax.Length > 0) {
+                if (taxcode.GroupTax != null && taxcode.GroupTax.Count > 0) {
                     this.GroupTaxTypeList.Add(taxcode);
                 }
                 else {
@@ -368,7 +368,7 @@ namespace App {
                 if (dataGridCell != null) {
                     taxDataContent = dataGridCell.DataContext as TaxCode;
                     TaxCode groupTaxCode = null;
-                    if (taxDataContent != null && taxDataContent.GroupTax != null && taxDataContent.GroupTax.Length > columnIndex) {
+                    if (taxDataContent != null && taxDataContent.GroupTax != null && taxDataContent.GroupTax.Count > columnIndex) {
                         groupTaxCode = taxDataContent.GroupTax[columnIndex];
                     }
 

@@ -245,7 +245,7 @@ namespace App
                     @do.Add(x);
                 }
             }
-            Transaction.LineItems = @do.ToArray();
+            Transaction.LineItems = @do;
             System.Collections.Generic.List<PaymentDetailDTO> id = new System.Collections.Generic.List<CalendarService.PaymentDetailDTO>();
             foreach (CalendarService.PaymentDetailDTO by in PaymentDetails)
             {
@@ -256,7 +256,7 @@ namespace App
                     id.Add(by);
                 }
             }
-            Transaction.PaymentDetails = id.ToArray();
+            Transaction.PaymentDetails = id;
             if (additionalCharge1ComboBox.SelectedItem != null)
             {
                 Transaction.AdditionalChargesLabel1 = additionalCharge1ComboBox.SelectedItem as AdditionalChargesLabel;
