@@ -44,13 +44,13 @@ namespace App
             set { this.DataContext = value; info = value; }
         }
 
+        public bool Validate() { return this.Save(); }
+
         /// <summary>
         /// To save the DTO and the settings,we propulate the UI input
         /// into the DTO, and then update the central database
         /// </summary>
         /// <returns></returns>
-        public bool Validate() { return this.Save(); }
-
         public Boolean Save()
         {
             log.Info("Entering save");
