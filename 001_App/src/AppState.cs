@@ -23,9 +23,9 @@ internal sealed class AppState : CacheBase
         // The shared filter starts with the user filter off. DataFilter is already created here
         // because its initializer comes before _inst.
         DataFilter.applyUserFilter = false;
-        AppointmentLookup.GetInstance().AddRangeHandler(new EventHandler<DateRangeEventArgs>(clientSubscriptionService_AppointmentUpdateInfoEvent));
+        AppointmentService.GetInstance().AddRangeHandler(new EventHandler<DateRangeEventArgs>(clientSubscriptionService_AppointmentUpdateInfoEvent));
         TaskService.GetInstance().AddRangeHandler(new EventHandler<DateRangeEventArgs>(clientSubscriptionService_TaskUpdateInfoEvent));
-        AppointmentLookup.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(clientSubscriptionService_AppointmentDeleteInfoEvent));
+        AppointmentService.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(clientSubscriptionService_AppointmentDeleteInfoEvent));
         TaskService.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(clientSubscriptionService_TaskDeleteInfoEvent));
 
         GetDayViews_Logger.Info(Locale.En.SUB_CreateInstance_Finish);

@@ -21,7 +21,7 @@ internal sealed class AppointmentStore : CacheBase
     {
         // Runs once, for the single static instance, so the handler is registered only once for
         // the application's lifetime.
-        AppointmentLookup.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(clientSubscriptionService_AppointmentOperationStatusEvent));
+        AppointmentService.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(clientSubscriptionService_AppointmentOperationStatusEvent));
     }
     /// <summary>
     /// Static fields initialize in textual order, and _logger below is still null when this
@@ -176,14 +176,14 @@ internal sealed class AppointmentStore : CacheBase
     {
         _logger.Info(Locale.En.BasicInfo_GetAppointments);
         _appointments.Clear();
-        e.Result = AppointmentLookup.GetUserAppointments();
+        e.Result = AppointmentService.GetUserAppointments();
         _logger.Info(Locale.En.BasicInfo_GetAppointments_Finish);
     }
 
     private void GetAllAppointments(object sender, DoWorkEventArgs e)
     {
         _logger.Info(Locale.En.BasicInfo_GetAppointments);
-        e.Result = AppointmentLookup.GetAllAppointments();
+        e.Result = AppointmentService.GetAllAppointments();
         _logger.Info(Locale.En.BasicInfo_GetAppointments_Finish);
     }
 

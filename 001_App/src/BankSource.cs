@@ -42,7 +42,7 @@ internal sealed class BankSource
     {
         log.Info("PeachtreeSessionHandler: PeachtreeSessionHandler: Entered");
         // Set preference for only QuickBook Company
-        foreach (var duesource in DuesService.GetAllDuesSourceTypes(false))
+        foreach (var duesource in DuesService.GetDuesSourceTypes(false))
         {
             // The source name is compared without regard to case, and sources with a blank company
             // code are skipped.
@@ -110,7 +110,7 @@ internal sealed class BankSource
 
             // If no type is named "Receivable" or "Payable", the matching TransactionType on the
             // DTOs stays null.
-            foreach (TransactionType transactionType in DataService.GetAllTransactionTypes(false))
+            foreach (TransactionType transactionType in DataService.GetTransactionTypes(false))
             {
                 if (string.Compare(transactionType.TypeName, "Receivable", true) == 0)
                 {
@@ -124,7 +124,7 @@ internal sealed class BankSource
 
             // When several sources are named "Quick Books", the last one wins. When none is, every
             // DTO carries an empty DuesSourceType.
-            foreach (var duesource in DuesService.GetAllDuesSourceTypes(false))
+            foreach (var duesource in DuesService.GetDuesSourceTypes(false))
             {
                 if (string.Compare(duesource.DuesSourceName, "Quick Books", true) == 0)
                 {

@@ -16,7 +16,7 @@ internal sealed class CalendarQueryService
     internal static CalendarService.DTO.DayViewElementDTO[] GetCalendarDayView(CalendarService.Filter.CalendarDataFilter filter)
     {
         log.Info(ResourceStrings.rd(2130854484));
-        IContactsService communicator = ContactsServiceProvider.cjd();
+        IContactsService communicator = ContactsServiceProvider.CreateService();
 
         // The caller's filter is changed in place, and its dates come back as UTC.
         if (filter.DateRangeStart != null)
@@ -38,7 +38,7 @@ internal sealed class CalendarQueryService
                 output[item].DueDateEndTime = output[item].DueDateEndTime.Value.ToLocalTime();
             }
         }
-        ContactsServiceProvider.et(communicator);
+        ContactsServiceProvider.CloseService(communicator);
         log.Info(ResourceStrings.rd(2130854458));
         return output;
     }
@@ -60,7 +60,7 @@ internal sealed class CalendarQueryService
         {
             temp.DateRangeEnd = filter.DateRangeEnd.Value.ToUniversalTime();
         }
-        communicator = ContactsServiceProvider.cjd();
+        communicator = ContactsServiceProvider.CreateService();
         CalendarService.DTO.DayViewElementDTO[] output = communicator.GetReminderData(temp, CurrentSession.GetCurrentUser());
         for (int item = 0; item < output.Length; item++)
         {
@@ -70,7 +70,7 @@ internal sealed class CalendarQueryService
                 output[item].DueDateEndTime = output[item].DueDateEndTime.Value.ToLocalTime();
             }
         }
-        ContactsServiceProvider.et(communicator);
+        ContactsServiceProvider.CloseService(communicator);
         log.Info(ResourceStrings.rd(2130854598));
         return output;
     }
@@ -83,11 +83,11 @@ internal sealed class CalendarQueryService
         // 72,000,000,000. The two clock reads differ slightly, so the value can be off by a few
         // ticks.
         long ticksDifference = (DateTime.Now).Ticks - (DateTime.UtcNow).Ticks;
-        IContactsService communicator = ContactsServiceProvider.cjd();
+        IContactsService communicator = ContactsServiceProvider.CreateService();
         // All three dates are sent as UTC, together with the offset above.
         var monthAgendaViewData = communicator.GetMonthViewSummary(dateRangeStartSelctedDate.ToUniversalTime(),
             minDateSelectedDate.ToUniversalTime(), maxDateSelectedDate.ToUniversalTime(), ticksDifference, CurrentSession.GetCurrentUser());
-        ContactsServiceProvider.et(communicator);
+        ContactsServiceProvider.CloseService(communicator);
         log.Info(ResourceStrings.rd(2130854547));
         return monthAgendaViewData;
     }

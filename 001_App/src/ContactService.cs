@@ -54,6 +54,11 @@ internal sealed class ContactService : CacheBase
     }
 
     /// <summary>
+    /// Whether the contact panel has filled the list for its chosen filter.
+    /// </summary>
+    internal bool IsContactListLoaded { get; set; }
+
+    /// <summary>
     /// Returns singleton ContactService object
     /// </summary>
     /// <returns>Returns singleton object</returns>

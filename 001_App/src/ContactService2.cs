@@ -60,11 +60,11 @@ internal sealed class ContactService2 : DateRangeNotifier
         log.Info(ResourceStrings.rd(2130855294));
         CalendarService.DTO.ContactDTO[] output;
 
-        IContactsService communicator = ContactsServiceProvider.cjd();
+        IContactsService communicator = ContactsServiceProvider.CreateService();
         // _Filter is shared, so ApplyTypeFilter and SetIncludeDeleted change what every later call
         // returns.
         output = communicator.GetContactList(_Filter, App.AppSettings.GetLanguageCode());
-        ContactsServiceProvider.et(communicator);
+        ContactsServiceProvider.CloseService(communicator);
 
         log.Info(ResourceStrings.rd(2130855204));
         return output;
@@ -74,9 +74,9 @@ internal sealed class ContactService2 : DateRangeNotifier
     {
         log.Info(ResourceStrings.rd(2130855177));
         CalendarService.DTO.ContactRefDTO[] ctctRefData;
-        IContactsService communicator = ContactsServiceProvider.cjd();
+        IContactsService communicator = ContactsServiceProvider.CreateService();
         ctctRefData = communicator.GetContactListForReference(null);
-        ContactsServiceProvider.et(communicator);
+        ContactsServiceProvider.CloseService(communicator);
         log.Info(ResourceStrings.rd(2130855419));
         return ctctRefData;
     }
@@ -87,9 +87,9 @@ internal sealed class ContactService2 : DateRangeNotifier
     internal static void SaveContact(CalendarService.DTO.ContactDetailDTO _ContactDetail)
     {
         log.Info(ResourceStrings.rd(2130855340));
-        IContactsService communicator = ContactsServiceProvider.cjd();
+        IContactsService communicator = ContactsServiceProvider.CreateService();
         communicator.SaveContactWithAddress(_ContactDetail, CurrentSession.GetCurrentUser());
-        ContactsServiceProvider.et(communicator);
+        ContactsServiceProvider.CloseService(communicator);
         // A range event with no dates tells subscribers to reload.
         GetInstance().RaiseRangeChanged(null, null, null, null);
 
@@ -99,9 +99,9 @@ internal sealed class ContactService2 : DateRangeNotifier
     internal static void DeleteContact(CalendarService.DTO.ContactDetailDTO _ContactDetail)
     {
         log.Info(ResourceStrings.rd(2130868807));
-        IContactsService communicator = ContactsServiceProvider.cjd();
+        IContactsService communicator = ContactsServiceProvider.CreateService();
         communicator.DeleteContact(_ContactDetail, CurrentSession.GetCurrentUser());
-        ContactsServiceProvider.et(communicator);
+        ContactsServiceProvider.CloseService(communicator);
         GetInstance().RaiseRangeChanged(null, null, null, null);
 
         log.Info(ResourceStrings.rd(2130868780));
@@ -118,7 +118,7 @@ internal sealed class ContactService2 : DateRangeNotifier
 
         try
         {
-            communicator = ContactsServiceProvider.cjd();
+            communicator = ContactsServiceProvider.CreateService();
 
             _ContactDetail = communicator.GetContactDetail(contactId);
             // The stored time is treated as UTC and shown in local time.
@@ -127,9 +127,9 @@ internal sealed class ContactService2 : DateRangeNotifier
         finally
         {
             if (communicator != null)
-                ContactsServiceProvider.et(communicator);
+                ContactsServiceProvider.CloseService(communicator);
         }
-        ContactsServiceProvider.et(communicator);
+        ContactsServiceProvider.CloseService(communicator);
         log.Info(ResourceStrings.rd(2130868984));
         return _ContactDetail;
     }
@@ -140,10 +140,10 @@ internal sealed class ContactService2 : DateRangeNotifier
         // A refresh replaces the list object. Lists returned earlier keep the old data.
         if (_ContactTypeList == null || forceRefresh)
         {
-            IContactsService communicator = ContactsServiceProvider.cjd();
+            IContactsService communicator = ContactsServiceProvider.CreateService();
             CalendarService.ContactType[] ctArray = communicator.GetContactTypeList();
             _ContactTypeList = ctArray.ToList();
-            ContactsServiceProvider.et(communicator);
+            ContactsServiceProvider.CloseService(communicator);
         }
         log.Info(ResourceStrings.rd(2130868873));
         return _ContactTypeList;
@@ -155,10 +155,10 @@ internal sealed class ContactService2 : DateRangeNotifier
         // Cached until ClearCache; there is no forced refresh for countries.
         if (_CountryList == null)
         {
-            IContactsService communicator = ContactsServiceProvider.cjd();
+            IContactsService communicator = ContactsServiceProvider.CreateService();
             CalendarService.Country[] scArray = communicator.GetCountryList();
             _CountryList = scArray.ToList();
-            ContactsServiceProvider.et(communicator);
+            ContactsServiceProvider.CloseService(communicator);
         }
         log.Info(ResourceStrings.rd(2130869080));
         return _CountryList;
@@ -234,11 +234,11 @@ internal sealed class ContactService2 : DateRangeNotifier
     internal static void SaveContactTypes(ContactType[] contactTypeArray)
     {
         log.Info(ResourceStrings.rd(2130869188));
-        IContactsService communicator = ContactsServiceProvider.cjd();
+        IContactsService communicator = ContactsServiceProvider.CreateService();
         // The type cache is not refreshed here; callers need GetContactTypes(true) to see the
         // saved list.
         communicator.SaveContactTypeList(contactTypeArray);
-        ContactsServiceProvider.et(communicator);
+        ContactsServiceProvider.CloseService(communicator);
         log.Info(ResourceStrings.rd(2130869163));
     }
     #endregion

@@ -19,11 +19,11 @@ internal static class CurrentSession
     internal static CalendarService.DTO.UserDetailDTO Login(string userName, string password)
     {
         log.Info(ResourceStrings.rd(2130854740));
-        var communicator = ContactsServiceProvider.cjd();
+        var communicator = ContactsServiceProvider.CreateService();
         // Whatever the service returns replaces the previous user, including null. If the call
         // throws, the previous user stays.
         _UserDetail = communicator.Login(userName, password);
-        ContactsServiceProvider.et(communicator);
+        ContactsServiceProvider.CloseService(communicator);
         log.Info(ResourceStrings.rd(2130854705));
         return _UserDetail;
     }

@@ -22,11 +22,11 @@ internal sealed class DayViewCache:
     private DayViewCache()
     {
         _log.Info("DayViewItemFactory() - called");
-        AppointmentLookup.GetInstance().Subscribe(new EventHandler<DateRangeEventArgs>(OnAppointmentChanged));
-        TaskService.GetInstance().Subscribe(new EventHandler<DateRangeEventArgs>(OnTaskChanged));
+        AppointmentService.GetInstance().AddRangeHandler(new EventHandler<DateRangeEventArgs>(OnAppointmentChanged));
+        TaskService.GetInstance().AddRangeHandler(new EventHandler<DateRangeEventArgs>(OnTaskChanged));
 
-        AppointmentLookup.GetInstance().Subscribe(new EventHandler<EntityEventArgs>(OnAppointmentChanged));
-        TaskService.GetInstance().Subscribe(new EventHandler<EntityEventArgs>(OnTaskChanged));
+        AppointmentService.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(OnAppointmentChanged));
+        TaskService.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(OnTaskChanged));
         _log.Info("DayViewItemFactory() - ended");
     }
 
@@ -51,7 +51,7 @@ internal sealed class DayViewCache:
         _log.Info("DayViewItemFactory - Refresh() - called");
         // Only allow for used updates every x seconds
         var tnow = DateTime.Now;
-        if (tnow.Ticks - _lastRefreshTicks > _threshold.Ticks || forceUpdate)
+        if (tnow.Ticks - LastLoadTicks > RefreshInterval.Ticks || forceUpdate)
         {
             try
             {
@@ -63,7 +63,7 @@ internal sealed class DayViewCache:
                 bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Refresh);
                 bw.RunWorkerAsync();
 
-                _lastRefreshTicks = DateTime.Now.Ticks;
+                LastLoadTicks = DateTime.Now.Ticks;
             }
             catch
             {
@@ -86,7 +86,7 @@ internal sealed class DayViewCache:
     {
         _log.Info("DayViewItemFactory - OnDataChanged() - called");
 
-        if (IsInViewPort(args.GetDate()) ||  IsInViewPort(args.GetCompletedDate()))
+        if (IsInViewPort(args.GetStartDate()) ||  IsInViewPort(args.GetEndDate()))
         {
             Refresh(true);
         }
@@ -97,7 +97,7 @@ internal sealed class DayViewCache:
     {
         _log.Info("DayViewItemFactory - OnDataChanged() - called");
 
-        if (IsInViewPort(args.GetDate()))
+        if (IsInViewPort(args.GetStartDate()))
         {
             Refresh(true);
         }
@@ -122,8 +122,8 @@ internal sealed class DayViewCache:
     {
         _log.Info("DayViewItemFactory - OnDataChanged() - called");
 
-        if (IsInViewPort(args.GetDate()) || IsInViewPort(args.GetFromDate()) ||
-            IsInViewPort(args.GetCompletedDate()) || IsInViewPort(args.GetCompletedFromDate()))
+        if (IsInViewPort(args.GetStartDate()) || IsInViewPort(args.GetPreviousStartDate()) ||
+            IsInViewPort(args.GetEndDate()) || IsInViewPort(args.GetPreviousEndDate()))
         {
             Refresh(true);
         }
@@ -134,7 +134,7 @@ internal sealed class DayViewCache:
     {
         _log.Info("DayViewItemFactory - OnDataChanged() - called");
 
-        if (IsInViewPort(args.GetDate()) || IsInViewPort(args.GetCompletedDate()))
+        if (IsInViewPort(args.GetStartDate()) || IsInViewPort(args.GetEndDate()))
         {
             Refresh(true);
         }
@@ -149,7 +149,7 @@ internal sealed class DayViewCache:
         Filter.DateRangeStart = DateTime.Today;
         Filter.DateRangeEnd = DateTime.Now.AddMinutes(15);
 
-        e.Result = CalendarQueryService.GetDayViewItems(
+        e.Result = CalendarQueryService.GetReminderDayView(
            Filter);
 
         _log.Info("DayViewItemFactory - Refresh() (DoWork) - eneded");
@@ -171,7 +171,7 @@ internal sealed class DayViewCache:
     private void Refresh(DayViewElementDTO[] results)
     {
         _log.Info("DayViewItemFactory - Refresh(T) - called");
-        _items.BeginUpdate();
+        _items.SuspendNotifications();
 
         bool shouldReset = false;
 
@@ -189,11 +189,11 @@ internal sealed class DayViewCache:
             }
         }
 
-        _items.EndUpdate();
+        _items.ResumeNotifications();
 
         if (shouldReset)
         {
-            _items.Reset();
+            _items.NotifyReset();
         }
 
         _log.Info("DayViewItemFactory - Refresh(T) with results - ended");
@@ -210,7 +210,7 @@ internal sealed class DayViewCache:
             }
             else
             {
-                AppointmentLookup.RaiseEvent(new long[] { item.Id }); 
+                AppointmentService.RaiseEvent(new long[] { item.Id }); 
             }
 
             for (int i = _items.Count - 1; i >= 0; i--)
@@ -234,7 +234,7 @@ internal sealed class DayViewCache:
 
         foreach (DayViewElementDTO item in _items)
         {
-            if (item.ElementType == DayViewElementType.Event)
+            if (item.ElementType == DayViewElementType.Appointment)
             {
                 taskIds.Add(item.Id);
             }
@@ -250,7 +250,7 @@ internal sealed class DayViewCache:
 
         if (taskIds.Count > 0)
         {
-            AppointmentLookup.RaiseEvent(taskIds.ToArray());
+            AppointmentService.RaiseEvent(taskIds.ToArray());
         }
 
         _items.Clear(); 

@@ -35,7 +35,7 @@ internal sealed class ItemCache :
 
         // Only allow for used updates every x seconds
         var tnow = DateTime.Now;
-        if (tnow.Ticks - _lastRefreshTicks > _threshold.Ticks || forceUpdate)
+        if (tnow.Ticks - LastLoadTicks > RefreshInterval.Ticks || forceUpdate)
         {
             try
             {
@@ -46,7 +46,7 @@ internal sealed class ItemCache :
                 bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Refresh);
                 bw.RunWorkerAsync();
 
-                _lastRefreshTicks = DateTime.Now.Ticks;
+                LastLoadTicks = DateTime.Now.Ticks;
             }
             catch
             {

@@ -23,13 +23,13 @@ internal sealed class MonthViewCache:
            MonthSummaries[i] = new ObservableCollection<MonthViewSummary>();
         }
 
-        AppointmentLookup.GetInstance().Subscribe(new EventHandler<DateRangeEventArgs>(OnAppointmentChanged));
-        TaskService.GetInstance().Subscribe(new EventHandler<DateRangeEventArgs>(OnTaskChanged));
-        DataService.GetInstance().Subscribe(new EventHandler<DateRangeEventArgs>(OnTransactionChanged));
+        AppointmentService.GetInstance().AddRangeHandler(new EventHandler<DateRangeEventArgs>(OnAppointmentChanged));
+        TaskService.GetInstance().AddRangeHandler(new EventHandler<DateRangeEventArgs>(OnTaskChanged));
+        DataService.GetInstance().AddRangeHandler(new EventHandler<DateRangeEventArgs>(OnTransactionChanged));
 
-        AppointmentLookup.GetInstance().Subscribe(new EventHandler<EntityEventArgs>(OnAppointmentChanged));
-        TaskService.GetInstance().Subscribe(new EventHandler<EntityEventArgs>(OnTaskChanged));
-        DataService.GetInstance().Subscribe(new EventHandler<EntityEventArgs>(OnTransactionChanged));
+        AppointmentService.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(OnAppointmentChanged));
+        TaskService.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(OnTaskChanged));
+        DataService.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(OnTransactionChanged));
     }
     #region ======== Static Methods ========
 
@@ -65,7 +65,7 @@ internal sealed class MonthViewCache:
 
         // Only allow for used updates every x seconds
         var tnow = DateTime.Now;
-        if (tnow.Ticks - _lastRefreshTicks > _threshold.Ticks || forceUpdate)
+        if (tnow.Ticks - LastLoadTicks > RefreshInterval.Ticks || forceUpdate)
         {
             try
             {
@@ -79,7 +79,7 @@ internal sealed class MonthViewCache:
                 bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Refresh);
                 bw.RunWorkerAsync();
 
-                _lastRefreshTicks = DateTime.Now.Ticks;
+                LastLoadTicks = DateTime.Now.Ticks;
             }
             catch
             {
@@ -95,7 +95,7 @@ internal sealed class MonthViewCache:
     {
         _log.Info("MonthViewItemFactory - Refresh() (DoWork) - called");
 
-        e.Result = CalendarQueryService.GetMonthViewSummary(
+        e.Result = CalendarQueryService.GetMonthViewSummaries(
             _dateRangeStart.Value,
             _dateRangeEnd.Value,
             DateTime.Today);
@@ -152,7 +152,7 @@ internal sealed class MonthViewCache:
     {
         _log.Info("MonthViewItemFactory - OnDataChanged() - called");
 
-        if (IsInViewPort(args.GetDate()) || IsInViewPort(args.GetCompletedDate()))
+        if (IsInViewPort(args.GetStartDate()) || IsInViewPort(args.GetEndDate()))
         {
             Refresh(_dateRangeStart.Value, _dateRangeEnd.Value, true);
         }
@@ -164,7 +164,7 @@ internal sealed class MonthViewCache:
     {
         _log.Info("MonthViewItemFactory - OnDataChanged() - called");
 
-        if (IsInViewPort(args.GetDate()))
+        if (IsInViewPort(args.GetStartDate()))
         {
             Refresh(_dateRangeStart.Value, _dateRangeEnd.Value, true);
         }
@@ -188,8 +188,8 @@ internal sealed class MonthViewCache:
     {
         _log.Info("MonthViewItemFactory - OnDataChanged() - called");
 
-        if (IsInViewPort(args.GetDate()) || IsInViewPort(args.GetFromDate()) ||
-            IsInViewPort(args.GetCompletedDate()) || IsInViewPort(args.GetCompletedFromDate()))
+        if (IsInViewPort(args.GetStartDate()) || IsInViewPort(args.GetPreviousStartDate()) ||
+            IsInViewPort(args.GetEndDate()) || IsInViewPort(args.GetPreviousEndDate()))
         {
             Refresh(_dateRangeStart.Value, _dateRangeEnd.Value, true);
         }
@@ -201,7 +201,7 @@ internal sealed class MonthViewCache:
     {
         _log.Info("MonthViewItemFactory - OnDataChanged() - called");
 
-        if (IsInViewPort(args.GetDate()) || IsInViewPort(args.GetCompletedDate()))
+        if (IsInViewPort(args.GetStartDate()) || IsInViewPort(args.GetEndDate()))
         {
             Refresh(_dateRangeStart.Value, _dateRangeEnd.Value, true);
         }
@@ -213,7 +213,7 @@ internal sealed class MonthViewCache:
     {
         _log.Info("MonthViewItemFactory - OnDataChanged() - called");
 
-        if (IsInViewPort(args.GetDate()) || IsInViewPort(args.GetCompletedDate()))
+        if (IsInViewPort(args.GetStartDate()) || IsInViewPort(args.GetEndDate()))
         {
             Refresh(_dateRangeStart.Value, _dateRangeEnd.Value, true);
         }
@@ -225,7 +225,7 @@ internal sealed class MonthViewCache:
     {
         _log.Info("MonthViewItemFactory - OnDataChanged() - called");
 
-        if (IsInViewPort(args.GetDate()))
+        if (IsInViewPort(args.GetStartDate()))
         {
             Refresh(_dateRangeStart.Value, _dateRangeEnd.Value, true);
         }

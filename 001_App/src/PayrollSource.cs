@@ -97,7 +97,7 @@ internal sealed class PayrollSource
         CalendarService.DuesSourceType duesSource = new CalendarService.DuesSourceType();
         // Names are compared ignoring case, and a later match overwrites an earlier one. If
         // nothing matches, the empty TransactionType created above stays in use.
-        foreach (CalendarService.TransactionType _Type in DataService.it(false))
+        foreach (CalendarService.TransactionType _Type in DataService.GetTransactionTypes(false))
         {
             if (string.Compare(_Type.TypeName, ResourceStrings.rd(2130857827), true) == 0)
             {
@@ -108,7 +108,7 @@ internal sealed class PayrollSource
                 receivable = _Type;
             }
         }
-        foreach (CalendarService.DuesSourceType _duesSource in DuesService.hf(false))
+        foreach (CalendarService.DuesSourceType _duesSource in DuesService.GetDuesSourceTypes(false))
         {
             if (string.Compare(_duesSource.DuesSourceName, ResourceStrings.rd(2130862203), true) == 0)
             {

@@ -36,7 +36,7 @@ using log4net;
             _log.Info(ResourceStrings.rd(2130898613));
             Grid contentGrid = CellEventHelper.oh(4, 0);
             contentGrid.SnapsToDevicePixels = true;
-            CalendarService.DTO.CompanyInfoDTO company = EmailSettingsService.jl();
+            CalendarService.DTO.CompanyInfoDTO company = EmailSettingsService.GetCompanyInfo();
             if (company == null) return contentGrid;
             TextBox _CompanyBox = new TextBox();
             _CompanyBox.Text = company.Name;
@@ -118,7 +118,7 @@ using log4net;
         internal static System.Windows.Documents.Table CreateDataGridTable(DataGrid dg, double maxWidth, double[] columnWidth, PrintFormat printFormat, bool printGrid)
         {
             _log.Info(ResourceStrings.rd(2130898887));
-            EmailSettingsService.jl();
+            EmailSettingsService.GetCompanyInfo();
 
             System.Windows.Documents.Table table = new Table();
             if (printGrid)

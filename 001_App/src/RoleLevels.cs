@@ -22,6 +22,7 @@ public static class RoleLevels
 
         VoidStatus = App.LocalizedStrings.GetText2130850002();
         ResourceKey  = ResourceStrings.rd(2130856897);
+        ProductItemType = CalendarService.Constants.product;
 
         // These are public, non-readonly fields. Any code can overwrite them, and every later
         // reader sees the new value.
@@ -33,6 +34,7 @@ public static class RoleLevels
         CacheDurationMs = 700;
         BatchWaitMs = 500;
         ChunkSize = 100;
+        ej = CalendarService.Constants.NormalUserLevel;
     }
 
     #region Static Data
@@ -52,6 +54,8 @@ public static class RoleLevels
     public static string    PayableType;
     public static string    VoidStatus;
     public static string    ResourceKey;
+    // The item type whose new items track inventory.
+    public static string    ProductItemType;
 
     #endregion   
 
@@ -65,6 +69,8 @@ public static class RoleLevels
     public static long      CacheDurationMs;
     public static long      BatchWaitMs;
     public static long      ChunkSize;
+    // Users at or below this role level see only their own calendar items.
+    public static long      ej;
 
     #endregion    
 }

@@ -26,8 +26,8 @@ using log4net;
         public static void SendEmail(string toEmail, string displayBody, string pwdBody)
         {
             _log.Info(ResourceStrings.rd(2130900063));
-            CompanyEmailDTO = EmailSettingsService.cle();
-            SetDomainInfos(EmailSettingsService.clf());
+            CompanyEmailDTO = EmailSettingsService.GetCompanyEmail();
+            SetDomainInfos(EmailSettingsService.GetDomainTypes());
             if (CompanyEmailDTO != null)
             {
                 if (CompanyEmailDTO.EmailId != null)

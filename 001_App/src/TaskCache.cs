@@ -18,7 +18,7 @@ internal sealed class TaskCache:
 
     private TaskCache()
     {
-        TaskService.GetInstance().Subscribe(new EventHandler<EntityEventArgs>(NotifyMe));
+        TaskService.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(NotifyMe));
     }
 
     internal static TaskCache GetInstance()
@@ -54,7 +54,7 @@ internal sealed class TaskCache:
 
         // Only allow for used updates every x seconds
         var tnow = DateTime.Now;
-        if (tnow.Ticks - _lastRefreshTicks > _threshold.Ticks || forceUpdate)
+        if (tnow.Ticks - LastLoadTicks > RefreshInterval.Ticks || forceUpdate)
         {
             try
             {
@@ -73,7 +73,7 @@ internal sealed class TaskCache:
                     ownedb.RunWorkerAsync();
                 }
 
-                _lastRefreshTicks = DateTime.Now.Ticks;
+                LastLoadTicks = DateTime.Now.Ticks;
             }
             catch
             {
@@ -105,7 +105,7 @@ internal sealed class TaskCache:
     {
         _log.Info("= Reset() - called");
         _tasks.Clear();
-        _lastRefreshTicks = 0;
+        LastLoadTicks = 0;
         _log.Info("= Reset() - ended");
     }
 
@@ -115,7 +115,7 @@ internal sealed class TaskCache:
         TaskDTO itemFound = null;
         foreach (TaskDTO item in _tasks)
         {
-            if (item.Id == (long)args.GetEventId())
+            if (item.Id == (long)args.GetSource())
             {
                 itemFound = item;
             }
@@ -153,7 +153,7 @@ internal sealed class TaskCache:
     private void Refresh(TaskDTO[] results)
     {
         _log.Info("Refresh(T) - called");   
-        _tasks.BeginUpdate();
+        _tasks.SuspendNotifications();
         _tasks.Clear();
 
         foreach (TaskDTO task in results)
@@ -161,8 +161,8 @@ internal sealed class TaskCache:
             _tasks.Add(task);
         }
 
-        _tasks.EndUpdate();
-        _tasks.Reset();
+        _tasks.ResumeNotifications();
+        _tasks.NotifyReset();
         _log.Info("Refresh(T) with results - ended");
     }
 
@@ -172,7 +172,7 @@ internal sealed class TaskCache:
 
         if (e.Result != null)
         {
-            GetArchivedTasks().ReplaceAll(e.Result as TaskDTO[]);
+            GetArchivedTasks().AddRange(e.Result as TaskDTO[]);
         }
         Mouse.OverrideCursor = null;
 

@@ -16,7 +16,7 @@ internal sealed class TransactionCache:
 
     private TransactionCache()
     {
-        DataService.GetInstance().Subscribe(new EventHandler<EntityEventArgs>(DeleteMe));
+        DataService.GetInstance().AddRangeHandler(new EventHandler<EntityEventArgs>(DeleteMe));
     }
 
     #region ======== Static Methods ========
@@ -40,7 +40,7 @@ internal sealed class TransactionCache:
 
         // Only allow for used updates every x seconds
         var tnow = DateTime.Now;
-        if (tnow.Ticks - _lastRefreshTicks > _threshold.Ticks || forceUpdate)
+        if (tnow.Ticks - LastLoadTicks > RefreshInterval.Ticks || forceUpdate)
         {
             try
             {
@@ -51,7 +51,7 @@ internal sealed class TransactionCache:
                 bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Refresh);
                 bw.RunWorkerAsync();
 
-                _lastRefreshTicks = DateTime.Now.Ticks;
+                LastLoadTicks = DateTime.Now.Ticks;
             }
             catch
             {
@@ -86,7 +86,7 @@ internal sealed class TransactionCache:
         _log.Info("GetTransactionTypeByName() - called");
         TransactionType ret = null;
 
-        foreach (TransactionType tt in DataService.FetchTransactionTypes(false))
+        foreach (TransactionType tt in DataService.GetTransactionTypes(false))
         {
             if (String.Compare(name, tt.TypeName, true) == 0)
             {
@@ -105,7 +105,7 @@ internal sealed class TransactionCache:
         _log.Info("GetItemTypeByName() - called");
         ItemType ret = null;
 
-        foreach (ItemType tt in DataService.FetchItemTypes(false))
+        foreach (ItemType tt in DataService.GetAllItemTypeList(false))
         {
             if (String.Compare(name, tt.TypeName, true) == 0)
             {
@@ -123,7 +123,7 @@ internal sealed class TransactionCache:
     {
         _log.Info("Reset() - called");
         _transactions.Clear();
-        _lastRefreshTicks = 0;
+        LastLoadTicks = 0;
         _log.Info("Reset() - ended");
     }
 
@@ -134,7 +134,7 @@ internal sealed class TransactionCache:
         TransactionDTO itemFound = null;
         foreach (TransactionDTO item in _transactions)
         {
-            if (item.Id == (Guid)args.GetEventId())
+            if (item.Id == (Guid)args.GetSource())
             {
                 itemFound = item;
             }
@@ -173,7 +173,7 @@ internal sealed class TransactionCache:
     {
         _log.Info("Refresh(T) - called");
 
-        _transactions.BeginUpdate();
+        _transactions.SuspendNotifications();
         _transactions.Clear();
 
         foreach (TransactionDTO transaction in results)
@@ -181,8 +181,8 @@ internal sealed class TransactionCache:
             _transactions.Add(transaction);
         }
 
-        _transactions.EndUpdate();
-        _transactions.Reset();
+        _transactions.ResumeNotifications();
+        _transactions.NotifyReset();
         _log.Info("Refresh(T) with results - ended");
     }
 

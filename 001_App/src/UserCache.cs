@@ -32,7 +32,7 @@ internal sealed class UserCache :
 
         // Only allow for used updates every x seconds
         var tnow = DateTime.Now;
-        if (tnow.Ticks - _lastRefreshTicks > _threshold.Ticks || forceUpdate)
+        if (tnow.Ticks - LastLoadTicks > RefreshInterval.Ticks || forceUpdate)
         {
             try
             {
@@ -43,7 +43,7 @@ internal sealed class UserCache :
                 bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Refresh);
                 bw.RunWorkerAsync();
 
-                _lastRefreshTicks = DateTime.Now.Ticks;
+                LastLoadTicks = DateTime.Now.Ticks;
             }
             catch
             {
@@ -58,7 +58,7 @@ internal sealed class UserCache :
     {
         _log.Info("UserItemFactory - Reset() - called");
         _items.Clear();
-        _lastRefreshTicks = 0;
+        LastLoadTicks = 0;
 
         _log.Info("UserItemFactory - Reset() - ended");
     }

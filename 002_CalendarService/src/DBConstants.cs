@@ -110,6 +110,12 @@ namespace CalendarService
         public FontDetails AddressFont { get; set; }
         public FontDetails TermsAndConditionsFont { get; set; }
         public FontDetails DefaultFont { get; set; }
+
+        /// <summary>
+        /// Digits after the decimal point in printed amounts. Not stored (the PrintFormat table has
+        /// no column for it and no screen edits it), so every format prints two.
+        /// </summary>
+        public Int32 DecimalDigits { get { return 2; } }
     }
 
     public class FontDetails

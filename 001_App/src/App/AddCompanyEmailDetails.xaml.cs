@@ -44,7 +44,7 @@ namespace App
         void OnWindowLoaded( object sender, RoutedEventArgs e )
         {
             Log.Info( ResourceStrings.rd(2130861814));
-            CalendarService.DTO.CompanyEmailDTO companyEmail = EmailSettingsService.cle();
+            CalendarService.DTO.CompanyEmailDTO companyEmail = EmailSettingsService.GetCompanyEmail();
 
             // The address box keeps its current text when the service returns no settings or no
             // address.

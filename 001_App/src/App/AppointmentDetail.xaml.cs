@@ -190,7 +190,7 @@ namespace App
 
             // Set even when EditAppointment failed above.
             this.SetSaved(true);
-            AppointmentStore.GetInstance().RefreshCalendar(true);
+            AppointmentStore.GetInstance().Refresh(true);
 
             // Send Email
             if (this.notifyCheckBox.IsChecked == true)
@@ -318,7 +318,7 @@ namespace App
                 this.createdByLabel.Content = LocalizedStrings.GetText2130849409() + __AppointmentDetail.LastModifiedBy.FullName;
                 this.modifiedLabel.Content = LocalizedStrings.GetText2130849430() + __AppointmentDetail.LastModifiedOn.ToString("g");
 
-                if (__AppointmentDetail.CreatedBy.Id == SessionContext.GetCurrentUser().Id)
+                if (__AppointmentDetail.CreatedBy.Id == CurrentSession.GetCurrentUser().Id)
                 {
                     this.infoTextBox.Text = LocalizedStrings.Text2130839442 + " " + LocalizedStrings.Text2130851387;
                 }
@@ -328,7 +328,7 @@ namespace App
                 }
 
                 // The following privilege is applicable only if the logged in user is the owner of the appointment being viewed.
-                if (__AppointmentDetail.CreatedBy.Id == SessionContext.GetCurrentUser().Id)
+                if (__AppointmentDetail.CreatedBy.Id == CurrentSession.GetCurrentUser().Id)
                 {
                     this.assignmentListView.IsEnabled = true;
                     this.saveButton.IsEnabled = true;
@@ -339,7 +339,7 @@ namespace App
                     // buttons are hidden.
                     this.DisableControls();
                 }
-                else if (AppointmentHasUserAssigned(SessionContext.GetCurrentUser().Id))
+                else if (AppointmentHasUserAssigned(CurrentSession.GetCurrentUser().Id))
                 {
                     // This gets enabled if the user assigned to the appointment wants to accept / reject it.
                     this.acceptancePanel.IsEnabled = true;
@@ -680,7 +680,7 @@ namespace App
             {
                 foreach (AppointmentAssignmentDTO assignment in __AppointmentDetail.AssignedTo)
                 {
-                    if (assignment.AssignedTo.Id == SessionContext.GetCurrentUser().Id)
+                    if (assignment.AssignedTo.Id == CurrentSession.GetCurrentUser().Id)
                     {
                         return assignment;
                     }

@@ -34,7 +34,7 @@ namespace App
         /// </summary>
         public ObservableCollection<AppointmentDTO> AppointmentListCache
         {
-            get { return AppointmentStore.cme().ot(); }
+            get { return AppointmentStore.GetInstance().GetAppointments(); }
         }
 
         public ObservableCollection<FilterOption> FilterOptions
@@ -137,7 +137,7 @@ namespace App
         {
             Log.Info(ResourceStrings.rd(2130858519));
             // Loads the store with false, while a filter change passes true.
-            AppointmentStore.cme().ot(false);
+            AppointmentStore.GetInstance().Refresh(false);
             ListViewSortBehavior.ApplyAutoSort(this.AppointmentList);
             Log.Info(ResourceStrings.rd(2130858703));
         }
@@ -153,7 +153,7 @@ namespace App
             // filter's results.
             AppointmentService.gl(this.FilterSelector.SelectedItem as FilterOption);
 
-            AppointmentStore.cme().ot(true);
+            AppointmentStore.GetInstance().Refresh(true);
             Log.Info(ResourceStrings.rd(2130858874));
         }
     }

@@ -226,7 +226,7 @@ namespace App
 
                 if (deletedCatList.Count > 0)
                 {
-                    DiscountService.it(deletedCatList.ToArray());
+                    DataService.it(deletedCatList.ToArray());
                 }
 
                 //Save or update TransactionSettings
@@ -239,7 +239,7 @@ namespace App
                     UpdateExpenseTS();
                 }
 
-                DiscountService.it(this.transactionSettings);
+                DataService.SaveSettings(this.transactionSettings);
 
                 //Save or update Additional Charges labels list
                 List<AdditionalChargesLabel> addChargeList = new List<AdditionalChargesLabel>();
@@ -255,7 +255,7 @@ namespace App
                     charge.IsActive = true;
                     addChargeList.Add(charge);
                 }
-                DiscountService.it(addChargeList);
+                DataService.it(addChargeList);
 
                 // The text box still holds the edits for the current category, and they reach
                 // notesTemplateMap only through this call, so it has to come before the map is
@@ -273,7 +273,7 @@ namespace App
                     }
                 }
 
-                DiscountService.it(templateList);
+                DataService.it(templateList);
 
                 this.CloseModal();
 
@@ -301,11 +301,11 @@ namespace App
             // Exceptions from these calls are swallowed so that Close still runs afterwards.
             try
             {
-                DiscountService.ckp(true);
-                DiscountService.it(true);
-                DiscountService.ckt(true);
-                DiscountService.ckr(true);
-                DiscountService.ckx(true);
+                DataService.ckp(true);
+                DataService.GetTransactionTypes(true);
+                DataService.GetTransactionSettings(true);
+                DataService.ckr(true);
+                DataService.ckx(true);
             }
             catch
             {

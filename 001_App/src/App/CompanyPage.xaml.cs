@@ -28,7 +28,7 @@ namespace App
             InitializeComponent();
             // Transaction settings are loaded once, when the control is built, and are shared by
             // the currency selection and Save.
-            setting = DiscountService.LoadTransactionSettings(true);
+            setting = DataService.GetTransactionSettings(true);
         }
 
         public TransactionSettings GetTransactionSettings()
@@ -112,7 +112,7 @@ namespace App
 
             // Applications currency
             setting.HomeCurrency = currencyComboBox.SelectedItem as Currency;
-            DiscountService.SaveSettings(setting);
+            DataService.SaveSettings(setting);
             
             // Reloaded after saving so info holds the stored copy, whose Id may differ from -1 for
             // a new record, and the shown name matches what was saved.
@@ -153,7 +153,7 @@ namespace App
 
            
             // set the source first, then select the filter
-            countryComboBox.ItemsSource = ContactService2.GetCountryList();
+            countryComboBox.ItemsSource = ContactService2.GetCountries();
             // There is no break, so the last match wins: a default country listed after the
             // company's own country replaces the selection.
             foreach (Country tempItem in countryComboBox.ItemsSource)
@@ -170,7 +170,7 @@ namespace App
             }
 
             // Currency List
-            currencyComboBox.ItemsSource = DiscountService.GetCurrencyList(true);
+            currencyComboBox.ItemsSource = DataService.GetCurrencyList(true);
             foreach (Currency tempItem in currencyComboBox.ItemsSource)
             {
                 // Break on the saved currency so a later default entry cannot override it; a

@@ -41,7 +41,7 @@ namespace App
             InitializeComponent();
 
             //grabbbing the data directly from cache
-            foreach (BankAccountDTO bank in DiscountService.GetBankAccounts(true))
+            foreach (BankAccountDTO bank in DataService.GetBankAccounts(true))
             {
                 // The initial load is done before the handler is attached, so loaded accounts keep
                 // their Ids and are not reset to new.
@@ -101,7 +101,7 @@ namespace App
             {
                 // Deleted accounts are written before validation runs, so they are saved even when
                 // the remaining rows fail validation and the dialog stays open.
-                DiscountService.SaveBankAccounts(deletedBankList.ToArray());
+                DataService.SaveBankAccounts(deletedBankList.ToArray());
             }
 
             foreach (var bank in accounts)
@@ -120,7 +120,7 @@ namespace App
             if (validateBankInfo(list) == false)
                 return;
 
-            DiscountService.SaveBankAccounts(list.ToArray());
+            DataService.SaveBankAccounts(list.ToArray());
             this.Close();
         }
 

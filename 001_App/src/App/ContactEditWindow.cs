@@ -147,7 +147,7 @@ namespace App {
                 this.emailTextBox.Focus();
                 return false;
             }
-            int x = ContactService.GetInstance().ValidateContact(this.contact);
+            int x = ContactService.GetInstance().FindDuplicateContact(this.contact);
             if (x == -1) {
                 if (MessageBoxResult.No == MessageBox.Show(LocalizedStrings.GetText2130850187(), LocalizedStrings.GetText2130890962(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation)) {
                     return false;

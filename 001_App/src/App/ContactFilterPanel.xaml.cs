@@ -27,7 +27,7 @@ namespace App
         {
             // Assigned before InitializeComponent so the FilterOptions binding in the XAML sees
             // this collection, not the empty one from the field initializer.
-            filterOptions = ContactService2.PopulateFilterOptions(true);
+            filterOptions = ContactService2.GetFilterOptions(true);
             InitializeComponent();
             // The constructor is done, and the component is created,
             // so now we subscribe to the event to refresh the table rows.
@@ -46,7 +46,7 @@ namespace App
         {
             get
             {
-                return ContactService.GetInstance().ContactList;
+                return ContactService.GetInstance().GetContacts();
             }
         }
 
@@ -114,7 +114,7 @@ namespace App
             ContactDTO contact = ((FrameworkElement)e.OriginalSource).DataContext as ContactDTO;
             if (contact != null)
             {
-                ContactDetailDTO contactDetail = ContactService2.GetContactDetailById(contact.Id);
+                ContactDetailDTO contactDetail = ContactService2.GetContactDetail(contact.Id);
                 OpenContactWindow(contactDetail);
             }
             else
@@ -293,7 +293,8 @@ namespace App
             _logger.Info("FilterListSelectionChangedHandler: Started");
             FilterOption selectedFilterOption = filterSelector.SelectedItem as FilterOption;
             // A null selection, when the selector has no item, is passed to the service as it is.
-            ContactService2.PopulateContactListCache(selectedFilterOption);
+            ContactService2.ApplyTypeFilter(selectedFilterOption);
+            ContactService.GetInstance().Refresh(true);
             // Set only after the cache has been filled for the chosen filter.
             ContactService.GetInstance().IsContactListLoaded = true;
             _logger.Info("FilterListSelectionChangedHandler: Done");

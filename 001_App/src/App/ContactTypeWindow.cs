@@ -31,7 +31,7 @@ namespace App
             this.InitializeComponent();
             // Filled before the CollectionChanged handler is attached, so loaded types are not
             // marked active or deletable.
-            foreach (var contactType in ContactService2.fy(true))
+            foreach (var contactType in ContactService2.GetContactTypes(true))
                 ContactTypes.Add(contactType);
 
             this.ContactTypeGrid.ItemsSource = this.ContactTypes;
@@ -83,7 +83,7 @@ namespace App
             }
 
             // The removed and active types are sent together in one call.
-            ContactService2.fy(toSave.ToArray());
+            ContactService2.SaveContactTypes(toSave.ToArray());
             // After saving, the contact types are reloaded through the service.
             this.RefreshContactTypes();
             this.Close();
@@ -105,8 +105,8 @@ namespace App
             try
             {
                 // Load errors are swallowed so closing or cancelling still works.
-                ContactService2.fy(true);
-                ContactService2.cjn(true);
+                ContactService2.GetContactTypes(true);
+                ContactService2.GetFilterOptions(true);
             }
             catch
             {

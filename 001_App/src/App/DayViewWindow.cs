@@ -78,7 +78,7 @@ namespace App
                 this.DueDateText.Text = element.DueDateStartTime.ToString();
 
                 // Every type other than Appointment gets the second icon.
-                if (element.ElementType == ScheduleItemType.Appointment)
+                if (element.ElementType == DayViewElementType.Appointment)
                     this.ElementIcon.Source = new BitmapImage(new Uri(ResourceStrings.rd(2130838140), UriKind.Relative));
                 else
                     this.ElementIcon.Source = new BitmapImage(new Uri(ResourceStrings.rd(2130838051), UriKind.Relative));
@@ -134,13 +134,13 @@ namespace App
                 // later.
                 switch (element.ElementType)
                 {
-                    case ScheduleItemType.Appointment:
+                    case DayViewElementType.Appointment:
                         AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), AppointmentService.gl(element.Id), null);
                         appointmentWindow.ShowInTaskbar = false;
                         appointmentWindow.ShowDialog();
                         break;
                     default:
-                        TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.afa(), TaskService.ho(element.Id), null, null);
+                        TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.afa(), TaskService.GetTasksById(element.Id), null, null);
                         taskWindow.ShowInTaskbar = false;
                         taskWindow.ShowDialog();
                         break;

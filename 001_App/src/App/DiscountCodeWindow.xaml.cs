@@ -28,7 +28,7 @@ namespace App {
 			DiscountCodeWindow._logger.Info(ResourceStrings.Reference(2130863771));
 			base.Owner = owner;
 			this.InitializeComponent();
-			foreach (CalendarService.DiscountCode itm in DiscountService.GetDiscountCodes(true)) {
+			foreach (CalendarService.DiscountCode itm in DataService.GetDiscountCodes(true)) {
 				this.DiscountCodeItems.Add(itm);
 			}
 			CodeDataGrid.ItemsSource = this.DiscountCodeList;
@@ -63,7 +63,7 @@ namespace App {
 					_data.IsActive = true;
 					AllDiscountData.Add(_data);
 				}
-				DiscountService.SaveDiscountCalculationFactor(AllDiscountData.ToArray());
+				DataService.SaveDiscountCalculationFactor(AllDiscountData.ToArray());
 				this.refereshLocalVariable();
 				this.Close();
 			}
@@ -95,7 +95,7 @@ namespace App {
 			try {
 				// Reloads the codes and ignores any error, so closing the window never fails
 				// because of the reload.
-				DiscountService.GetDiscountCodes(true);
+				DataService.GetDiscountCodes(true);
 			} catch {
 			}
 			DiscountCodeWindow._logger.Info(ResourceStrings.Reference(2130859566));

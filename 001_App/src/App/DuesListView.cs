@@ -67,19 +67,19 @@ namespace App {
             DuesListView.Log.Info(ResourceStrings.GetString(2130844253));
             bool @as = false;
             foreach (CalendarService.DuesSourceType by in DuesService.GetDuesSourceTypes(false)) {
-                if (by.Selected && (by.DuesSourceName == ResourceStrings.GetString(2130844161)) && PayrollSource.GetInstance().HasChanges()) {
+                if (by.Selected && (by.DuesSourceName == ResourceStrings.GetString(2130844161)) && PayrollSource.GetInstance().ImportXeroDues()) {
                     @as = true;
                     break;
                 }
-                if (by.Selected && (by.DuesSourceName == ResourceStrings.GetString(2130844172)) && BankSource.GetInstance().HasChanges()) {
+                if (by.Selected && (by.DuesSourceName == ResourceStrings.GetString(2130844172)) && BankSource.GetInstance().SyncDuesReminders()) {
                     @as = true;
                     break;
                 }
             }
             if (@as) {
                 DuesService.Synchronize();
-                DuesService.UpdateDues(this.DuesListCache.GetItems());
-                DuesCache.GetInstance().Refresh();
+                DuesService.UpdateDues(this.DuesListCache.CopyToArray());
+                DuesCache.GetInstance().Load();
             }
             DuesListView.Log.Info(ResourceStrings.GetString(2130844183));
         }

@@ -36,8 +36,8 @@ namespace App
             this.InitializeComponent();
             // Both lookups run before any field is filled; setGlbEmailDetails below iterates
             // GetDomains(), so the domain list must already be set when an e-mail id exists.
-            this.CompanyEmailDTO = EmailSettingsService.GetCompanyEmailDTO();
-            SetDomains(EmailSettingsService.GetDomainInfoDTOs());
+            this.CompanyEmailDTO = EmailSettingsService.GetCompanyEmail();
+            SetDomains(EmailSettingsService.GetDomainTypes());
             if (CompanyEmailDTO != null)
             {
                 if (!string.IsNullOrWhiteSpace(CompanyEmailDTO.EmailId))
@@ -103,7 +103,7 @@ namespace App
             // An empty address passes the check above and is saved as is.
             CompanyEmailDTO.EmailId = EmailIdBox.Text;
             CompanyEmailDTO.EmailPassword = CryptoHelper.EncryptTripleDes(PasswordInput.Password);
-            EmailSettingsService.Save(CompanyEmailDTO);
+            EmailSettingsService.SaveCompanyEmail(CompanyEmailDTO);
             var domainInfoDTO = new CalendarService.DTO.DomainInfoDTO();
             domainInfoDTO.SMTPServer = SmtpServerBox.Text;
             long SMTPPort;
@@ -119,7 +119,7 @@ namespace App
             var domain = email.IndexOf(ResourceStrings.GetString(2130843868));
             var result = email.Substring(domain + 1);
             domainInfoDTO.EmailDomain = result;
-            EmailSettingsService.Save(domainInfoDTO);
+            EmailSettingsService.SaveDomainInfo(domainInfoDTO);
             logger.Info(ResourceStrings.GetString(2130860968));
             Close();
         }

@@ -157,7 +157,7 @@ namespace App
         {
             logger.Info("SynchronizeTask Event");
 
-            string userEmail = UserDirectory.GetBCAEmailSetting(SessionContext.GetInstance().Id).EmailId;
+            string userEmail = UserDirectory.GetUserDetailById(CurrentSession.GetCurrentUser().Id).EmailId;
             if (string.IsNullOrWhiteSpace(userEmail))
             {
                 throw new Exception(GoogleSyncResx.NoEmailId);
@@ -172,7 +172,7 @@ namespace App
             }
             try
             {
-                TaskDTO[] bcaTaskColl = TaskService.GetTasksDetail();
+                TaskDTO[] bcaTaskColl = TaskService.GetAll();
                 if (bcaTaskColl.Count() > 0)
                 {
                     for (int i = 0; i < bcaTaskColl.Count(); i++)
@@ -181,7 +181,7 @@ namespace App
                         TaskDTO bcaTask = bcaTaskColl[i];
                         // Only tasks assigned to the signed-in user are pushed; tasks of other
                         // users are skipped.
-                        if (bcaTask.AssignedTo.Id == SessionContext.GetInstance().Id)
+                        if (bcaTask.AssignedTo.Id == CurrentSession.GetCurrentUser().Id)
                         {
                             TaskColl taskObj = new TaskColl();
                             taskObj.Title = bcaTask.Title;
@@ -228,7 +228,7 @@ namespace App
         {
             logger.Info("SynchronizeAppointment Event");
 
-            string userEmail = UserDirectory.GetBCAEmailSetting(SessionContext.GetInstance().Id).EmailId;
+            string userEmail = UserDirectory.GetUserDetailById(CurrentSession.GetCurrentUser().Id).EmailId;
             if (string.IsNullOrWhiteSpace(userEmail))
             {
                 throw new Exception(GoogleSyncResx.NoEmailId);
@@ -239,7 +239,7 @@ namespace App
             {
                 throw new Exception(GoogleSyncResx.NoEmailId);
             }
-            AppointmentDTO[] bcaApntColl = AppointmentService.GetAppointments();
+            AppointmentDTO[] bcaApntColl = AppointmentService.GetAllAppointments();
             if (bcaApntColl != null && bcaApntColl.Count() > 0)
             {
                 for (int j = 0; j < bcaApntColl.Count(); j++)
@@ -247,7 +247,7 @@ namespace App
                     AppointmentDTO bcaAppnt = bcaApntColl[j];
                     AppointmentColl appnnt = new AppointmentColl();
                     // Only appointments created by the signed-in user are pushed.
-                    if (bcaAppnt.CreatedBy.Id == SessionContext.GetInstance().Id)
+                    if (bcaAppnt.CreatedBy.Id == CurrentSession.GetCurrentUser().Id)
                     {
                         appnnt.Title = bcaAppnt.Title;
                         appnnt.Description = bcaAppnt.Description;
@@ -260,7 +260,7 @@ namespace App
                         {
                             // The signed-in user and assignees without an email are left out of
                             // the attendee list.
-                            if (bcaAppnt.AssignedTo[i].AssignedTo.Id != SessionContext.GetInstance().Id &&
+                            if (bcaAppnt.AssignedTo[i].AssignedTo.Id != CurrentSession.GetCurrentUser().Id &&
                                 !string.IsNullOrWhiteSpace(bcaAppnt.AssignedTo[i].AssignedTo.EmailId))
                             {
                                 appnnt.AttendeeList.Add(bcaAppnt.AssignedTo[i].AssignedTo.EmailId.Trim());
@@ -295,7 +295,7 @@ namespace App
         {
             logger.Info("SynchronizeTransaction Event");
 
-            string userEmail = UserDirectory.GetBCAEmailSetting(SessionContext.GetInstance().Id).EmailId;
+            string userEmail = UserDirectory.GetUserDetailById(CurrentSession.GetCurrentUser().Id).EmailId;
             if (string.IsNullOrWhiteSpace(userEmail))
             {
                 throw new Exception(GoogleSyncResx.NoEmailId);
@@ -311,7 +311,7 @@ namespace App
                 StringBuilder sbTasktxn = new StringBuilder();
                 // Only transactions the service reports as pending are fetched here, and each
                 // becomes a Google task.
-                TransactionDTO[] bcaTransactionColl = DiscountService.GetPendingTransactionForGoogleSync();
+                TransactionDTO[] bcaTransactionColl = DataService.GetPendingTransactionForGoogleSync();
                 if (bcaTransactionColl.Count() > 0)
                 {
                     for (int i = 0; i < bcaTransactionColl.Count(); i++)
@@ -339,7 +339,7 @@ namespace App
                         else
                         {
                             bcaTransaction.GoogleTxnId = googleAuth.CreateGoogleTask(taskObj);
-                            DiscountService.UpdateGoogleTaskId(bcaTransaction.Id, bcaTransaction.GoogleTxnId);
+                            DataService.UpdateGoogleTaskId(bcaTransaction.Id, bcaTransaction.GoogleTxnId);
                         }
                     }
                 }

@@ -65,7 +65,7 @@ namespace App
 
             InitializeUnitList();
 
-            discountCodeList = DataService.GetAllDiscountCodeList(false);
+            discountCodeList = DataService.GetDiscountCodes(false);
 
             this.Owner = ow;
             this.DataContext = item;
@@ -98,7 +98,7 @@ namespace App
             unit.Unit = LocalizedStrings.GetText2130892861();
             unitList.Insert(0, unit);
 
-            List<UnitOfMeasure> list = DataService.GetAllUnitOfMeasureList(true);
+            List<UnitOfMeasure> list = DataService.GetUnitOfMeasure(true);
             foreach (UnitOfMeasure uom in list)
             {
                 unitList.Add(uom);

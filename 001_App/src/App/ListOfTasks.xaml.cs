@@ -157,7 +157,7 @@ namespace App
             TaskService.SaveFavoriteTaskCriteria(TaskSelectionControl.SelectedItem as FilterOption);
             // The chosen filter is saved first so that the forced refresh reloads the tasks under
             // the new criteria.
-            TaskCacheProvider.GetInstance().Refresh(true);
+            TaskCache.GetInstance().Refresh(true);
 
             logger.Info("FilterComboBox_SelectionChanged Event Completed");
         }
@@ -172,7 +172,7 @@ namespace App
             logger.Info("ctlListOfTasks_Loaded Event");
 
             //Need to load application data source
-            TaskCacheProvider.GetInstance().Refresh(false);
+            TaskCache.GetInstance().Refresh(false);
             // The handler is attached only after the first refresh, so loading the data does not
             // save a filter.
             TaskSelectionControl.SelectionChanged += new SelectionChangedEventHandler(FilterComboBox_SelectionChanged);
@@ -187,7 +187,7 @@ namespace App
         {
             get
             {
-                return TaskCacheProvider.GetInstance().GetTasks();
+                return TaskCache.GetInstance().GetTasks();
             }
         }
 

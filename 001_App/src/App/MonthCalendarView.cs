@@ -99,19 +99,19 @@ namespace App {
             if (AppSettings.GetDirty()) {
                 System.DateTime displayDate = this.DayCalendar.DisplayDate;
                 System.DateTime monthStart = new System.DateTime(displayDate.Year, displayDate.Month, 1);
-                AppState.pc.DateRangeStart = new System.Nullable<System.DateTime>(monthStart);
-                AppState.pc.DateRangeEnd = new System.Nullable<System.DateTime>(monthStart.AddMonths(1));
-                System.Nullable<System.DateTime> rangeEnd = AppState.pc.DateRangeEnd;
+                AppState.DataFilter.DateRangeStart = new System.Nullable<System.DateTime>(monthStart);
+                AppState.DataFilter.DateRangeEnd = new System.Nullable<System.DateTime>(monthStart.AddMonths(1));
+                System.Nullable<System.DateTime> rangeEnd = AppState.DataFilter.DateRangeEnd;
                 // The range loaded for the month is widened when the selected week runs past month
                 // end, so a week starting on the 28th still gets data for its last days.
                 if (((this.selectionEnd.HasValue && rangeEnd.HasValue) 
                             && (this.selectionEnd.Value > rangeEnd.Value))) {
-                    AppState.pc.DateRangeEnd = this.selectionEnd;
+                    AppState.DataFilter.DateRangeEnd = this.selectionEnd;
                 }
-                if ((CurrentSession.fr().UserRole.Level <= RoleLevels.ej)) {
-                    AppState.pc.applyUserFilter = true;
+                if ((CurrentSession.GetCurrentUser().UserRole.Level <= RoleLevels.ej)) {
+                    AppState.DataFilter.applyUserFilter = true;
                 }
-                AppState.cmj().pf(true);
+                AppState.GetInstance().Refresh(true);
                 // When paging back to the current month, the selection starts today rather than on
                 // the display date; otherwise the second check below starts it on the display
                 // date.
@@ -271,7 +271,7 @@ namespace App {
             if (AppSettings.GetDirty()) {
                 this.AppointmentList.Items.Clear();
                 System.Text.StringBuilder tooltip = new System.Text.StringBuilder();
-                foreach (CalendarService.DTO.DayViewElementDTO element in AppState.cmj().pf()) {
+                foreach (CalendarService.DTO.DayViewElementDTO element in AppState.GetInstance().GetDayViewElements()) {
                     tooltip.Clear();
                     if ((element.ElementType == CalendarService.DTO.DayViewElementType.Task)) {
                         // Tasks have no end time, so they are drawn as 15-minute blocks with the
@@ -281,7 +281,7 @@ namespace App {
                         element.Title = string.Empty;
                     } else {
                         tooltip.AppendFormat(LocalizedStrings.GetText2130850398(), element.Title, ResourceStrings.rd(2130870949), element.DueDateStartTime.ToString(ResourceStrings.rd(2130860413)), ResourceStrings.rd(2130870949), element.DueDateEndTime.Value.ToString(ResourceStrings.rd(2130860413)));
-                        element.AppointmentBkColour = AppointmentLookup.cjv(element.AppointmentCategory.AppointmentCategoryId);
+                        element.AppointmentBkColour = AppointmentService.cjv(element.AppointmentCategory.AppointmentCategoryId);
                     }
                     element.Tooltip = tooltip.ToString();
                     this.AppointmentList.Items.Add(element);
@@ -296,20 +296,20 @@ namespace App {
 
         private void ShowWeek(System.DateTime firstDay) {
             Log.Info(ResourceStrings.rd(2130871110));
-            System.Nullable<System.DateTime> rangeEnd = AppState.pc.DateRangeEnd;
+            System.Nullable<System.DateTime> rangeEnd = AppState.DataFilter.DateRangeEnd;
             if (((this.selectionEnd.HasValue && rangeEnd.HasValue) 
                         && (this.selectionEnd.Value > rangeEnd.Value))) {
-                AppState.pc.DateRangeEnd = this.selectionEnd;
-                AppState.cmj().pf(true);
+                AppState.DataFilter.DateRangeEnd = this.selectionEnd;
+                AppState.GetInstance().Refresh(true);
             }
-            this.HeaderLabel.Content = (LocalizedStrings.GetText2130850366() + CurrentSession.fr().LastName + ResourceStrings.rd(2130899136) + CurrentSession.fr().FirstName);
+            this.HeaderLabel.Content = (LocalizedStrings.GetText2130850366() + CurrentSession.GetCurrentUser().LastName + ResourceStrings.rd(2130899136) + CurrentSession.GetCurrentUser().FirstName);
             if (AppSettings.GetDirty()) {
                 // Time of day is dropped so each column covers midnight to midnight.
                 System.DateTime weekStart = new System.DateTime(firstDay.Year, firstDay.Month, firstDay.Day, 0, 0, 0);
                 this.PeriodSource.cnx();
                 for (int day = 0; day < 7; day++) {
                     BusinessCalendarApp.UIControls.AppointmentViewPeriod period = new BusinessCalendarApp.UIControls.AppointmentViewPeriod();
-                    period.UserId = CurrentSession.fr().Id;
+                    period.UserId = CurrentSession.GetCurrentUser().Id;
                     period.Begin = weekStart.AddDays(day);
                     period.End = period.Begin.AddHours(24);
                     period.Header = period.Begin.ToString(ResourceStrings.rd(2130871092));
@@ -438,11 +438,11 @@ namespace App {
                 long id = long.Parse(parts[1]);
                 string kind = parts[0];
                 if ((kind == ResourceStrings.rd(2130870447))) {
-                    AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), AppointmentLookup.gl(id), default(System.Nullable<System.DateTime>));
+                    AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), AppointmentService.gl(id), default(System.Nullable<System.DateTime>));
                     appointmentWindow.ShowInTaskbar = false;
                     appointmentWindow.ShowDialog();
                 } else if ((kind == ResourceStrings.rd(2130870401))) {
-                    TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.afa(), TaskService.ho(id), default(System.Nullable<System.DateTime>), default(System.Nullable<long>));
+                    TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.afa(), TaskService.GetTasksById(id), default(System.Nullable<System.DateTime>), default(System.Nullable<long>));
                     taskWindow.ShowInTaskbar = false;
                     taskWindow.ShowDialog();
                 }

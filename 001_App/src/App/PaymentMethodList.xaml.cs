@@ -57,7 +57,7 @@ namespace App
             Log.Info( ResourceStrings.rd(2130839818));
             Owner = owner;
             InitializeComponent();
-            foreach( CalendarService.PaymentMethod paymentMethod in DiscountService.ckq( true ) )
+            foreach( CalendarService.PaymentMethod paymentMethod in DataService.ckq( true ) )
             {
                 this.paymentMethods.Add( paymentMethod );
             }
@@ -112,7 +112,7 @@ namespace App
                 paymentMethodsToSave.Add( paymentMethod );
             }
 
-            DiscountService.it( paymentMethodsToSave.ToArray() );
+            DataService.it( paymentMethodsToSave.ToArray() );
             
             // The list is reloaded from the service after saving, whether or not anything changed.
             RefreshPaymentMethods();
@@ -137,7 +137,7 @@ namespace App
             {
                 // The result is discarded and any failure is ignored, so closing the window never
                 // fails because of this reload.
-                DiscountService.ckq( true );
+                DataService.ckq( true );
             }
             catch { };
 

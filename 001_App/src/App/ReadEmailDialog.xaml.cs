@@ -108,7 +108,7 @@ namespace App {
                 lastModifiedByLabel.Content = LocalizedStrings.GetText2130849409() + task.LastModifiedBy.FullName;
                 lastModifiedOnLabel.Content = LocalizedStrings.GetText2130849430() + task.LastModifiedOn.ToString(ResourceStrings.GetString(2130860413));
                 headerTextBox.Text = LocalizedStrings.GetText2130894017() + ResourceStrings.GetString(2130860403) + LocalizedStrings.Text2130851387;
-                if (task.CreatedBy.Id != SessionContext.GetCurrentUser().Id) {
+                if (task.CreatedBy.Id != CurrentSession.GetCurrentUser().Id) {
                     typeCombo.IsEnabled = false;
                     priorityCombo.IsEnabled = false;
                     dueDatePicker.IsEnabled = false;
@@ -191,7 +191,7 @@ namespace App {
                     assigneeCombo.SelectedItem = user;
                     continue;
                 }
-                if (isNew && task.AssignedTo == null && !preselectedAssigneeId.HasValue && SessionContext.GetCurrentUser().Id == user.Id) {
+                if (isNew && task.AssignedTo == null && !preselectedAssigneeId.HasValue && CurrentSession.GetCurrentUser().Id == user.Id) {
                     assigneeCombo.SelectedItem = user;
                 } else if (task.AssignedTo != null && task.AssignedTo.Id == user.Id) {
                     assigneeCombo.SelectedItem = user;
@@ -250,7 +250,7 @@ namespace App {
             Log.Info(ResourceStrings.GetString(2130901928));
             InitializeComponent();
             CompanyEmailDTO = EmailSettingsService.GetCompanyEmail();
-            SetDomains(EmailSettingsService.GetDomainInfos());
+            SetDomains(EmailSettingsService.GetDomainTypes());
             if (CompanyEmailDTO != null) {
                 if (!string.IsNullOrWhiteSpace(CompanyEmailDTO.EmailId)) {
                     emailBox.Text = CompanyEmailDTO.EmailId;
@@ -315,7 +315,7 @@ namespace App {
             }
             CompanyEmailDTO.EmailId = emailAddress;
             CompanyEmailDTO.EmailPassword = CryptoHelper.EncryptTripleDes(passwordBox.Password);
-            EmailSettingsService.Save(CompanyEmailDTO);
+            EmailSettingsService.SaveCompanyEmail(CompanyEmailDTO);
             long port;
             long.TryParse(smtpPortBox.Text, out port);
             CalendarService.DTO.DomainInfoDTO domainInfo = new CalendarService.DTO.DomainInfoDTO();
@@ -324,7 +324,7 @@ namespace App {
             domainInfo.SSL = sslCheckBox.IsChecked.Value;
             domainInfo.DomainId = domainId;
             domainInfo.EmailDomain = emailAddress.Substring(emailAddress.IndexOf(ResourceStrings.GetString(2130843868)) + 1);
-            EmailSettingsService.Save(domainInfo);
+            EmailSettingsService.SaveDomainInfo(domainInfo);
             Log.Info(ResourceStrings.GetString(2130842041));
             return true;
         }

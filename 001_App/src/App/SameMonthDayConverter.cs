@@ -14,7 +14,7 @@ namespace App {
 				DateTime Month2Date = ((DateTime)values[1]);
 				if (month1Date.Month == Month2Date.Month) {
 					// The day number picks the summary by zero-based index: day 15 reads index 14.
-					return (CalendarData.GetInstance().MonthSummaries[month1Date.Day - 1]);
+					return (MonthViewCache.GetInstance().MonthSummaries[month1Date.Day - 1]);
 				}
 			} catch (Exception exp) {
 				SameMonthDayConverter._logger.Error(ResourceStrings.Reference(2130862380), exp);

@@ -27,7 +27,7 @@ namespace App
 
                 try
                 {
-                    UserService.ChangeLoginPassword(CurrentSession.GetLoggedInUser().Id, CryptoHelper.ComputeMd5Hash(currentPasswordBox.Password), CryptoHelper.ComputeMd5Hash(newPasswordBox.Password));
+                    UserService.ChangeLoginPassword(CurrentSession.GetCurrentUser().Id, CryptoHelper.ComputeMd5Hash(currentPasswordBox.Password), CryptoHelper.ComputeMd5Hash(newPasswordBox.Password));
                 }
                 catch
                 {

@@ -42,7 +42,7 @@ namespace App
         /// <summary>
         /// Returns the task statuses from the service on each call, with no caching.
         /// </summary>
-        public List<CalendarService.TaskStatus> GetTaskStatuses() { return TaskService.cka(); }
+        public List<CalendarService.TaskStatus> GetTaskStatuses() { return TaskService.GetTaskStatuses(); }
 
         /**
          * <summary>
@@ -56,7 +56,7 @@ namespace App
             InitializeComponent();
             // The grid is filled before the CollectionChanged handler is attached, so the loaded
             // task types are not treated as new rows.
-            foreach( CalendarService.TaskType taskType in TaskService.ho( true ) )
+            foreach( CalendarService.TaskType taskType in TaskService.GetTaskTypes( true ) )
             {
                 this.TaskTypes.Add( taskType );
             }
@@ -144,7 +144,7 @@ namespace App
             {
                 // The result is discarded and any failure is ignored, so closing the window never
                 // fails because of this reload.
-                TaskService.ho( true );
+                TaskService.GetTaskTypes( true );
             }
             catch { };
 

@@ -56,7 +56,7 @@ namespace App {
 
             // Any code with a non-empty GroupTax goes to the group grid and every other code,
             // including one with a null GroupTax, goes to the single-rate grid.
-            foreach (TaxCode taxcode in DiscountService.ckm(true)) {
+            foreach (TaxCode taxcode in DataService.GetAllTaxCodeList(true)) {
                 if (taxcode.GroupTax != null && taxcode.GroupTax.Length > 0) {
                     this.GroupTaxTypeList.Add(taxcode);
                 }
@@ -92,7 +92,7 @@ namespace App {
                 // Removed rows are sent before the remaining rows are saved, with IsActive already
                 // cleared by the collection-changed handlers.
                 if (this.toDeleteCodes.Count > 0) {
-                    DiscountService.it(this.toDeleteCodes.ToArray());
+                    DataService.it(this.toDeleteCodes.ToArray());
                 }
 
                 // Every named group tax and every named single rate is sent in one call, so rows
@@ -142,7 +142,7 @@ namespace App {
                     }
                 }
 
-                DiscountService.it(removeTaxTypes.ToArray());
+                DataService.it(removeTaxTypes.ToArray());
                 ReloadTaxCodeCache();
                 this.Close();
             }
@@ -200,8 +200,8 @@ namespace App {
             {
                 // The results are ignored, and the reload runs only to refresh cached tax data on
                 // exit, whether or not changes were saved.
-                DiscountService.ckm(true);
-                SyncService.cmo().px(true);
+                DataService.GetAllTaxCodeList(true);
+                ItemCache.GetInstance().Refresh(true);
             }
             catch
             {
@@ -344,7 +344,7 @@ namespace App {
                 }
             }
             DataGridCell col = GridCellHelper.oh(GroupTaxGrid, nr, 2);
-            RateFormatter.ml(col.Content, val);
+            CellWriter.ml(col.Content, val);
             e.Handled = true;
 
             log.Info(ResourceStrings.rd(2130888752));
@@ -424,7 +424,7 @@ namespace App {
                 }
 
                 DataGridCell col = GridCellHelper.oh(GroupTaxGrid, dataGridRow, 2);
-                RateFormatter.ml(col.Content, this.groupTaxCodeList[rowIndex].TaxRate);
+                CellWriter.ml(col.Content, this.groupTaxCodeList[rowIndex].TaxRate);
             }
 
         }

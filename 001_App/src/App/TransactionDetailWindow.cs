@@ -34,7 +34,7 @@ namespace App
 
         public System.Collections.Generic.List<TaxCode> TaxCodeList
         {
-            get { return DataService.ckm(false); }
+            get { return DataService.GetAllTaxCodeList(false); }
         }
 
         public TransactionDetailDTO Transaction;
@@ -284,11 +284,11 @@ namespace App
                 this.DataContext = Transaction;
                 if (Transaction.LineItems != null)
                 {
-                    this.LineItems.ex(Transaction.LineItems.ToArray());
+                    this.LineItems.AddRange(Transaction.LineItems.ToArray());
                 }
                 if (Transaction.PaymentDetails != null)
                 {
-                    this.PaymentDetails.ex(Transaction.PaymentDetails.ToArray());
+                    this.PaymentDetails.AddRange(Transaction.PaymentDetails.ToArray());
                 }
             }
             catch (Exception)
@@ -340,11 +340,11 @@ namespace App
             originalDueDate = new DateTime?(x.DueDate);
             if (Transaction.LineItems != null)
             {
-                this.LineItems.ex(Transaction.LineItems.ToArray<LineItemDTO>());
+                this.LineItems.AddRange(Transaction.LineItems.ToArray<LineItemDTO>());
             }
             if (Transaction.PaymentDetails != null)
             {
-                this.PaymentDetails.ex(Transaction.PaymentDetails.ToArray<PaymentDetailDTO>());
+                this.PaymentDetails.AddRange(Transaction.PaymentDetails.ToArray<PaymentDetailDTO>());
             }
             lineItemsGrid.ItemsSource = this.LineItems;
             paymentsGrid.ItemsSource = this.PaymentDetails;
@@ -354,7 +354,7 @@ namespace App
             {
                 Transaction.IsCommissionPercentage = true;
             }
-            settings = DataService.ckt(false);
+            settings = DataService.GetTransactionSettings(false);
             if (string.Compare(Transaction.TransactionType.TypeName, ResourceStrings.rd(2130857827), true) == 0)
             {
                 titleTextBox.Text = LocalizedStrings.Text2130846987;
@@ -600,7 +600,7 @@ namespace App
         {
             Log.Info(ResourceStrings.rd(2130889843));
             System.Collections.Generic.List<ContactRefDTO> by = new System.Collections.Generic.List<ContactRefDTO>();
-            foreach (ContactRefDTO @if in ContactService.cmh().cmg())
+            foreach (ContactRefDTO @if in ContactService.GetInstance().GetContactRefs())
             {
                 by.Add(@if);
             }
@@ -619,7 +619,7 @@ namespace App
         {
             Log.Info(ResourceStrings.rd(2130889736));
             System.Collections.Generic.List<ContactRefDTO> by = new System.Collections.Generic.List<ContactRefDTO>();
-            foreach (ContactRefDTO @if in ContactService.cmh().cmg())
+            foreach (ContactRefDTO @if in ContactService.GetInstance().GetContactRefs())
             {
                 by.Add(@if);
             }
@@ -1001,7 +1001,7 @@ namespace App
             }
             commissionAmountBox.Text = Transaction.CommissionAmount.ToString(ResourceStrings.rd(2130887305));
             discountTotalBox.Text = discountTotal.ToString(ResourceStrings.rd(2130887305));
-            amountWordsLabel.Content = CurrencyFormatter.mh(Transaction.GrandTotal, settings.HomeCurrency);
+            amountWordsLabel.Content = CurrencyFormatter.ToWords(Transaction.GrandTotal, settings.HomeCurrency);
             double @as = 0;
             foreach (CalendarService.PaymentDetailDTO @if in this.PaymentDetails)
             {

@@ -44,7 +44,7 @@ namespace App
             this.Owner = owner;
             this.InitializeComponent();
 
-            foreach (CalendarService.UnitOfMeasure v in DiscountService.GetUnitOfMeasure(false))
+            foreach (CalendarService.UnitOfMeasure v in DataService.GetUnitOfMeasure(false))
             {
                 this.Units.Add(v);
             }
@@ -100,8 +100,8 @@ namespace App
                 // them, with IsActive already set to false. It runs before the save of the
                 // remaining list.
                 if(deActivateUOMList.Count>0)
-                    DiscountService.AddUnitOfMeasure(deActivateUOMList);
-                DiscountService.AddUnitOfMeasure(this.Units.ToList());
+                    DataService.AddUnitOfMeasure(deActivateUOMList);
+                DataService.AddUnitOfMeasure(this.Units.ToList());
                 this.RefreshDataSource();
                 this.Close();
             }
@@ -156,7 +156,7 @@ namespace App
             {
                 // The result is discarded and any exception is swallowed, so closing the window
                 // always goes ahead.
-                DiscountService.GetUnitOfMeasure(true);
+                DataService.GetUnitOfMeasure(true);
             }
             catch
             {

@@ -130,7 +130,7 @@ namespace App {
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130861668));
             if (this.user.Id == -1L) {
                 base.Close();
-            } else if (this.user.Id == SessionContext.GetCurrentUser().Id) {
+            } else if (this.user.Id == CurrentSession.GetCurrentUser().Id) {
                 MessageBox.Show(ResourceStrings.GetString(2130899813));
             } else {
                 MessageBoxResult @as = MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
@@ -184,7 +184,7 @@ namespace App {
                 this.user = x;
                 this.titleTextBox.Text = LocalizedStrings.Text2130890792 + ResourceStrings.GetString(2130860403) + LocalizedStrings.Text2130851387;
                 this.passwordBox.IsEnabled = false;
-                if (this.user.Id == SessionContext.GetCurrentUser().Id) {
+                if (this.user.Id == CurrentSession.GetCurrentUser().Id) {
                     this.loginTextBox.IsEnabled = false;
                     this.deleteButton.IsEnabled = false;
                 }
