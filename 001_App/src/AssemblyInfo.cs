@@ -25,3 +25,6 @@ using System.Runtime.Versioning;
 //
 [assembly: AssemblyVersion("1.3.1.0")]
 [assembly: TargetFrameworkAttribute(".NETFramework,Version=v4.0")]
+
+// log4net reads its settings from the log4net section of the config file.
+[assembly: log4net.Config.XmlConfigurator()]

@@ -350,9 +350,9 @@ internal sealed class DataService : DateRangeNotifier
 
     /// <summary>
     /// Saves and returns the stored transaction; the month view reloads around its new and its
-    /// previous due date.
+    /// previous due date (none for a new transaction).
     /// </summary>
-    internal static TransactionDetailDTO it(TransactionDetailDTO transaction, DateTime previousDueDate)
+    internal static TransactionDetailDTO it(TransactionDetailDTO transaction, Nullable<DateTime> previousDueDate)
     {
         log.Info("SaveTransaction");
         IContactsService communicator = ContactsServiceProvider.CreateService();
