@@ -19,6 +19,7 @@ namespace CalendarService.Converters
             lineItemDto.TaxCodeName = sourceEntity.TaxCodeName;
             lineItemDto.Item = ItemConverter.convertToDetailDTO(sourceEntity.Item);
             lineItemDto.Quantity = sourceEntity.Quantity;
+            lineItemDto.UnitOfMeasure = sourceEntity.UnitOfMeasure;
             // OriginalQuantity starts equal to Quantity, so a later edit can be compared against
             // the stored value.
             lineItemDto.OriginalQuantity = sourceEntity.Quantity;
