@@ -2249,7 +2249,9 @@ namespace CalendarService
 
         private static string escapeSqlValue(string value)
         {
-            return value == null ? null : MySql.Data.MySqlClient.MySqlHelper.EscapeString(value);
+            if (value == null) return null;
+            // MySQL escapes with backslashes; SQLite only knows the doubled quote.
+            return PersistenceManager.getInstance().dbConnector is DataAccessLayer.MySQLConnector ? MySql.Data.MySqlClient.MySqlHelper.EscapeString(value) : value.Replace("'", "''");
         }
 	    #endregion
 
@@ -2455,10 +2457,7 @@ namespace CalendarService
                     {
                         IList<object> queryResult = PersistenceManager.getInstance().ExecuteQuery<object>
                             ("SELECT Id FROM Task WHERE AssignedTo=" + user.Id.ToString(), null, null);
-                        if (queryResult.Count > 0)
-                        {
-                            filter.IdList = queryResult;
-                        }
+                        filter.IdList = queryResult;
                     }
                     else
                     {
@@ -2727,7 +2726,7 @@ namespace CalendarService
             try
             {
                 StringBuilder sb = new StringBuilder();
-                sb.AppendFormat("UPDATE Dues SET Completed='{0}' WHERE Id={1}", status, Id);
+                sb.AppendFormat("UPDATE Dues SET Completed='{0}' WHERE Id={1}", Convert.ToInt32(status), Id);
 
                 PersistenceManager.getInstance().ExecuteSQL(sb.ToString());
             }

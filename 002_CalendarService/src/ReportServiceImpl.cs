@@ -1057,11 +1057,11 @@ namespace CalendarService
 
                         if (items.Count > 0)
                         {
-                            itemNumber.Append(WebUtility.HtmlEncode(items.ElementAt(0).Key));
+                            itemNumber.Append(items.ElementAt(0).Key);
                             itemQuantity.Append(items.ElementAt(0).Value);
                             for (int i = 1; i < items.Count; i++)
                             {
-                                itemNumber.AppendFormat("{0}{1}", Environment.NewLine, WebUtility.HtmlEncode(items.ElementAt(i).Key));
+                                itemNumber.AppendFormat("{0}{1}", Environment.NewLine, items.ElementAt(i).Key);
                                 itemQuantity.AppendFormat("{0}{1}", Environment.NewLine, items.ElementAt(i).Value);
                             }
                         }
@@ -1086,7 +1086,7 @@ namespace CalendarService
 
                 if (saleData.Length > 0)
                 {
-                    taxCodeData.AppendFormat("<Row TaxCode=\"{0}\" Amount=\"{1}\" TaxAmount=\"{2}\">{3}</Row>",
+                    taxCodeData.AppendFormat("<Row TaxCode=\"{0}\" SalesAmount=\"{1}\" TaxAmount=\"{2}\">{3}</Row>",
                                 WebUtility.HtmlEncode(currentTaxCode.CodeName), taxCodeSalesAmount.ToString("n2"),
                                 taxCodeTaxAmount.ToString("n2"), saleData.ToString());
 
@@ -1189,7 +1189,7 @@ namespace CalendarService
                             itemQuantity.Append(items.ElementAt(0).Value);
                             for (int i = 1; i < items.Count; i++)
                             {
-                                itemNumber.AppendFormat("{0}{1}", Environment.NewLine, WebUtility.HtmlEncode(items.ElementAt(i).Key));
+                                itemNumber.AppendFormat("{0}{1}", Environment.NewLine, items.ElementAt(i).Key);
                                 itemQuantity.AppendFormat("{0}{1}", Environment.NewLine, items.ElementAt(i).Value);
                             }
                         }

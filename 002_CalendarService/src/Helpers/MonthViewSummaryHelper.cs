@@ -110,21 +110,21 @@ namespace CalendarService.Helpers
                 item.DueDateTimeValue = DateTimeHelper.getShortDate(item.DueDateTime + this.TimeZoneDiff);
 
                 // Several due times can fall on the same local day, and they share a single key.
-                if (summaryList.ContainsKey(item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-App"))
+                if (summaryList.ContainsKey(item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-App"))
                 {
-                    MonthViewSummary oldSummAppt = summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-App"];
+                    MonthViewSummary oldSummAppt = summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-App"];
                     if (string.Compare(oldSummAppt.EntityType, item.EntityType) == 0)
                     {
-                        oldSummAppt.Count = oldSummAppt.Count + 1;
+                        oldSummAppt.Count = oldSummAppt.Count + item.Count;
                     }
                     else
                     {
-                        summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-App"] = item;
+                        summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-App"] = item;
                     }
                 }
                 else
                 {
-                    summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-App"] = item;
+                    summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-App"] = item;
                 }
             }
         }
@@ -204,14 +204,14 @@ namespace CalendarService.Helpers
 
                         // These keys have no hyphen, so "inOverDue" and "outOverDue" stay separate
                         // from the "inDues" and "outDues" entries for the same day.
-                        if (this.summaryList.ContainsKey(item.DueDateTimeValue.ToString("dd-mm-yyyy") + transType))
+                        if (this.summaryList.ContainsKey(item.DueDateTimeValue.ToString("dd-MM-yyyy") + transType))
                         {
-                            MonthViewSummary oldSummAppt = this.summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + transType];
+                            MonthViewSummary oldSummAppt = this.summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + transType];
                             oldSummAppt.Count += item.Count;
                         }
                         else
                         {
-                            this.summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + transType] = item;
+                            this.summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + transType] = item;
                         }
                     }
                 }
@@ -219,7 +219,7 @@ namespace CalendarService.Helpers
                 if (taskOverdue != null && taskOverdue.Count > 0)
                 {
                     // This overwrites any earlier value; the key is set only here.
-                    this.summaryList[taskOverdue.DueDateTimeValue.ToString("dd-mm-yyyy") + "-Overdue"] = taskOverdue;
+                    this.summaryList[taskOverdue.DueDateTimeValue.ToString("dd-MM-yyyy") + "-Overdue"] = taskOverdue;
                 }
             }
         }
@@ -247,21 +247,21 @@ namespace CalendarService.Helpers
             foreach (MonthViewSummary item in results)
             {
                 item.DueDateTimeValue = DateTimeHelper.getShortDate(item.DueDateTime + this.TimeZoneDiff);
-                if (summaryList.ContainsKey(item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-Task"))
+                if (summaryList.ContainsKey(item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-Task"))
                 {
-                    MonthViewSummary oldSummaryTask = summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-Task"];
+                    MonthViewSummary oldSummaryTask = summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-Task"];
                     if (string.Compare(oldSummaryTask.EntityType, item.EntityType) == 0)
                     {
-                        oldSummaryTask.Count = oldSummaryTask.Count + 1;
+                        oldSummaryTask.Count = oldSummaryTask.Count + item.Count;
                     }
                     else
                     {
-                        summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-Task"] = item;
+                        summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-Task"] = item;
                     }
                 }
                 else
                 {
-                    summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-Task"] = item;
+                    summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-Task"] = item;
                 }
             }
         }
@@ -306,9 +306,9 @@ namespace CalendarService.Helpers
 
                     item.EntityType = transType;
                     item.DueDateTimeValue = DateTimeHelper.getShortDate(item.DueDateTime + this.TimeZoneDiff);
-                    if (summaryList.ContainsKey(item.DueDateTimeValue.ToString("dd-mm-yyyy") + transType))
+                    if (summaryList.ContainsKey(item.DueDateTimeValue.ToString("dd-MM-yyyy") + transType))
                     {
-                        MonthViewSummary oldSummary = summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + transType];
+                        MonthViewSummary oldSummary = summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + transType];
                         if (string.Compare(oldSummary.EntityType, item.EntityType) == 0)
                         {
                             // Adds the group's count, because one local day can merge several
@@ -317,12 +317,12 @@ namespace CalendarService.Helpers
                         }
                         else
                         {
-                            summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + transType] = item;
+                            summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + transType] = item;
                         }
                     }
                     else
                     {
-                        summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + transType] = item;
+                        summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + transType] = item;
                     }
                 }
             }
@@ -344,21 +344,21 @@ namespace CalendarService.Helpers
                 if (item.Count > 0)
                 {
                     item.DueDateTimeValue = DateTimeHelper.getShortDate(item.DueDateTime + this.TimeZoneDiff);
-                    if (summaryList.ContainsKey(item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-Dues"))
+                    if (summaryList.ContainsKey(item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-Dues"))
                     {
-                        MonthViewSummary oldSummAppt = summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-Dues"];
+                        MonthViewSummary oldSummAppt = summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-Dues"];
                         if (string.Compare(oldSummAppt.EntityType, item.EntityType) == 0)
                         {
                             oldSummAppt.Count = oldSummAppt.Count + item.Count;
                         }
                         else
                         {
-                            summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-Dues"] = item;
+                            summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-Dues"] = item;
                         }
                     }
                     else
                     {
-                        summaryList[item.DueDateTimeValue.ToString("dd-mm-yyyy") + "-Dues"] = item;
+                        summaryList[item.DueDateTimeValue.ToString("dd-MM-yyyy") + "-Dues"] = item;
                     }
                 }
             }
