@@ -4,7 +4,7 @@ static class FieldResolver
 {
     internal static string ResolveField(string fieldName)
     {
-        switch (fieldName.ToLower())
+        switch (fieldName)
         {
             case "February": return LocalizedStrings.GetText2130847925();
             case "January": return LocalizedStrings.GetText2130847973();

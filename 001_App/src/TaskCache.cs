@@ -61,14 +61,14 @@ internal sealed class TaskCache:
                 Mouse.OverrideCursor = Cursors.Wait;
 
                 BackgroundWorker bw = new BackgroundWorker();
-                bw.DoWork += new DoWorkEventHandler(RefreshOwned);
+                bw.DoWork += new DoWorkEventHandler(Refresh);
                 bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Refresh);
                 bw.RunWorkerAsync();
 
                 if (App.AppSettings.GetDirty())
                 {
                     BackgroundWorker ownedb = new BackgroundWorker();
-                    ownedb.DoWork += new DoWorkEventHandler(Refresh);
+                    ownedb.DoWork += new DoWorkEventHandler(RefreshOwned);
                     ownedb.RunWorkerCompleted += new RunWorkerCompletedEventHandler(RefreshOwned);
                     ownedb.RunWorkerAsync();
                 }

@@ -154,14 +154,14 @@ namespace App
            
             // set the source first, then select the filter
             countryComboBox.ItemsSource = ContactService2.GetCountryList();
-            // There is no break, so the last match wins: a default country listed after the
-            // company's own country replaces the selection.
+            // The company's own country ends the search; the default is taken only until then.
             foreach (Country tempItem in countryComboBox.ItemsSource)
             {
                 //update the one assigned to this company
                 if (info.Country != null && info.Country.CountryId == tempItem.CountryId)
                 {
                     countryComboBox.SelectedItem = tempItem;
+                    break;
                 }
                 else if (tempItem.IsDefault)
                 {

@@ -186,6 +186,7 @@ namespace App {
             foreach (CalendarService.Country by in this.countryComboBox.ItemsSource) {
                 if ((this.contact.Address != null) && ((this.contact.Address.Country != null) && (this.contact.Address.Country.CountryId == by.CountryId))) {
                     this.countryComboBox.SelectedItem = by;
+                    break;
                 } else if (by.IsDefault) {
                     this.countryComboBox.SelectedItem = by;
                 }

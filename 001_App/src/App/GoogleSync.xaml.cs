@@ -274,7 +274,6 @@ namespace App
                         {
                             appnnt.GoogleAppointmentID = bcaAppnt.GoogleAppointmentId;
                             bcaAppnt.GoogleAppointmentId = googleAuth.UpdateGoogleAppointment(appnnt);
-                            googleAuth.DeleteGoogleAppointment(bcaAppnt.GoogleAppointmentId);
                         }
                         else
                         {

@@ -23,12 +23,8 @@ namespace App
         public static readonly DependencyProperty SortHeaderProperty =
             DependencyProperty.RegisterAttached("SortedGridViewColumnHeader", typeof(GridViewColumnHeader), typeof(ListViewSortBehavior), new UIPropertyMetadata(null));
         
-        /// <summary>
-        /// A null default cannot be unboxed to the enum, so GetSortDirection may fail on a ListView
-        /// whose direction was never set.
-        /// </summary>
         public static readonly DependencyProperty SortDirectionProperty =
-            DependencyProperty.RegisterAttached("SortDirection", typeof(ListSortDirection), typeof(ListViewSortBehavior), new UIPropertyMetadata(null));
+            DependencyProperty.RegisterAttached("SortDirection", typeof(ListSortDirection), typeof(ListViewSortBehavior), new UIPropertyMetadata(ListSortDirection.Ascending));
 
         #endregion
 

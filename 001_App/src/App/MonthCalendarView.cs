@@ -242,7 +242,7 @@ namespace App {
                     this.selectionEnd = new System.Nullable<System.DateTime>(this.selectionStart.Value.AddDays(1));
                     this.ShowDayForAllUsers(this.selectionStart.Value);
                 } else {
-                    this.selectionEnd = new System.Nullable<System.DateTime>(System.DateTime.Today.AddDays(7));
+                    this.selectionEnd = new System.Nullable<System.DateTime>(this.selectionStart.Value.AddDays(7));
                     this.ShowWeek(this.selectionStart.Value);
                 }
                 // Cells are rebuilt by the new day-button style and re-register through

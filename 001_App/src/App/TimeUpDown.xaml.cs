@@ -28,11 +28,10 @@ namespace App
         {
             get
             {
-                // PM adds 12 to the 12-hour Hours, so 12 PM yields 24:00, a one-day span, not
-                // noon.
+                // PM adds 12 to the 12-hour Hours, except 12 PM, which is noon.
                 if (string.Compare(AMPM, ResourceStrings.GetString(2130902839)) == 0)
                 {
-                    return new TimeSpan(Hours + 12, Minutes, 0);
+                    return new TimeSpan(Hours % 12 + 12, Minutes, 0);
                 }
                 else
                 {

@@ -165,6 +165,7 @@ namespace App {
             foreach (CalendarService.Country by in this.countryComboBox.ItemsSource) {
                 if ((this.user.Address != null) && ((this.user.Address.Country != null) && (this.user.Address.Country.CountryId == by.CountryId))) {
                     this.countryComboBox.SelectedItem = by;
+                    break;
                 } else if (by.IsDefault) {
                     this.countryComboBox.SelectedItem = by;
                 }
