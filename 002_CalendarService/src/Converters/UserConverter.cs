@@ -142,8 +142,8 @@ namespace CalendarService.Converters
             destEntity.UserName = sourceDTO.UserName;
             destEntity.FirstName = sourceDTO.FirstName;
             destEntity.LastName = sourceDTO.LastName;
-            // Password is copied for existing users too, so an update with an empty password
-            // overwrites the stored one.
+            // Password is copied for existing users too, but the mapping writes it only for a new
+            // user; ChangePassword changes a stored one.
             destEntity.Password = sourceDTO.Password;
             // Every conversion stamps a fresh modification time in UTC ticks, whatever the DTO
             // held.
