@@ -714,12 +714,16 @@ namespace CalendarService
             try
             {
                 User user = UserConverter.convert(userDto);
-
-                // First delete the address associated with the user
-                PersistenceManager.getInstance().Delete<Address>(user.Address);
+                Address address = user.Address;
                 user.Address = null;
-                // Delete the user
+                // Delete the user first, as its row refers to the address
                 PersistenceManager.getInstance().Delete<User>(user);
+                // Then the stored address: the converter leaves its id out, and -1 means none is stored
+                if (address != null && userDto.Address.AddressId != -1)
+                {
+                    address.AddressId = userDto.Address.AddressId;
+                    PersistenceManager.getInstance().Delete<Address>(address);
+                }
 
             }
             catch (Exception ex)
