@@ -714,12 +714,16 @@ namespace CalendarService
             try
             {
                 User user = UserConverter.convert(userDto);
-
-                // First delete the address associated with the user
-                PersistenceManager.getInstance().Delete<Address>(user.Address);
+                Address address = user.Address;
                 user.Address = null;
-                // Delete the user
+                // Delete the user first, as its row refers to the address
                 PersistenceManager.getInstance().Delete<User>(user);
+                // Then the stored address: the converter leaves its id out, and -1 means none is stored
+                if (address != null && userDto.Address.AddressId != -1)
+                {
+                    address.AddressId = userDto.Address.AddressId;
+                    PersistenceManager.getInstance().Delete<Address>(address);
+                }
 
             }
             catch (Exception ex)
@@ -2249,7 +2253,9 @@ namespace CalendarService
 
         private static string escapeSqlValue(string value)
         {
-            return value == null ? null : MySql.Data.MySqlClient.MySqlHelper.EscapeString(value);
+            if (value == null) return null;
+            // MySQL escapes with backslashes; SQLite only knows the doubled quote.
+            return PersistenceManager.getInstance().dbConnector is DataAccessLayer.MySQLConnector ? MySql.Data.MySqlClient.MySqlHelper.EscapeString(value) : value.Replace("'", "''");
         }
 	    #endregion
 
@@ -2455,10 +2461,7 @@ namespace CalendarService
                     {
                         IList<object> queryResult = PersistenceManager.getInstance().ExecuteQuery<object>
                             ("SELECT Id FROM Task WHERE AssignedTo=" + user.Id.ToString(), null, null);
-                        if (queryResult.Count > 0)
-                        {
-                            filter.IdList = queryResult;
-                        }
+                        filter.IdList = queryResult;
                     }
                     else
                     {
@@ -2727,7 +2730,7 @@ namespace CalendarService
             try
             {
                 StringBuilder sb = new StringBuilder();
-                sb.AppendFormat("UPDATE Dues SET Completed='{0}' WHERE Id={1}", status, Id);
+                sb.AppendFormat("UPDATE Dues SET Completed='{0}' WHERE Id={1}", Convert.ToInt32(status), Id);
 
                 PersistenceManager.getInstance().ExecuteSQL(sb.ToString());
             }
