@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
-using System.Threading;
 using Xunit;
 
 namespace CalendarService.Tests
@@ -30,12 +29,7 @@ namespace CalendarService.Tests
         public void StartServesBothContractsOverSoap()
         {
             string address = "http://localhost:" + FreePort() + "/CalendarService/";
-            // Mono's help-page endpoint leaves an open TransactionScope on the thread that opens the
-            // host, which would break NHibernate sessions of later tests on this thread.
-            List<ServiceHost> hosts = null;
-            Thread opener = new Thread(() => hosts = Program.Start("sqlite", db.DatabaseFile, address));
-            opener.Start();
-            opener.Join();
+            List<ServiceHost> hosts = Program.Start("sqlite", db.DatabaseFile, address);
             try
             {
                 IContactsService contacts = new ChannelFactory<IContactsService>(Program.CreateBinding(), address + "ContactsService").CreateChannel();
