@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.ServiceModel;
+using System.ServiceModel.Description;
 using System.Threading;
 
 namespace CalendarService
@@ -61,6 +62,10 @@ namespace CalendarService
         private static ServiceHost Open(Type service, Type contract, Uri address)
         {
             var host = new ServiceHost(service, address);
+            // No help page: under Mono its listener leaves a TransactionScope open on the opening
+            // thread, which breaks the database sessions that thread opens later.
+            ServiceDebugBehavior debug = host.Description.Behaviors.Find<ServiceDebugBehavior>();
+            if (debug != null) debug.HttpHelpPageEnabled = false;
             host.AddServiceEndpoint(contract, CreateBinding(), "");
             host.Open();
             return host;
