@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.ServiceModel;
+using System.ServiceModel.Description;
 using System.Threading;
 
 namespace CalendarService
@@ -62,6 +63,9 @@ namespace CalendarService
         {
             var host = new ServiceHost(service, address);
             host.AddServiceEndpoint(contract, CreateBinding(), "");
+            // Mono serves the help page through a transaction-flow listener that leaves an ambient
+            // transaction on the thread that opens the host (completed, never disposed, on close).
+            host.Description.Behaviors.Find<ServiceDebugBehavior>().HttpHelpPageEnabled = false;
             host.Open();
             return host;
         }
