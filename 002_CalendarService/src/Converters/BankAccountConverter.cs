@@ -30,9 +30,9 @@ namespace CalendarService.Converters
         internal static BankAccount convert(BankAccountDTO sourceDto)
         {
             BankAccount bankAccount = new BankAccount();
-            // An Id of -1 means a new account, so creation time and creator are set only here; for
-            // existing accounts they are left unset on the returned entity.
-            if (-1 == sourceDto.Id)
+            // An Id of 0 or less means a new account (the client sends 0), so creation time and
+            // creator are set only here; for existing accounts they are left unset on the returned entity.
+            if (sourceDto.Id <= 0)
             {
                 bankAccount.CreatedOn = DateTime.UtcNow.Ticks;
                 bankAccount.CreatedBy = Converters.UserConverter.convertFromMapping(sourceDto.CreatedBy);
