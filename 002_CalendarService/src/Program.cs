@@ -67,6 +67,9 @@ namespace CalendarService
             ServiceDebugBehavior debug = host.Description.Behaviors.Find<ServiceDebugBehavior>();
             if (debug != null) debug.HttpHelpPageEnabled = false;
             host.AddServiceEndpoint(contract, CreateBinding(), "");
+            // Mono serves the help page through a transaction-flow listener that leaves an ambient
+            // transaction on the thread that opens the host (completed, never disposed, on close).
+            host.Description.Behaviors.Find<ServiceDebugBehavior>().HttpHelpPageEnabled = false;
             host.Open();
             return host;
         }
