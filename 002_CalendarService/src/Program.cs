@@ -64,12 +64,8 @@ namespace CalendarService
             var host = new ServiceHost(service, address);
             // No help page: under Mono its listener leaves a TransactionScope open on the opening
             // thread, which breaks the database sessions that thread opens later.
-            ServiceDebugBehavior debug = host.Description.Behaviors.Find<ServiceDebugBehavior>();
-            if (debug != null) debug.HttpHelpPageEnabled = false;
-            host.AddServiceEndpoint(contract, CreateBinding(), "");
-            // Mono serves the help page through a transaction-flow listener that leaves an ambient
-            // transaction on the thread that opens the host (completed, never disposed, on close).
             host.Description.Behaviors.Find<ServiceDebugBehavior>().HttpHelpPageEnabled = false;
+            host.AddServiceEndpoint(contract, CreateBinding(), "");
             host.Open();
             return host;
         }

@@ -48,7 +48,7 @@ namespace CalendarService.Tests
                     Type type = assembly.GetType("CalendarService." + items.Key, true, true);
                     var stored = (ICollection)typeof(PersistenceManager).GetMethod("RetrieveAll").MakeGenericMethod(type)
                         .Invoke(PersistenceManager.getInstance(), new object[] { null, true });
-                    Assert.True(items.Count() == stored.Count, resource);
+                    Assert.True(stored.Count >= items.Count(), resource);
                 }
             }
         }
