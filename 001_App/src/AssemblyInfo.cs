@@ -28,3 +28,6 @@ using System.Runtime.Versioning;
 
 // log4net reads its settings from the log4net section of the config file.
 [assembly: log4net.Config.XmlConfigurator()]
+
+// The client tests (tests/BusinessCalendarApp.Tests) drive the internal service wrappers.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("BusinessCalendarApp.Tests")]
