@@ -32,7 +32,7 @@ internal sealed partial class ContactsServiceProvider
     /// <summary>
     /// A channel faulted by a failed call cannot be closed, only aborted.
     /// </summary>
-    internal static void CloseService(IContactsService service)
+    internal static void CloseService(object service)
     {
         ICommunicationObject channel = (ICommunicationObject)service;
         if (channel.State == CommunicationState.Faulted)

@@ -66,16 +66,7 @@ internal static class ReportService
         }
         finally
         {
-            // A channel faulted by a failed call cannot be closed, only aborted.
-            ICommunicationObject channel = (ICommunicationObject)service;
-            if (channel.State == CommunicationState.Faulted)
-            {
-                channel.Abort();
-            }
-            else
-            {
-                channel.Close();
-            }
+            ContactsServiceProvider.CloseService(service);
         }
     }
 }

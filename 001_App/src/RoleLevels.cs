@@ -36,7 +36,6 @@ public static class RoleLevels
         CacheDurationMs = 700;
         BatchWaitMs = 500;
         ChunkSize = 100;
-        ej = CalendarService.Constants.NormalUserLevel;
     }
 
     #region Static Data
@@ -71,8 +70,6 @@ public static class RoleLevels
     public static long      CacheDurationMs;
     public static long      BatchWaitMs;
     public static long      ChunkSize;
-    // Users at or below this role level see only their own calendar items.
-    public static long      ej;
 
     #endregion    
 }

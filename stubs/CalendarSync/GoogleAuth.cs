@@ -58,10 +58,5 @@ namespace CalendarSync
         {
             throw new InvalidOperationException("Not signed in to Google.");
         }
-
-        public void DeleteGoogleAppointment(string googleAppointmentId)
-        {
-            throw new InvalidOperationException("Not signed in to Google.");
-        }
     }
 }

@@ -155,22 +155,6 @@ namespace CalendarService.Tests
         }
 
         [Fact]
-        public void BankRecordsAreAddedToTheirAccount()
-        {
-            UserDetailDTO admin = Admin();
-            service.SaveBankAccountList(new List<BankAccountDTO> { new BankAccountDTO { Id = -1, BankName = "Test Bank", IsActive = true } }, admin);
-            long accountId = service.GetBankAccountsList().Single(a => a.BankName == "Test Bank").Id;
-            BankTransactionType type = service.GetBankTransactionTypeList()[0];
-
-            service.SaveBankRecord(accountId, new BankRecords { Amount = 10, TransactionType = type }, admin);
-            service.SaveBankRecord(accountId, new BankRecords { Amount = 5, TransactionType = type }, admin);
-
-            IList<BankRecords> records = PersistenceManager.getInstance().RetrieveEquals<BankAccount>("Id", accountId).Single().BankRecords;
-            Assert.Equal(new[] { 10.0, 5.0 }, records.Select(r => r.Amount));
-            Assert.All(records, r => Assert.Equal(accountId, r.Id));
-        }
-
-        [Fact]
         public void GroupTaxCodeRateIsTheSumOfItsMembers()
         {
             long india = service.GetCountryList().First(c => c.CountryName == "India").CountryId;

@@ -14,8 +14,37 @@ namespace App {
     using System.Windows.Markup;
     using System.Windows.Shapes;
 
-    public sealed partial class ContactEditWindow : DialogWindowBase, IComponentConnector {
+    public sealed class ContactEditWindow : DialogWindowBase, IComponentConnector {
         private CalendarService.DTO.ContactDetailDTO contact;
+        internal ContactEditWindow rootWindow;
+        internal TextBox titleTextBox;
+        internal Ellipse closeEllipse;
+        internal TabAwareComboBox contactTypeComboBox;
+        internal TextBox detailTextBox1;
+        internal TextBox detailTextBox2;
+        internal TextBox detailTextBox3;
+        internal TextBox detailTextBox4;
+        internal TextBox detailTextBox5;
+        internal TextBox emailTextBox;
+        internal TextBox detailTextBox7;
+        internal TextBox detailTextBox8;
+        internal TextBox detailTextBox9;
+        internal TextBox detailTextBox10;
+        internal TextBox detailTextBox11;
+        internal TextBox detailTextBox12;
+        internal TextBox detailTextBox13;
+        internal TextBox detailTextBox14;
+        internal TextBox detailTextBox15;
+        internal TextBox detailTextBox16;
+        internal TextBox detailTextBox17;
+        internal TabAwareComboBox countryComboBox;
+        internal Button saveAndNewButton;
+        internal Button saveAndCloseButton;
+        internal Button cancelButton;
+        internal Button deleteButton;
+        internal Label lastModifiedByLabel;
+        internal Label lastModifiedOnLabel;
+        private bool contentLoaded;
         private bool saved;
         private static readonly log4net.ILog Log = log4net.LogManager.GetLogger(ResourceStrings.GetString(2130856844));
 
@@ -192,6 +221,151 @@ namespace App {
             }
             base.DataContext = this.contact;
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130856010));
+        }
+
+        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
+        public void InitializeComponent() {
+            if (!this.contentLoaded) {
+                this.contentLoaded = true;
+                Uri resourceLocator = new Uri(ResourceStrings.GetString(2130855993), UriKind.Relative);
+                Application.LoadComponent(this, resourceLocator);
+            }
+        }
+
+        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+        internal Delegate ResolveDelegate(Type x, string y) {
+            return Delegate.CreateDelegate(x, this, y);
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Never), DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+        void IComponentConnector.Connect(int x, object y) {
+            switch (x) {
+                case 1:
+                    this.rootWindow = (ContactEditWindow) y;
+                    return;
+
+                case 2:
+                    ((CommandBinding) y).Executed += new ExecutedRoutedEventHandler(this.SaveAndCloseButton_Click);
+                    return;
+
+                case 3:
+                    ((CommandBinding) y).Executed += new ExecutedRoutedEventHandler(this.SaveAndNewButton_Click);
+                    return;
+
+                case 4:
+                    this.titleTextBox = (TextBox) y;
+                    this.titleTextBox.AddHandler(Mouse.PreviewMouseDownEvent, new MouseButtonEventHandler(this.TitleTextBox_PreviewMouseDown));
+                    return;
+
+                case 5:
+                    this.closeEllipse = (Ellipse) y;
+                    this.closeEllipse.MouseLeftButtonUp += new MouseButtonEventHandler(this.CloseEllipse_MouseLeftButtonUp);
+                    return;
+
+                case 6:
+                    this.contactTypeComboBox = (TabAwareComboBox) y;
+                    return;
+
+                case 7:
+                    this.detailTextBox1 = (TextBox) y;
+                    return;
+
+                case 8:
+                    this.detailTextBox2 = (TextBox) y;
+                    return;
+
+                case 9:
+                    this.detailTextBox3 = (TextBox) y;
+                    return;
+
+                case 10:
+                    this.detailTextBox4 = (TextBox) y;
+                    return;
+
+                case 11:
+                    this.detailTextBox5 = (TextBox) y;
+                    return;
+
+                case 12:
+                    this.emailTextBox = (TextBox) y;
+                    return;
+
+                case 13:
+                    this.detailTextBox7 = (TextBox) y;
+                    return;
+
+                case 14:
+                    this.detailTextBox8 = (TextBox) y;
+                    return;
+
+                case 15:
+                    this.detailTextBox9 = (TextBox) y;
+                    return;
+
+                case 0x10:
+                    this.detailTextBox10 = (TextBox) y;
+                    return;
+
+                case 0x11:
+                    this.detailTextBox11 = (TextBox) y;
+                    return;
+
+                case 0x12:
+                    this.detailTextBox12 = (TextBox) y;
+                    return;
+
+                case 0x13:
+                    this.detailTextBox13 = (TextBox) y;
+                    return;
+
+                case 20:
+                    this.detailTextBox14 = (TextBox) y;
+                    return;
+
+                case 0x15:
+                    this.detailTextBox15 = (TextBox) y;
+                    return;
+
+                case 0x16:
+                    this.detailTextBox16 = (TextBox) y;
+                    return;
+
+                case 0x17:
+                    this.detailTextBox17 = (TextBox) y;
+                    return;
+
+                case 0x18:
+                    this.countryComboBox = (TabAwareComboBox) y;
+                    return;
+
+                case 0x19:
+                    this.saveAndNewButton = (Button) y;
+                    this.saveAndNewButton.Click += new RoutedEventHandler(this.SaveAndNewButton_Click);
+                    return;
+
+                case 0x1a:
+                    this.saveAndCloseButton = (Button) y;
+                    this.saveAndCloseButton.Click += new RoutedEventHandler(this.SaveAndCloseButton_Click);
+                    return;
+
+                case 0x1b:
+                    this.cancelButton = (Button) y;
+                    return;
+
+                case 0x1c:
+                    this.deleteButton = (Button) y;
+                    this.deleteButton.Click += new RoutedEventHandler(this.DeleteButton_Click);
+                    return;
+
+                case 0x1d:
+                    this.lastModifiedByLabel = (Label) y;
+                    return;
+
+                case 30:
+                    this.lastModifiedOnLabel = (Label) y;
+                    return;
+            }
+            this.contentLoaded = true;
         }
     }
 }

@@ -105,7 +105,7 @@ namespace App {
         }
 
         /// <summary>
-        /// Applies dayBtnFontSize to the calendar's day buttons, whose style reads this resource.
+        /// Publishes dayBtnFontSize as a window resource of the same name, for the day buttons.
         /// </summary>
         internal void afc() {
             this.Resources["dayBtnFontSize"] = this.dayBtnFontSize;

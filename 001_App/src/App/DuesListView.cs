@@ -16,7 +16,9 @@ namespace App {
     using System.Windows.Input;
     using System.Windows.Markup;
 
-    public sealed partial class DuesListView : System.Windows.Controls.Grid, IComponentConnector {
+    public sealed class DuesListView : System.Windows.Controls.Grid, IComponentConnector {
+        internal System.Windows.Controls.ListView duesListView;
+        private bool contentLoaded;
         private double[] columnWidthRatios = new double[] { 0.4, 0.2, 0.2, 0.2 };
         private static readonly ILog Log = LogManager.GetLogger(ResourceStrings.GetString(2130863404));
 
@@ -108,6 +110,41 @@ namespace App {
             get {
                 return DuesCache.GetInstance().GetDues();
             }
+        }
+
+        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
+        public void InitializeComponent() {
+            if (!this.contentLoaded) {
+                this.contentLoaded = true;
+                Uri resourceLocator = new Uri(ResourceStrings.GetString(2130844460), UriKind.Relative);
+                Application.LoadComponent(this, resourceLocator);
+            }
+        }
+
+        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
+        internal Delegate ResolveDelegate(Type x, string y) {
+            return Delegate.CreateDelegate(x, this, y);
+        }
+
+        [DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never), GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+        void IComponentConnector.Connect(int x, object y) {
+            switch (x) {
+                case 1:
+                    ((DuesListView) y).Initialized += new EventHandler(this.DuesListView_Initialized);
+                    return;
+
+                case 2:
+                    ((Button) y).Click += new RoutedEventHandler(this.RefreshButton_Click);
+                    return;
+
+                case 3:
+                    this.duesListView = (System.Windows.Controls.ListView) y;
+                    this.duesListView.SizeChanged += new SizeChangedEventHandler(this.DuesListView_SizeChanged);
+                    this.duesListView.MouseDoubleClick += new MouseButtonEventHandler(this.DuesListView_MouseDoubleClick);
+                    this.duesListView.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(this.DuesListView_ColumnHeaderClick));
+                    return;
+            }
+            this.contentLoaded = true;
         }
     }
 }

@@ -115,7 +115,7 @@ namespace App {
                             && (this.selectionEnd.Value > rangeEnd.Value))) {
                     AppState.DataFilter.DateRangeEnd = this.selectionEnd;
                 }
-                if ((CurrentSession.GetCurrentUser().UserRole.Level <= RoleLevels.ej)) {
+                if ((CurrentSession.GetCurrentUser().UserRole.Level <= CalendarService.Constants.NormalUserLevel)) {
                     AppState.DataFilter.applyUserFilter = true;
                 }
                 AppState.GetInstance().Refresh(true);

@@ -14,8 +14,33 @@ namespace App {
     using System.Windows.Markup;
     using System.Windows.Shapes;
 
-    public sealed partial class UserEditWindow : DialogWindowBase, IComponentConnector {
+    public sealed class UserEditWindow : DialogWindowBase, IComponentConnector {
         private CalendarService.DTO.UserDetailDTO user;
+        internal UserEditWindow rootWindow;
+        internal TextBox titleTextBox;
+        internal Ellipse closeEllipse;
+        internal TabAwareComboBox roleComboBox;
+        internal TextBox loginTextBox;
+        internal PasswordBox passwordBox;
+        internal TextBox firstNameTextBox;
+        internal TextBox lastNameTextBox;
+        internal TextBox detailTextBox1;
+        internal TextBox detailTextBox2;
+        internal TextBox emailTextBox;
+        internal TextBox detailTextBox4;
+        internal TextBox detailTextBox5;
+        internal TextBox detailTextBox6;
+        internal TextBox detailTextBox7;
+        internal TextBox detailTextBox8;
+        internal TextBox detailTextBox9;
+        internal TabAwareComboBox countryComboBox;
+        internal Button saveAndNewButton;
+        internal Button saveButton;
+        internal Button cancelButton;
+        internal Button deleteButton;
+        internal Label infoLabel1;
+        internal Label infoLabel2;
+        private bool contentLoaded;
         private bool saved;
         private static readonly log4net.ILog Log = log4net.LogManager.GetLogger(ResourceStrings.GetString(2130891723));
 
@@ -174,6 +199,127 @@ namespace App {
             }
             base.DataContext = this.user;
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130856010));
+        }
+
+        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent() {
+            if (!this.contentLoaded) {
+                this.contentLoaded = true;
+                Uri resourceLocator = new Uri(ResourceStrings.GetString(2130899737), UriKind.Relative);
+                Application.LoadComponent(this, resourceLocator);
+            }
+        }
+
+        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
+        internal Delegate ResolveDelegate(Type x, string y) {
+            return Delegate.CreateDelegate(x, this, y);
+        }
+
+        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
+        void IComponentConnector.Connect(int x, object y) {
+            switch (x) {
+                case 1:
+                    this.rootWindow = (UserEditWindow) y;
+                    return;
+
+                case 2:
+                    this.titleTextBox = (TextBox) y;
+                    this.titleTextBox.AddHandler(Mouse.PreviewMouseDownEvent, new MouseButtonEventHandler(this.TitleTextBox_PreviewMouseDown));
+                    return;
+
+                case 3:
+                    this.closeEllipse = (Ellipse) y;
+                    this.closeEllipse.MouseLeftButtonUp += new MouseButtonEventHandler(this.CloseEllipse_MouseLeftButtonUp);
+                    return;
+
+                case 4:
+                    this.roleComboBox = (TabAwareComboBox) y;
+                    return;
+
+                case 5:
+                    this.loginTextBox = (TextBox) y;
+                    return;
+
+                case 6:
+                    this.passwordBox = (PasswordBox) y;
+                    return;
+
+                case 7:
+                    this.firstNameTextBox = (TextBox) y;
+                    return;
+
+                case 8:
+                    this.lastNameTextBox = (TextBox) y;
+                    return;
+
+                case 9:
+                    this.detailTextBox1 = (TextBox) y;
+                    return;
+
+                case 10:
+                    this.detailTextBox2 = (TextBox) y;
+                    return;
+
+                case 11:
+                    this.emailTextBox = (TextBox) y;
+                    return;
+
+                case 12:
+                    this.detailTextBox4 = (TextBox) y;
+                    return;
+
+                case 13:
+                    this.detailTextBox5 = (TextBox) y;
+                    return;
+
+                case 14:
+                    this.detailTextBox6 = (TextBox) y;
+                    return;
+
+                case 15:
+                    this.detailTextBox7 = (TextBox) y;
+                    return;
+
+                case 0x10:
+                    this.detailTextBox8 = (TextBox) y;
+                    return;
+
+                case 0x11:
+                    this.detailTextBox9 = (TextBox) y;
+                    return;
+
+                case 0x12:
+                    this.countryComboBox = (TabAwareComboBox) y;
+                    return;
+
+                case 0x13:
+                    this.saveAndNewButton = (Button) y;
+                    this.saveAndNewButton.Click += new RoutedEventHandler(this.SaveAndNewButton_Click);
+                    return;
+
+                case 20:
+                    this.saveButton = (Button) y;
+                    this.saveButton.Click += new RoutedEventHandler(this.SaveButton_Click);
+                    return;
+
+                case 0x15:
+                    this.cancelButton = (Button) y;
+                    return;
+
+                case 0x16:
+                    this.deleteButton = (Button) y;
+                    this.deleteButton.Click += new RoutedEventHandler(this.DeleteButton_Click);
+                    return;
+
+                case 0x17:
+                    this.infoLabel1 = (Label) y;
+                    return;
+
+                case 0x18:
+                    this.infoLabel2 = (Label) y;
+                    return;
+            }
+            this.contentLoaded = true;
         }
     }
 }
