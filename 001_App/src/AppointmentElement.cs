@@ -175,7 +175,7 @@ public sealed class AppointmentElement : Panel
                 if (value != null)
                     item.SetValue(AppointmentCanvas.EndProperty, (Convert.ToDouble(((DateTime)value).Ticks)));
                 else
-                    item.SetValue(AppointmentCanvas.EndProperty, new TimeSpan(0, 15, 0).Ticks);
+                    item.SetValue(AppointmentCanvas.EndProperty, Convert.ToDouble(((DateTime)item.GetValue(IAppointmentLayout.StartDateProperty)).AddMinutes(15).Ticks));
 
                 canvas.Children.Add(item);
                 canvas.InvalidateArrange();

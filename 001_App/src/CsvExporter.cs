@@ -86,8 +86,9 @@ internal sealed class CsvExporter
       if (dataAttributeElement != null && !string.IsNullOrWhiteSpace(dataAttributeElement.Value))
       {
         // Quotes are removed and newlines become a literal \n, so each record stays on one line.
-        // For example, He said "hi" becomes He said hi.
-        return dataAttributeElement.Value.Replace("\"", string.Empty).Replace(Environment.NewLine, "\\n");
+        // For example, He said "hi" becomes He said hi. The value is quoted, so a comma in it
+        // (1,250.00) stays in its column.
+        return "\"" + dataAttributeElement.Value.Replace("\"", string.Empty).Replace(Environment.NewLine, "\\n") + "\"";
       }
       return string.Empty;
     }

@@ -25,28 +25,23 @@ public sealed class DuesCache
     }
 
     /// <summary>
-    /// Replaces the list with oDTOs, which must not be null. One reset is sent after resuming, and
-    /// only when at least one item was added.
+    /// Replaces the list with oDTOs, which must not be null. One reset is sent after resuming.
     /// </summary>
     public void SetDues(CalendarService.DTO.DuesDTO[] oDTOs)
     {
         _logger.Info(Locale.En.AddRange);
-        
-        bool changes = false;
+
 
         _dues.SuspendNotifications();
         _dues.Clear();
         foreach (var oDTO in oDTOs)
         {
             _dues.Add(oDTO);
-          changes = true;
         }
         _dues.ResumeNotifications();
 
-        if (_dues.Count > 0)
-        {
-            if (changes) _dues.NotifyReset();
-        }
+        // Also an empty snapshot replaces the rows on screen.
+        _dues.NotifyReset();
         _logger.Info(Locale.En.AddRange_Finish);
     }
 

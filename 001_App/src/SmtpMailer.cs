@@ -72,6 +72,7 @@ using log4net;
 
             int index = email.IndexOf(ResourceStrings.rd(2130843868));           
             string domain = email.Substring(index + 1);           
+            SmtpHost = null;
             foreach (CalendarService.DTO.DomainInfoDTO x in GetDomainInfos())
             {
                 if (string.Compare(x.EmailDomain, domain, true) == 0)

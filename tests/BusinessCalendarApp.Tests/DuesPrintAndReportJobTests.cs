@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Collections.Specialized;
 using System;
 using System.Linq;
 using System.Threading;
@@ -38,6 +40,19 @@ namespace BusinessCalendarApp.Tests
             DuesDTO listed = DuesCache.GetInstance().GetDues().Single();
             Assert.Equal(new object[] { "INV-7", 120.0, "SAGE" }, new object[] { listed.ReferenceNo, DuesService.GetDues(listed.Id).DueAmount, listed.DuesSourceType.DuesSourceName });
             Assert.DoesNotContain(DuesService.GetDues(), d => d.ReferenceNo == "OLD-1");
+        }
+
+        [Fact]
+        public void AnEmptyImportClearsTheListOnScreen()
+        {
+            DuesCache cache = DuesCache.GetInstance();
+            cache.SetDues(new[] { new DuesDTO { ReferenceNo = "SHOWN-1" } });
+            var actions = new List<NotifyCollectionChangedAction>();
+            cache.GetDues().CollectionChanged += (sender, e) => actions.Add(e.Action);
+
+            cache.SetDues(new DuesDTO[0]);
+
+            Assert.Equal(NotifyCollectionChangedAction.Reset, Assert.Single(actions));
         }
 
         [Fact]

@@ -411,7 +411,7 @@ namespace App
             this.priorityCombo.ItemsSource = AppointmentService.GetPriorities();
             this.statusCombo.ItemsSource = AppointmentService.GetStatuses();
             this.categoryCombo.ItemsSource = AppointmentService.GetCategories(false);
-            this.contactCombo.ItemsSource = ContactService.GetInstance().GetContacts();
+            this.contactCombo.ItemsSource = ContactService.GetInstance().GetContactRefs();
             AppointmentAssignmentDTO assignment;
 
             #region

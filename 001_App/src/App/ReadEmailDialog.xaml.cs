@@ -163,7 +163,7 @@ namespace App {
             priorityCombo.ItemsSource = (System.Collections.IEnumerable)TaskService.GetTaskPriorities();
             statusCombo.ItemsSource = (System.Collections.IEnumerable)TaskService.GetTaskStatuses();
             assigneeCombo.ItemsSource = (System.Collections.IEnumerable)UserDirectory.GetUsers();
-            contactCombo.ItemsSource = (System.Collections.IEnumerable)ContactService.GetInstance().GetContacts();
+            contactCombo.ItemsSource = (System.Collections.IEnumerable)ContactService.GetInstance().GetContactRefs();
             bool isNew = task.Id == -1L;
             foreach (CalendarService.TaskType taskType in typeCombo.ItemsSource) {
                 bool matches = task.TaskType != null && taskType.TypeId == task.TaskType.TypeId;
