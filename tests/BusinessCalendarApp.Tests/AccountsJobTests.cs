@@ -70,12 +70,14 @@ namespace BusinessCalendarApp.Tests
             DataService.PersistItem(new ItemDTO
             {
                 Id = -1, Name = "Hinge", Rate = 4.5, IsActive = true, ItemType = DataService.GetAllItemTypeList(true).First(),
-                TaxCode = tax, UnitOfMeasure = DataService.GetUnitOfMeasure(true).First()
+                TaxCode = tax, UnitOfMeasure = DataService.GetUnitOfMeasure(true).First(),
+                ShortName = "HNG", Description = "Brass hinge", CurrentStock = 12, StockUpdated = true
             });
 
             ItemDTO listed = DataService.FetchServiceItems().Single(i => i.Name == "Hinge");
             ItemDTO stored = DataService.GetItem(listed.Id);
-            Assert.Equal(new object[] { 4.5, tax.TaxCodeId }, new object[] { stored.Rate, stored.TaxCode.TaxCodeId });
+            Assert.Equal(new object[] { 4.5, tax.TaxCodeId, "HNG", "Brass hinge", 12.0 },
+                new object[] { stored.Rate, stored.TaxCode.TaxCodeId, stored.ShortName, stored.Description, stored.CurrentStock });
         }
 
         [Fact]
