@@ -59,11 +59,12 @@ namespace BusinessCalendarApp.Tests
             // As UserEditWindow saves a new user; the password is the MD5 hash, as the login sends it.
             UserDirectory.SaveUser(new UserDetailDTO
             {
-                Id = -1, UserName = "clerk", Password = CryptoHelper.ComputeMd5Hash("first"), FirstName = "Carl", LastName = "Clerk",
+                Id = -1, UserName = "clerk", Password = CryptoHelper.ComputeMd5Hash("first"), FirstName = "Carl", LastName = "Clerk", PhonePrimary = "555 0101",
                 UserRole = UserDirectory.GetUserRoles().First(r => r.Level == Constants.NormalUserLevel),
                 Address = new AddressDTO { AddressId = -1, Line1 = "2 Mill Lane", Country = ContactService2.GetCountries().First() }
             });
             UserDTO listed = UserService.GetAllUsers().Single(u => u.UserName == "clerk");
+            Assert.Equal("555 0101", listed.PhonePrimary);
             Assert.Contains(UserDirectory.GetUsers(), u => u.Id == listed.Id);
             Assert.Equal("2 Mill Lane", UserDirectory.GetUserDetailById(listed.Id).Address.Line1);
 

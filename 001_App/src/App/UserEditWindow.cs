@@ -119,6 +119,7 @@ namespace App {
                 UserDirectory.SaveUser(x);
             } catch {
                 MessageBox.Show(LocalizedStrings.GetText2130850872(), LocalizedStrings.GetText2130851322(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                return false;
             }
             this.SetSaved(true);
             UserCache.GetInstance().Refresh(true);

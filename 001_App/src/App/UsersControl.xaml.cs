@@ -176,12 +176,10 @@ namespace App
         {
             log.Info("Entering lstUsers_MouseUp");
             // the original source could also be by other means (close to the control)
-            UserDetailDTO temp = (e.OriginalSource as FrameworkElement).DataContext as UserDetailDTO;
+            UserDTO temp = (e.OriginalSource as FrameworkElement).DataContext as UserDTO;
 
             // This handler serves both PreviewMouseDown and PreviewMouseUp, so the right-click
-            // user is known before the context menu opens. The row's DataContext must be a
-            // UserDetailDTO here, not a UserDTO as in the double-click handler, or no user is
-            // recorded.
+            // user is known before the context menu opens.
             if (e.ChangedButton == MouseButton.Right && temp == null)
             {
                 // stopping from selecting new item, if user mouse button ontop of an empty area

@@ -21,6 +21,7 @@ namespace CalendarService.Converters
             destDto.IsActive = sourceEntity.IsActive;
             destDto.WebCalendar = sourceEntity.WebCalendar;
             destDto.EmailId = sourceEntity.EmailId;
+            destDto.PhonePrimary = sourceEntity.PhonePrimary;
             return destDto;
         }
 

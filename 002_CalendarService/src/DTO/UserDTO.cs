@@ -8,6 +8,7 @@ namespace CalendarService.DTO
         public string LastName { get; set; }
         public string UserName { get; set; }
         public string EmailId { get; set; }
+        public string PhonePrimary { get; set; }
         /// <summary>
         /// Kept as a string, unlike the detail form.
         /// </summary>
