@@ -40,6 +40,12 @@ namespace BusinessCalendarApp.Tests
             DuesDTO listed = DuesCache.GetInstance().GetDues().Single();
             Assert.Equal(new object[] { "INV-7", 120.0, "SAGE" }, new object[] { listed.ReferenceNo, DuesService.GetDues(listed.Id).DueAmount, listed.DuesSourceType.DuesSourceName });
             Assert.DoesNotContain(DuesService.GetDues(), d => d.ReferenceNo == "OLD-1");
+
+            // As DuesEditWindow saves an opened due: the stored one changes, none is added.
+            DuesDTO edited = DuesService.GetDues(listed.Id);
+            edited.DueAmount = 95;
+            DuesService.UpdateDues(new[] { edited });
+            Assert.Equal(95.0, DuesService.GetDues().Single().DueAmount);
         }
 
         [Fact]

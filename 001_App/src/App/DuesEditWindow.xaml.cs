@@ -41,6 +41,15 @@ namespace App
             Close();
         }
 
+        private void SaveButton_Click(object sender, RoutedEventArgs e)
+        {
+            currentDues.TransactionType = TransactionTypeCombo.SelectedItem as TransactionType;
+            currentDues.DuesSourceType = DuesSourceTypeCombo.SelectedItem as DuesSourceType;
+            DuesService.UpdateDues(new DuesDTO[] { currentDues });
+            DuesCache.GetInstance().Load();
+            Close();
+        }
+
         private void DuesEditWindow_Loaded(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.Get(2130861814));

@@ -94,6 +94,7 @@ namespace App {
 
         private void DuesListView_Initialized(object x, EventArgs y) {
             DuesListView.Log.Info(ResourceStrings.GetString(2130844299));
+            DuesCache.GetInstance().Load();
             ListViewSortBehavior.ApplyAutoSort(this.duesListView);
             DuesListView.Log.Info(ResourceStrings.GetString(2130844540));
         }
