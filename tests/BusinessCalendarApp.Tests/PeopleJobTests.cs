@@ -83,6 +83,9 @@ namespace BusinessCalendarApp.Tests
             CompanyInfoDTO company = EmailSettingsService.GetCompanyInfo() ?? new CompanyInfoDTO { Id = -1 };
             company.Name = "Mill Lane Traders";
             company.Country = ContactService2.GetCountries().First();
+            company.Email = "info@example.org";
+            company.WorkingHrsStart = new TimeSpan(9, 0, 0);
+            company.WorkingHrsEnd = new TimeSpan(17, 30, 0);
             EmailSettingsService.SaveCompanyInfo(company);
 
             CompanyEmailDTO mail = EmailSettingsService.GetCompanyEmail();
@@ -92,6 +95,7 @@ namespace BusinessCalendarApp.Tests
 
             CompanyInfoDTO stored = EmailSettingsService.GetCompanyInfo();
             Assert.Equal(new object[] { "Mill Lane Traders", CurrentSession.GetCurrentUser().Id }, new object[] { stored.Name, stored.LastModifiedBy.Id });
+            Assert.Equal(new object[] { "info@example.org", new TimeSpan(9, 0, 0), new TimeSpan(17, 30, 0) }, new object[] { stored.Email, stored.WorkingHrsStart, stored.WorkingHrsEnd });
             Assert.Equal("office@example.org", EmailSettingsService.GetCompanyEmail().EmailId);
             Assert.Equal("smtp.example.org", EmailSettingsService.GetDomainTypes().Single(d => d.EmailDomain == "example.org").SMTPServer);
         }

@@ -149,6 +149,8 @@ namespace App
                 // sync the in-memory settings
                 AppSettings.OpeningTime = info.WorkingHrsStart;
                 AppSettings.ClosingTime = info.WorkingHrsEnd;
+                workingHrsStartPicker.Value = info.WorkingHrsStart;
+                workingHrsEndPicker.Value = info.WorkingHrsEnd;
             }
            
             this.DataContext = info;
