@@ -59,11 +59,12 @@ namespace BusinessCalendarApp.Tests
             // As UserEditWindow saves a new user; the password is the MD5 hash, as the login sends it.
             UserDirectory.SaveUser(new UserDetailDTO
             {
-                Id = -1, UserName = "clerk", Password = CryptoHelper.ComputeMd5Hash("first"), FirstName = "Carl", LastName = "Clerk",
+                Id = -1, UserName = "clerk", Password = CryptoHelper.ComputeMd5Hash("first"), FirstName = "Carl", LastName = "Clerk", PhonePrimary = "555 0101",
                 UserRole = UserDirectory.GetUserRoles().First(r => r.Level == Constants.NormalUserLevel),
                 Address = new AddressDTO { AddressId = -1, Line1 = "2 Mill Lane", Country = ContactService2.GetCountries().First() }
             });
             UserDTO listed = UserService.GetAllUsers().Single(u => u.UserName == "clerk");
+            Assert.Equal("555 0101", listed.PhonePrimary);
             Assert.Contains(UserDirectory.GetUsers(), u => u.Id == listed.Id);
             Assert.Equal("2 Mill Lane", UserDirectory.GetUserDetailById(listed.Id).Address.Line1);
 
@@ -82,6 +83,9 @@ namespace BusinessCalendarApp.Tests
             CompanyInfoDTO company = EmailSettingsService.GetCompanyInfo() ?? new CompanyInfoDTO { Id = -1 };
             company.Name = "Mill Lane Traders";
             company.Country = ContactService2.GetCountries().First();
+            company.Email = "info@example.org";
+            company.WorkingHrsStart = new TimeSpan(9, 0, 0);
+            company.WorkingHrsEnd = new TimeSpan(17, 30, 0);
             EmailSettingsService.SaveCompanyInfo(company);
 
             CompanyEmailDTO mail = EmailSettingsService.GetCompanyEmail();
@@ -91,6 +95,7 @@ namespace BusinessCalendarApp.Tests
 
             CompanyInfoDTO stored = EmailSettingsService.GetCompanyInfo();
             Assert.Equal(new object[] { "Mill Lane Traders", CurrentSession.GetCurrentUser().Id }, new object[] { stored.Name, stored.LastModifiedBy.Id });
+            Assert.Equal(new object[] { "info@example.org", new TimeSpan(9, 0, 0), new TimeSpan(17, 30, 0) }, new object[] { stored.Email, stored.WorkingHrsStart, stored.WorkingHrsEnd });
             Assert.Equal("office@example.org", EmailSettingsService.GetCompanyEmail().EmailId);
             Assert.Equal("smtp.example.org", EmailSettingsService.GetDomainTypes().Single(d => d.EmailDomain == "example.org").SMTPServer);
         }
