@@ -165,15 +165,15 @@ internal sealed class ContactService2 : DateRangeNotifier
     }
 
     /// <summary>
-    /// Expects GetContactTypes to have run first; a null type list throws here. The All option (-2)
-    /// always comes first.
+    /// Loads the contact types first if they are not cached yet. The All option (-2) always comes
+    /// first.
     /// </summary>
     private static void Loadutilities()
     {
         log.Info(ResourceStrings.rd(2130855114));
         _ContactStatusList.Clear();
         _ContactStatusList.Add(new FilterOption(p.All, -2, RoleLevels.AllLabel));
-        foreach (ContactType _Type in _ContactTypeList)
+        foreach (ContactType _Type in GetContactTypes())
         {
             _ContactStatusList.Add(new FilterOption(-1, _Type));
         }

@@ -305,7 +305,7 @@ namespace App
         /// Runs on the Grid's Initialized event despite the name, so the filter handler and
         /// auto-sort are attached once, after InitializeComponent has built filterSelector and
         /// contactListView. The loaded flag is cleared here and set again only after a filter
-        /// selection fills the list cache.
+        /// selection fills the list cache; the first option is selected here, so the list loads.
         /// </summary>
         private void unloadedEventHandler(object sender, EventArgs e)
         {
@@ -314,6 +314,7 @@ namespace App
             ContactService.GetInstance().IsContactListLoaded = false;
             // attach the filter selection handler
             filterSelector.SelectionChanged += FilterListSelectionChangedHandler;
+            FilterOptions_CollectionChanged(this, null);
             ListViewSortBehavior.ApplyAutoSort(contactListView);
             _logger.Info("Done: ContactListPanel unloadedEventHandler");
 
