@@ -109,6 +109,7 @@ namespace App {
                 lastModifiedOnLabel.Content = LocalizedStrings.GetText2130849430() + task.LastModifiedOn.ToString(ResourceStrings.GetString(2130860413));
                 headerTextBox.Text = LocalizedStrings.GetText2130894017() + ResourceStrings.GetString(2130860403) + LocalizedStrings.Text2130851387;
                 if (task.CreatedBy.Id != CurrentSession.GetCurrentUser().Id) {
+                    editGrid.IsEnabled = false;
                     typeCombo.IsEnabled = false;
                     priorityCombo.IsEnabled = false;
                     dueDatePicker.IsEnabled = false;

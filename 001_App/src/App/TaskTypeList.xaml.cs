@@ -101,7 +101,7 @@ namespace App
                 if( removedTaskTypes.Count > 0 )
                     TaskService.ho( removedTaskTypes.ToArray() );
 
-                // All rows in the grid are sent, including ones whose name is blank.
+                // All rows in the grid are sent.
                 TaskService.ho( TaskTypes.ToArray<CalendarService.TaskType>() );
                 RefreshTaskTypes();
                 Close();
@@ -122,6 +122,7 @@ namespace App
                 if( String.IsNullOrWhiteSpace( taskType.TypeName ) )
                 {
                     System.Windows.MessageBox.Show( LocalizedStrings.GetText2130846305(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Error );
+                    isValid = false;
                 }
             }
             Log.Info( ResourceStrings.rd(2130858400));
