@@ -74,10 +74,12 @@ namespace App
 
         /// <summary>
         /// Attaches the filter handlers and the auto-sort once the XAML has built the boxes and
-        /// the list.
+        /// the list, and loads the transactions and the items the New/Open gate counts.
         /// </summary>
         private void OnViewInitialized(object sender, EventArgs e)
         {
+            TransactionCache.GetInstance().Refresh(false);
+            ItemCache.GetInstance().Refresh(false);
             FilterOptions.CollectionChanged += OnFilterOptionsChanged;
             FilterBox.SelectionChanged += OnFilterChanged;
             DateRangeBox.SelectionChanged += OnDateRangeChanged;
