@@ -95,6 +95,12 @@ namespace CalendarService.Tests
             Assert.Equal(new[] { "UK VAT " + tag }, Tagged(service.GetTaxCodeList(uk.CountryId), c => c.CodeName).Select(c => c.CodeName));
             Assert.Contains(service.GetTaxCodeList(uk.CountryId), c => c.CodeName == "Exempt");
             Assert.Null(service.GetTaxCodeList(-5));
+
+            TaxCode cgst = new TaxCode { CodeName = "CGST " + tag, TaxRate = 9, Country = india, IsActive = true, IsUsedInGroupTax = true };
+            TaxCode sgst = new TaxCode { CodeName = "SGST " + tag, TaxRate = 9, Country = india, IsActive = true, IsUsedInGroupTax = true };
+            service.SaveTaxCodeList(new List<TaxCode> { new TaxCode { CodeName = "Tax 18 " + tag, Country = india, IsActive = true, GroupTax = new List<TaxCode> { cgst, sgst, null } }, cgst, sgst });
+            Assert.Equal(new[] { "CGST " + tag + " 9", "GST " + tag + " 9", "SGST " + tag + " 9", "Tax 18 " + tag + " 18" },
+                Tagged(service.GetTaxCodeList(india.CountryId), c => c.CodeName).Select(c => c.CodeName + " " + c.TaxRate).OrderBy(s => s));
         }
 
         [Fact]
