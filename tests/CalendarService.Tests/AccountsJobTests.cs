@@ -170,6 +170,7 @@ namespace CalendarService.Tests
             TransactionDetailDTO sale = service.SaveTransaction(NewTransaction("Sales", zinc, 3), admin, 0);
             service.SaveTransaction(NewTransaction("Purchase", zinc, 5), admin, 0);
             TransactionDetailDTO other = service.SaveTransaction(NewTransaction("Other Income", zinc, 4), admin, 0);
+            service.SaveTransaction(NewTransaction("Invoice", zinc, 3), admin, 0);
             Assert.Equal(12, service.GetItem(zinc.Id).CurrentStock);
 
             TransactionDetailDTO detail = service.GetTransactionDetail(sale.Id, admin, 0);
