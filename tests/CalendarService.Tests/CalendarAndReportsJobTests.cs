@@ -141,10 +141,19 @@ namespace CalendarService.Tests
             SaveTask("s6c t1", day, admin, user);
             SaveTask("s6c t2", day.AddHours(2), admin, user);
             SaveTask("s6c t3", day.AddHours(2), admin, user);
+            SaveTask("s6c t0", day.AddDays(-5), admin, user);
+            TransactionCategory otherIncome = service.GetTransactionCategoryList().Single(c => c.CategoryName == "Other Income");
+            service.SaveTransaction(new TransactionDetailDTO
+            {
+                TransactionType = otherIncome.TransactionType, TransactionCategory = otherIncome, IsActive = true, TransactionDate = day.AddDays(-5), DueDate = day.AddDays(-5),
+                LineItems = new List<LineItemDTO> { new LineItemDTO { Item = service.GetItemList()[0], Description = "s6c", Quantity = 1, Rate = 10, TotalAmount = 10 } },
+                PaymentDetails = new List<PaymentDetailDTO>()
+            }, user, 0);
 
-            IList<MonthViewSummary> summary = service.GetMonthViewSummary(new DateTime(2090, 2, 1), new DateTime(2090, 4, 1), new DateTime(2090, 2, 1), 0, user);
+            // Today is sent as a UTC instant; at +5:30 its 20:00 on 9 February is the local 10 February.
+            IList<MonthViewSummary> summary = service.GetMonthViewSummary(new DateTime(2090, 2, 1), new DateTime(2090, 4, 1), new DateTime(2090, 2, 9, 20, 0, 0), TimeSpan.FromMinutes(330).Ticks, user);
 
-            Assert.Equal(new[] { "10-02-2090 Appointment 3", "10-02-2090 Task 3", "10-03-2090 Appointment 1" },
+            Assert.Equal(new[] { "10-02-2090 Appointment 3", "10-02-2090 inOverDue 1", "10-02-2090 Task 3", "10-02-2090 TaskOverdue 1", "10-03-2090 Appointment 1" },
                 summary.Select(s => s.DueDateTimeValue.ToString("dd-MM-yyyy") + " " + s.EntityType + " " + s.Count).OrderBy(s => s));
         }
 

@@ -52,7 +52,7 @@ namespace CalendarService.Helpers
             this.StartDate = startDate.Ticks;
             this.EndDate = endDate.Ticks;
             this.TimeZoneDiff = timeZoneDiff;
-            this.TodayDT = today;
+            this.TodayDT = DateTimeHelper.getShortDate(today.Ticks + timeZoneDiff);
 
             var typeIncome = PersistenceManager.getInstance().RetrieveEquals<TransactionType>("TypeName", Constants.income);
             if (typeIncome.Count == 1)
