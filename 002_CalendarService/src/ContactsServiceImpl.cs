@@ -2254,8 +2254,8 @@ namespace CalendarService
         private static string escapeSqlValue(string value)
         {
             if (value == null) return null;
-            // MySQL escapes with backslashes; SQLite only knows the doubled quote.
-            return PersistenceManager.getInstance().dbConnector is DataAccessLayer.MySQLConnector ? MySql.Data.MySqlClient.MySqlHelper.EscapeString(value) : value.Replace("'", "''");
+            // MySQL escapes with backslashes; SQLite only knows the doubled quote, so a NUL is joined in as char(0).
+            return PersistenceManager.getInstance().dbConnector is DataAccessLayer.MySQLConnector ? MySql.Data.MySqlClient.MySqlHelper.EscapeString(value) : value.Replace("'", "''").Replace("\0", "'||char(0)||'");
         }
 	    #endregion
 

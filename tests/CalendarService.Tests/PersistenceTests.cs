@@ -106,10 +106,10 @@ namespace CalendarService.Tests
             clerk.FirstName = "Clerk";
 
             service.SaveUser(clerk);
-            service.ChangePassword(clerk.Id, "p1", "p2");
+            service.ChangePassword(clerk.Id, "p1", "p\0'2");
 
             Assert.Null(service.Login("clerk", "p1"));
-            Assert.Equal("Clerk", service.Login("clerk", "p2").FirstName);
+            Assert.Equal("Clerk", service.Login("clerk", "p\0'2").FirstName);
         }
 
         [Fact]
