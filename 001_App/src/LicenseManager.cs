@@ -185,15 +185,22 @@ using log4net;
                 _log.Error(ResourceStrings.rd(2130897719), ex);
                 if (deploymentInfo != null && !string.IsNullOrWhiteSpace(deploymentInfo.LicenseData))
                 {
-                    if (!File.Exists(App.AppSettings.CacheFilePath))
+                    try
                     {
-                        using (var fs = new FileStream(App.AppSettings.CacheFilePath, FileMode.Create))
+                        if (!File.Exists(App.AppSettings.CacheFilePath))
                         {
-                            using (var sw = new StreamWriter(fs))
+                            using (var fs = new FileStream(App.AppSettings.CacheFilePath, FileMode.Create))
                             {
-                                sw.Write(deploymentInfo.LicenseData);
+                                using (var sw = new StreamWriter(fs))
+                                {
+                                    sw.Write(deploymentInfo.LicenseData);
+                                }
                             }
                         }
+                    }
+                    catch (Exception restoreEx)
+                    {
+                        _log.Error(ResourceStrings.rd(2130897640), restoreEx);
                     }
                 }
             }
@@ -221,6 +228,10 @@ using log4net;
                         {
                             licInfo.mz = true;
                         }
+                    }
+                    else if (licInfo.mu == LicenseStatus.Trial || licInfo.mu == LicenseStatus.PurchasedDateBound)
+                    {
+                        licInfo.mz = true;
                     }
                 }
                 if (deploymentInfo != null && !string.IsNullOrWhiteSpace(deploymentInfo.LicenseData) && string.Compare(deploymentInfo.LicenseData, line) != 0)

@@ -70,6 +70,8 @@ namespace BusinessCalendarApp.Tests
             BarCodePageSettings stored = PageSettingsStore.LoadBarCodeSetting();
             Assert.Equal(new object[] { "Custom", 7, 3 }, new object[] { stored.PaperType, stored.RowsCount, stored.ColumnsCount });
             Assert.Equal("licence text", DeploymentInfoStore.jj().LicenseData);
+            // The licence folder doesn't exist here, so the copy can't be restored to a file; a copy that isn't a licence counts as none.
+            Assert.Equal(LicenseStatus.NotFound, LicenseManager.ReadLicenseState().mu);
         }
 
         [Fact]
