@@ -25,6 +25,13 @@ namespace App {
             instance = this;
             this.WindowState = WindowState.Maximized;
             Menu menu = new Menu();
+            AddItem(AddMenu(menu, "_File"), "Log out", () => {
+                CurrentSession.Logout();
+                LoginWindow login = new LoginWindow();
+                Application.Current.MainWindow = login;
+                login.Show();
+                this.Close();
+            });
             MenuItem view = AddMenu(menu, "_View");
             this.AddTab(view, "Calendar", () => new MonthCalendarView());
             this.AddTab(view, "Contacts", () => new ContactFilterPanel());
