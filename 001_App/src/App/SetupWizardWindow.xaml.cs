@@ -34,6 +34,7 @@ namespace App {
 			// This runs before any page is shown, with _currentPage still 0, so the first step
 			// button is styled as selected.
 			this.showSelectedPage();
+			this.btnStart_Click(this, null);
 			_logger.Info(ResourceStrings.Reference(2130891019));
 		}
 		private Button getButton(string content) {
