@@ -38,6 +38,7 @@ namespace App {
                 this.DayCalendar.CalendarDayButtonStyle = ((System.Windows.Style)(this.DayCalendar.FindResource(ResourceStrings.rd(2130873917))));
             }
             ((CurrentApp)(CurrentApp.afa())).afa(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
+            AppState.GetInstance().GetDayViewElements().CollectionChanged += this.OnDayViewItemsChanged;
             Log.Info(ResourceStrings.rd(2130873887));
         }
 
@@ -48,6 +49,7 @@ namespace App {
             // gets its summaries.
             this.MultiWeekCheckBox.IsChecked = AppSettings.GetReadOnly();
             this.ReloadMonth();
+            UserCache.GetInstance().Refresh(false);
         }
 
         private void OnCalendarRefresh(object sender, CalendarRefreshArgs e) {
@@ -244,6 +246,7 @@ namespace App {
                     this.selectionStart = new System.Nullable<System.DateTime>(System.DateTime.Today);
                     this.selectionResetPending = false;
                 }
+                this.OnDisplayDateChanged(null, null);
                 System.Nullable<bool> allUsers = this.MultiWeekCheckBox.IsChecked;
                 if ((allUsers.GetValueOrDefault() && allUsers.HasValue)) {
                     this.selectionEnd = new System.Nullable<System.DateTime>(this.selectionStart.Value.AddDays(1));
