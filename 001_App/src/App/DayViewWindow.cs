@@ -22,6 +22,7 @@ namespace App
             Log.Info(ResourceStrings.rd(2130840922));
             this.Owner = owner;
             this.InitializeComponent();
+            DayViewCache.GetInstance().Refresh(true);
             // Both assignments call LoadElements, which returns what DayViewCache gives back each
             // time.
             this.ElementList.ItemsSource = this.LoadElements();
