@@ -138,6 +138,7 @@ namespace App {
                 this.Close();
                 return;
             }
+            ContactService.GetInstance().RefreshContactRefs(true);
             CalendarService.DTO.CompanyInfoDTO company = EmailSettingsService.GetCompanyInfo();
             if (company == null) {
                 ShowDialog(new SetupWizardWindow(this));
