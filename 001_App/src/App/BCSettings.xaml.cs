@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -104,6 +105,39 @@ namespace App
         }
 
         #endregion
+
+        public TransactionSettingsWindow()
+        {
+            this.InitializeComponent();
+
+            // The window edits the income categories and settings, as its one tab says.
+            this.transactionSettings = DataService.GetTransactionSettings(true);
+            this.typeOfIncomeCategory = DataService.GetTransactionTypes(true).First(t => string.Compare(t.TypeName, Constants.income, true) == 0);
+            this.transactionType = this.typeOfIncomeCategory;
+            this.categoryList = new ObservableCollection<TransactionCategory>(DataService.ckp(true).Where(c => c.TransactionType.TransactionTypeId == this.transactionType.TransactionTypeId));
+            this.deleteCatList = new List<TransactionCategory>();
+            this.AdditionalCharges = new ObservableBulkList<AdditionalChargesLabel>();
+            this.AdditionalCharges.AddRange(DataService.ckr(true).ToArray());
+            this.deleteAdditionalCharges = new List<AdditionalChargesLabel>();
+            this.notesTemplateMap = DataService.ckx(true).ToDictionary(n => n.EntityId);
+            this.taxCodeList = new List<TaxCode> { GetDefaultItemForTaxList() };
+            this.taxCodeList.AddRange(DataService.GetAllTaxCodeList(true));
+
+            if (this.transactionType.TransactionTypeId == this.typeOfIncomeCategory.TransactionTypeId)
+            {
+                LoadIncomeTS();
+            }
+            else
+            {
+                LoadExpenseTS();
+            }
+
+            // The handlers are attached after the load, so the stored rows are not taken as added.
+            this.DataContext = this.categoryList;
+            this.SecondaryGrid.DataContext = this.AdditionalCharges;
+            this.CategoryList.CollectionChanged += new NotifyCollectionChangedEventHandler(CollectionChanged);
+            this.AdditionalCharges.CollectionChanged += new NotifyCollectionChangedEventHandler(AdditionalChargesChanged);
+        }
 
         private void AdditionalChargesChanged(object sender, NotifyCollectionChangedEventArgs e)
         {

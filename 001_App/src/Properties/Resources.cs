@@ -14,12 +14,10 @@ namespace App.Properties
         public const string OneChargeDescMsg = "One charge description";
         public const string MultipleChargeDescMsg = "Multiple charge description";
         public const string EnableAgent = "Enable agent";
-        public const string ColumnName_ArabicCategory = "Arabic category";
         public const string Column_POSAcctId = "POS account id";
         public const string Column_AcctCode = "Account code";
         public const string Column_TaxCode = "Tax code";
         public const string AdditionalChargeLbl = "Additional charge";
-        public const string colArabicCharges = "Arabic charges";
         public const string NotesTempTab = "Notes templates";
         public const string ChargeTypeMsg = "Charge type";
         public const string NotesTemplateMsg = "Notes template";
