@@ -27,11 +27,12 @@ internal static class PageSettingsStore
         return output;
     }
 
-    internal static void SaveBarCodeSetting(BarCodePageSettings settings)
+    internal static BarCodePageSettings SaveBarCodeSetting(BarCodePageSettings settings)
     {
         log.Info("SaveBarCodePageSettings");
         IContactsService communicator = ContactsServiceProvider.CreateService();
-        communicator.SaveBarCodePageSettings(settings);
+        BarCodePageSettings output = communicator.SaveBarCodePageSettings(settings);
         ContactsServiceProvider.CloseService(communicator);
+        return output;
     }
 }

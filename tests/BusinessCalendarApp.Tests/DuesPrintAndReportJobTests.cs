@@ -62,13 +62,16 @@ namespace BusinessCalendarApp.Tests
             Assert.Null(PageSettingsStore.GetPrintFormat());
             BarCodePageSettings page = PageSettingsStore.LoadBarCodeSetting() ?? new BarCodePageSettings();
             page.PaperType = "Custom";
-            page.RowsCount = 7;
+            page.RowsCount = 6;
             page.ColumnsCount = 3;
+            page = PageSettingsStore.SaveBarCodeSetting(page);
+            // A second Apply in BarcodeLabelWindow saves the copy the first returned: it updates that row.
+            page.RowsCount = 7;
             PageSettingsStore.SaveBarCodeSetting(page);
             DeploymentInfoStore.jj(new DeploymentInfo { LicenseData = "licence text" });
 
             BarCodePageSettings stored = PageSettingsStore.LoadBarCodeSetting();
-            Assert.Equal(new object[] { "Custom", 7, 3 }, new object[] { stored.PaperType, stored.RowsCount, stored.ColumnsCount });
+            Assert.Equal(new object[] { page.Id, "Custom", 7, 3 }, new object[] { stored.Id, stored.PaperType, stored.RowsCount, stored.ColumnsCount });
             Assert.Equal("licence text", DeploymentInfoStore.jj().LicenseData);
         }
 

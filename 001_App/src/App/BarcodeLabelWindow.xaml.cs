@@ -385,11 +385,12 @@ namespace App
             // back to the Letter default for that field.
             if (this.CustomRadioButton.IsChecked == true)
             {
+                this.pageSetting.PaperType = "Custom";
                 if (double.TryParse(this.CustomWidthBox.Text, out value))
                 {
                     this.paperWidth = value * 96;
-                    // Only paper width and height are written back to pageSetting. Margins, gaps
-                    // and counts entered here change the layout but are not part of the saved
+                    // Only paper type, width and height are written back to pageSetting. Margins,
+                    // gaps and counts entered here change the layout but are not part of the saved
                     // settings.
                     this.pageSetting.PaperWidth = value;
                 }
@@ -410,6 +411,7 @@ namespace App
             }
             else
             {
+                this.pageSetting.PaperType = ResourceStrings.Resources("0CE5DCAC-21C2-4A0C-8480-4BA939A90763");
                 this.paperWidth = 8.5 * 96;
                 this.paperHeight = 11 * 96;
             }
@@ -484,7 +486,7 @@ namespace App
             PreviewScroll.Content = doc;
 
             // Saved after every Apply, including when some fields fell back to defaults.
-            PageSettingsStore.SaveBarCodeSetting(this.pageSetting);
+            this.pageSetting = PageSettingsStore.SaveBarCodeSetting(this.pageSetting);
         }
 
         /// <summary>
@@ -499,6 +501,7 @@ namespace App
             if (this.HorizontalOrientationRadio.IsChecked == true)
             {
                 this.VerticalOrientationRadio.IsChecked = false;
+                this.pageSetting.BarCodeOrientation = 0;
             }
         }
 
@@ -512,6 +515,7 @@ namespace App
             if (this.VerticalOrientationRadio.IsChecked == true)
             {
                 this.HorizontalOrientationRadio.IsChecked = false;
+                this.pageSetting.BarCodeOrientation = 1;
             }
         }
 
