@@ -58,6 +58,10 @@ using log4net;
                             throw e;
                         }
                     }
+                    else
+                    {
+                        throw new Exception(string.Empty);
+                    }
                 }
                 else
                 {

@@ -87,6 +87,8 @@ namespace BusinessCalendarApp.Tests
             CompanyEmailDTO mail = EmailSettingsService.GetCompanyEmail();
             mail.EmailId = "office@example.org";
             EmailSettingsService.SaveCompanyEmail(mail);
+            // No SMTP settings are stored for the sender's domain yet: SmtpMailer sends nothing and says so.
+            Assert.Throws<Exception>(() => SmtpMailer.SendEmail("clara@example.org", "Subject", "Body"));
             EmailSettingsService.SaveDomainInfo(new DomainInfoDTO { EmailDomain = "example.org", SMTPServer = "smtp.example.org", SMTPPort = 25 });
 
             CompanyInfoDTO stored = EmailSettingsService.GetCompanyInfo();
