@@ -104,8 +104,8 @@ namespace App
             // Index 0 is tasks, 1 is appointments and 2 is transactions, matching the order in
             // which CloseChkBtn_Click fills the list.
             List<bool> args = e.Argument as List<bool>;                       
-            // When authentication fails, nothing is synchronized and no error is raised, so the
-            // completion handler still shows the success message.
+            // When authentication fails, nothing is synchronized and an error is raised, so the
+            // completion handler shows the error message, not the success one.
             if (objGoogle.GoogleAuthenticate())
             {
                 if (args[0])
@@ -120,6 +120,10 @@ namespace App
                 {
                     SynchronizeTransaction(objGoogle);
                 }               
+            }
+            else
+            {
+                throw new Exception(string.Empty);
             }
 
             logger.Info("worker_DoWork Event Completed");
@@ -322,7 +326,7 @@ namespace App
                         TaskColl taskObj = new TaskColl();
                         taskObj.Title = "Transaction os " + bcaTransaction.Contact;
 
-                        sbTasktxn.AppendFormat(GoogleSyncResx.TransactionSummary, bcaTransaction.TransactionDate.ToString("MM/dd/yyyy"), bcaTransaction.DueAmount, bcaTransaction.DueAmount.ToString("MM/dd/yyyy"));
+                        sbTasktxn.AppendFormat(GoogleSyncResx.TransactionSummary, bcaTransaction.TransactionDate.ToString("MM/dd/yyyy"), bcaTransaction.DueAmount, bcaTransaction.DueDateTime.ToString("MM/dd/yyyy"));
                         taskObj.Desription = sbTasktxn.ToString();
                         if (bcaTransaction.Completed)
                         {
