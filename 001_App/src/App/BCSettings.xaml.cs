@@ -123,14 +123,7 @@ namespace App
             this.taxCodeList = new List<TaxCode> { GetDefaultItemForTaxList() };
             this.taxCodeList.AddRange(DataService.GetAllTaxCodeList(true));
 
-            if (this.transactionType.TransactionTypeId == this.typeOfIncomeCategory.TransactionTypeId)
-            {
-                LoadIncomeTS();
-            }
-            else
-            {
-                LoadExpenseTS();
-            }
+            LoadIncomeTS();
 
             // The handlers are attached after the load, so the stored rows are not taken as added.
             this.DataContext = this.categoryList;
