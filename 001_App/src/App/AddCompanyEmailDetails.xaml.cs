@@ -61,6 +61,11 @@ namespace App
             Close();
         }
 
+        void OnCancelClicked( object sender, RoutedEventArgs e )
+        {
+            Close();
+        }
+
         void OnSendClicked( object sender, RoutedEventArgs e )
         {
             Log.Info( ResourceStrings.rd(2130844583));
