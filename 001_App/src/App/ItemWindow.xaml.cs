@@ -89,6 +89,7 @@ namespace App
             taxComboBox.SelectionChanged -= new SelectionChangedEventHandler(UpdatePriceEvent);
             rateIncludesTaxCheckBox.Click -= new RoutedEventHandler(IncludesTaxClick);
             discountComboBox.SelectionChanged -= new SelectionChangedEventHandler(UpdateDiscountEvent);
+            stockQuantityTextBox.TextChanged -= new TextChangedEventHandler(StockQuantityTextBox_TextChanged);
         }
 
         private void InitializeUnitList()
@@ -380,6 +381,8 @@ namespace App
             taxComboBox.SelectionChanged += new SelectionChangedEventHandler(UpdatePriceEvent);
             rateIncludesTaxCheckBox.Click += new RoutedEventHandler(IncludesTaxClick);
             discountComboBox.SelectionChanged += new SelectionChangedEventHandler(UpdateDiscountEvent);
+            // Attached once the binding has filled the box, so only a stock the user types marks the item.
+            stockQuantityTextBox.TextChanged += new TextChangedEventHandler(StockQuantityTextBox_TextChanged);
 
             if (!string.IsNullOrWhiteSpace(item.BarCode))
             {
