@@ -555,6 +555,18 @@ namespace App {
             Log.Info(ResourceStrings.rd(2130872126));
         }
 
+        /// <summary>
+        /// Shows today's month; in the detailed view today is selected and its week, or with "All
+        /// users" its day for everyone, is shown as OnMultiWeekClick does.
+        /// </summary>
+        private void OnTodayClick(object sender, System.Windows.RoutedEventArgs e) {
+            this.DayCalendar.DisplayDate = CurrentApp.today;
+            if (AppSettings.GetDirty()) {
+                this.selectionStart = new System.Nullable<System.DateTime>(CurrentApp.today);
+                this.OnMultiWeekClick(null, null);
+            }
+        }
+
         private void ShowDayForAllUsers(System.DateTime day) {
             Log.Info(ResourceStrings.rd(2130872302));
             this.HeaderLabel.Content = (LocalizedStrings.GetText2130850427() + day.ToString(ResourceStrings.rd(2130872284)));
