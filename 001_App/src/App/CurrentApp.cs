@@ -111,6 +111,10 @@ namespace App {
             this.calendarRefresh += handler;
         }
 
+        internal void RemoveCalendarRefresh(EventHandler<CalendarRefreshArgs> handler) {
+            this.calendarRefresh -= handler;
+        }
+
         /// <summary>
         /// Publishes dayBtnFontSize as a window resource of the same name, for the day buttons.
         /// </summary>

@@ -3,7 +3,7 @@
 namespace App {
     
     
-    public sealed partial class MonthCalendarView : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class MonthCalendarView : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector, System.IDisposable {
         
         private bool selectionResetPending;
 
@@ -56,6 +56,15 @@ namespace App {
             Log.Info(ResourceStrings.rd(2130874218));
             this.ReloadMonth();
             Log.Info(ResourceStrings.rd(2130874202));
+        }
+
+        /// <summary>
+        /// Called when the view's tab is closed: the view lets go of the day-view list and the
+        /// calendar refresh, so a closed view no longer handles them.
+        /// </summary>
+        public void Dispose() {
+            AppState.GetInstance().GetDayViewElements().CollectionChanged -= this.OnDayViewItemsChanged;
+            ((CurrentApp)(CurrentApp.afa())).RemoveCalendarRefresh(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
         }
 
         private void OnDayCellLoaded(object sender, System.Windows.RoutedEventArgs e) {
