@@ -30,7 +30,18 @@ internal static class CurrentSession
 
     internal static void Logout()
     {
-        // Clears only the local user; the service is not called.
+        // Clears the local user and the per-user caches with their reload throttles, so the next
+        // user loads their own data; the service is not called.
+        TaskCache.GetInstance().Clear();
+        AppointmentStore.GetInstance().Reset();
+        TransactionCache.GetInstance().Clear();
+        DayViewCache.GetInstance().Clear();
+        MonthViewCache.GetInstance().Clear2();
+        AppState.GetInstance().Reset();
+        AppState.DataFilter.applyUserFilter = false;
+        ItemCache.GetInstance().Clear();
+        UserCache.GetInstance().Clear();
+        ContactService.GetInstance().Reset();
         _UserDetail = null;
     }
 

@@ -62,7 +62,7 @@ internal sealed class ItemCache :
     {
         _log.Info("= Reset() - called");
         _items.Clear();
-
+        LastLoadTicks = 0;
         _log.Info("= Reset() - ended");
     }
 

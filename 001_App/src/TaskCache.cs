@@ -105,6 +105,7 @@ internal sealed class TaskCache:
     {
         _log.Info("= Reset() - called");
         _tasks.Clear();
+        _ownedTasks.Clear();
         LastLoadTicks = 0;
         _log.Info("= Reset() - ended");
     }

@@ -26,6 +26,13 @@ namespace App {
             this.WindowState = WindowState.Maximized;
             Menu menu = new Menu();
             AddItem(AddMenu(menu, "_File"), "Log out", () => {
+                // The open panels let go of the shared caches before the next user fills them.
+                foreach (ClosableTabItem tab in this.tabs.Items) {
+                    IDisposable content = tab.Content as IDisposable;
+                    if (content != null) {
+                        content.Dispose();
+                    }
+                }
                 CurrentSession.Logout();
                 LoginWindow login = new LoginWindow();
                 Application.Current.MainWindow = login;
