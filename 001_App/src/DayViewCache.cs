@@ -172,13 +172,6 @@ internal sealed class DayViewCache:
     {
         _log.Info("DayViewItemFactory - Refresh(T) - called");
         _items.SuspendNotifications();
-
-        bool shouldReset = false;
-
-        if (_items.Count != results.Length)
-        {
-            shouldReset = true;
-        }
        _items.Clear();
 
         if (results != null)
@@ -190,11 +183,8 @@ internal sealed class DayViewCache:
         }
 
         _items.ResumeNotifications();
-
-        if (shouldReset)
-        {
-            _items.NotifyReset();
-        }
+        // The reset is sent on every reload, so rows replaced by as many new ones are shown too.
+        _items.NotifyReset();
 
         _log.Info("DayViewItemFactory - Refresh(T) with results - ended");
     }
