@@ -161,11 +161,15 @@ namespace App {
                 PredefinedReport reportId = report.ReportId;
                 string title = FieldResolver.ResolveField(report.Name);
                 MenuItem item = AddMenu(this.reportsMenu, title);
-                AddItem(item, "Print", () => new ReportPrinter().PrintReport(ReportService.GetReportColumns(reportId), ReportService.GetReportData(reportId), title, DateTime.Today.ToShortDateString(), string.Empty));
+                AddItem(item, "Print", () => {
+                    if (!new ReportPrinter().PrintReport(ReportService.GetReportColumns(reportId), ReportService.GetReportData(reportId), title, DateTime.Today.ToShortDateString(), string.Empty)) {
+                        MessageBox.Show(this, "The report could not be printed.", this.Title, MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
+                });
                 AddItem(item, "Export to CSV", () => {
                     SaveFileDialog dialog = new SaveFileDialog { FileName = title, DefaultExt = ".csv", Filter = "CSV|*.csv" };
-                    if (dialog.ShowDialog(this) == true) {
-                        new CsvExporter().ExportCsv(ReportService.GetReportColumns(reportId), ReportService.GetReportData(reportId), dialog.FileName);
+                    if (dialog.ShowDialog(this) == true && !new CsvExporter().ExportCsv(ReportService.GetReportColumns(reportId), ReportService.GetReportData(reportId), dialog.FileName)) {
+                        MessageBox.Show(this, "The report could not be exported.", this.Title, MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                 });
             }
