@@ -26,6 +26,13 @@ namespace App {
             this.WindowState = WindowState.Maximized;
             Menu menu = new Menu();
             AddItem(AddMenu(menu, "_File"), "Log out", () => {
+                // The open panels let go of the shared caches before the next user fills them.
+                foreach (ClosableTabItem tab in this.tabs.Items) {
+                    IDisposable content = tab.Content as IDisposable;
+                    if (content != null) {
+                        content.Dispose();
+                    }
+                }
                 CurrentSession.Logout();
                 LoginWindow login = new LoginWindow();
                 Application.Current.MainWindow = login;
@@ -111,6 +118,10 @@ namespace App {
             this.calendarRefresh += handler;
         }
 
+        internal void RemoveCalendarRefresh(EventHandler<CalendarRefreshArgs> handler) {
+            this.calendarRefresh -= handler;
+        }
+
         /// <summary>
         /// Publishes dayBtnFontSize as a window resource of the same name, for the day buttons.
         /// </summary>
@@ -150,11 +161,15 @@ namespace App {
                 PredefinedReport reportId = report.ReportId;
                 string title = FieldResolver.ResolveField(report.Name);
                 MenuItem item = AddMenu(this.reportsMenu, title);
-                AddItem(item, "Print", () => new ReportPrinter().PrintReport(ReportService.GetReportColumns(reportId), ReportService.GetReportData(reportId), title, DateTime.Today.ToShortDateString(), string.Empty));
+                AddItem(item, "Print", () => {
+                    if (!new ReportPrinter().PrintReport(ReportService.GetReportColumns(reportId), ReportService.GetReportData(reportId), title, DateTime.Today.ToShortDateString(), string.Empty)) {
+                        MessageBox.Show(this, "The report could not be printed.", this.Title, MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
+                });
                 AddItem(item, "Export to CSV", () => {
                     SaveFileDialog dialog = new SaveFileDialog { FileName = title, DefaultExt = ".csv", Filter = "CSV|*.csv" };
-                    if (dialog.ShowDialog(this) == true) {
-                        new CsvExporter().ExportCsv(ReportService.GetReportColumns(reportId), ReportService.GetReportData(reportId), dialog.FileName);
+                    if (dialog.ShowDialog(this) == true && !new CsvExporter().ExportCsv(ReportService.GetReportColumns(reportId), ReportService.GetReportData(reportId), dialog.FileName)) {
+                        MessageBox.Show(this, "The report could not be exported.", this.Title, MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                 });
             }
