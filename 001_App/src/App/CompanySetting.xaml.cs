@@ -18,11 +18,11 @@ namespace App
     {
         private double[] colWidth = {
                 0.20,	    // Account Number
-                0.15,	    // Account Name
+                0.15,	    // Account Type
                 0.12,	    // Bank Name
-                0.13,	    // Branch	
-                0.13,	    // Routing Number
-                0.27	    // Usage
+                0.13,	    // IFSC Code
+                0.13,	    // SWIFT Code
+                0.27	    // Bank Address
         };
 
         static private readonly log4net.ILog log = log4net.LogManager.GetLogger(
