@@ -33,12 +33,18 @@ namespace BusinessCalendarApp.Tests
             TransactionCategory repairs = DataService.ckp(true).Single(c => c.CategoryName == "Repairs");
             TransactionSettings settings = DataService.GetTransactionSettings(true);
             settings.DocumentHeader = "Tax invoice";
+            // As the window opened for expense saves them (UpdateExpenseTS); the seed has 2, off, off.
+            settings.AdditionalChargesCountExpense = 1;
+            settings.IncludeAgentInfoExpense = true;
+            settings.EnableRoundOffExpense = true;
             DataService.SaveSettings(settings);
             DataService.it(new List<AdditionalChargesLabel> { new AdditionalChargesLabel { DisplayName_EN = "Freight", IsActive = true } });
             // BCSettings keys a category's notes template by this entity type and the category id.
             DataService.it(new List<NotesTemplate> { new NotesTemplate { EntityType = ResourceStrings.rd(2130865009), EntityId = repairs.TransactionCategoryId, TemplateText = "Parts extra.", IsActive = true } });
 
-            Assert.Equal("Tax invoice", DataService.GetTransactionSettings(true).DocumentHeader);
+            TransactionSettings stored = DataService.GetTransactionSettings(true);
+            Assert.Equal(new object[] { "Tax invoice", 1, true, true },
+                new object[] { stored.DocumentHeader, stored.AdditionalChargesCountExpense, stored.IncludeAgentInfoExpense, stored.EnableRoundOffExpense });
             Assert.Contains(DataService.ckr(true), c => c.DisplayName_EN == "Freight");
             Assert.Equal("Parts extra.", DataService.ckx(true).Single(n => n.EntityId == repairs.TransactionCategoryId).TemplateText);
         }

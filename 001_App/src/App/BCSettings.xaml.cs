@@ -106,14 +106,22 @@ namespace App
 
         #endregion
 
-        public TransactionSettingsWindow()
+        public TransactionSettingsWindow() : this(Constants.income)
+        {
+        }
+
+        /// <summary>
+        /// Opens the categories and settings of the transaction type named typeName
+        /// (Constants.income or Constants.expense).
+        /// </summary>
+        public TransactionSettingsWindow(string typeName)
         {
             this.InitializeComponent();
 
-            // The window edits the income categories and settings, as its one tab says.
             this.transactionSettings = DataService.GetTransactionSettings(true);
-            this.typeOfIncomeCategory = DataService.GetTransactionTypes(true).First(t => string.Compare(t.TypeName, Constants.income, true) == 0);
-            this.transactionType = this.typeOfIncomeCategory;
+            List<TransactionType> types = DataService.GetTransactionTypes(true);
+            this.typeOfIncomeCategory = types.First(t => string.Compare(t.TypeName, Constants.income, true) == 0);
+            this.transactionType = types.First(t => string.Compare(t.TypeName, typeName, true) == 0);
             this.categoryList = new ObservableCollection<TransactionCategory>(DataService.ckp(true).Where(c => c.TransactionType.TransactionTypeId == this.transactionType.TransactionTypeId));
             this.deleteCatList = new List<TransactionCategory>();
             this.AdditionalCharges = new ObservableBulkList<AdditionalChargesLabel>();
@@ -123,7 +131,15 @@ namespace App
             this.taxCodeList = new List<TaxCode> { GetDefaultItemForTaxList() };
             this.taxCodeList.AddRange(DataService.GetAllTaxCodeList(true));
 
-            LoadIncomeTS();
+            if (this.transactionType.TransactionTypeId == this.typeOfIncomeCategory.TransactionTypeId)
+            {
+                LoadIncomeTS();
+            }
+            else
+            {
+                TypeTab.Header = Properties.Resources.ExpenseTab;
+                LoadExpenseTS();
+            }
 
             // The handlers are attached after the load, so the stored rows are not taken as added.
             this.DataContext = this.categoryList;

@@ -56,7 +56,8 @@ namespace App {
             AddItem(settings, "Company", () => ShowDialog(new EmailSettingsWindow(this)));
             AddItem(settings, "E-mail account", () => ShowDialog(new EmailAccountWindow(this)));
             AddItem(settings, "Send an e-mail", () => ShowDialog(new CompanyEmailWindow(this, string.Empty)));
-            AddItem(settings, "Transactions", () => ShowDialog(new TransactionSettingsWindow { Owner = this }));
+            AddItem(settings, "Income transactions", () => ShowDialog(new TransactionSettingsWindow { Owner = this }));
+            AddItem(settings, "Expense transactions", () => ShowDialog(new TransactionSettingsWindow(CalendarService.Constants.expense) { Owner = this }));
             AddItem(settings, "Bank accounts", () => ShowDialog(new BankAccountsWindow(this)));
             AddItem(settings, "Tax codes", () => ShowDialog(new TaxCodeWindow(this)));
             AddItem(settings, "Discount codes", () => ShowDialog(new DiscountCodeWindow(this)));

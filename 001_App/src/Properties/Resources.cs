@@ -10,6 +10,7 @@ namespace App.Properties
         public const string Cancel2 = "Cancel";
         public const string GeneralTab = "General";
         public const string IncomeTab = "Income";
+        public const string ExpenseTab = "Expense";
         public const string EnableRndOff = "Enable round off";
         public const string OneChargeDescMsg = "One charge description";
         public const string MultipleChargeDescMsg = "Multiple charge description";
