@@ -28,10 +28,7 @@ namespace App {
             AddItem(AddMenu(menu, "_File"), "Log out", () => {
                 // The open panels let go of the shared caches before the next user fills them.
                 foreach (ClosableTabItem tab in this.tabs.Items) {
-                    IDisposable content = tab.Content as IDisposable;
-                    if (content != null) {
-                        content.Dispose();
-                    }
+                    DisposeContent(tab);
                 }
                 CurrentSession.Logout();
                 LoginWindow login = new LoginWindow();
@@ -194,10 +191,14 @@ namespace App {
             ClosableTabItem tab = e.Parameter as ClosableTabItem;
             if (tab != null) {
                 this.tabs.Items.Remove(tab);
-                IDisposable content = tab.Content as IDisposable;
-                if (content != null) {
-                    content.Dispose();
-                }
+                DisposeContent(tab);
+            }
+        }
+
+        private static void DisposeContent(ClosableTabItem tab) {
+            IDisposable content = tab.Content as IDisposable;
+            if (content != null) {
+                content.Dispose();
             }
         }
 
