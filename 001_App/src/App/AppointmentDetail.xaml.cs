@@ -173,10 +173,10 @@ namespace App
             this.__AppointmentDetail.AssignedTo = assignedTo.ToArray();
 
             // The pickers are bound OneWay, so user changes to start and end only reach the DTO
-            // here. Value.Value throws if a picker has been cleared.
-            this.__AppointmentDetail.DueDateTime = this.startPicker.Value.Value;
+            // here. A cleared picker keeps the time it had before this edit.
+            this.__AppointmentDetail.DueDateTime = this.startPicker.Value ?? currentDueDate;
 
-            this.__AppointmentDetail.EndDateTime = this.endPicker.Value.Value;
+            this.__AppointmentDetail.EndDateTime = this.endPicker.Value ?? currentEndDate;
 
             // Save it.
             try
@@ -186,9 +186,10 @@ namespace App
             catch
             {
                 MessageBox.Show(LocalizedStrings.GetText2130850872(), LocalizedStrings.GetText2130851322(), MessageBoxButton.OK, MessageBoxImage.Error);
+                return false;
             }
 
-            // Set even when EditAppointment failed above.
+            // Set only when EditAppointment succeeded above.
             this.SetSaved(true);
             AppointmentStore.GetInstance().Refresh(true);
 
@@ -199,7 +200,7 @@ namespace App
                 BackgroundWorker worker = new BackgroundWorker();
                 worker.DoWork += new DoWorkEventHandler(worker_SendEmail);
                 worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
-                worker.RunWorkerAsync();
+                worker.RunWorkerAsync(__AppointmentDetail);
             }
 
             __Log.Info("AppointmentDetail.Save() Exit");
@@ -233,13 +234,15 @@ namespace App
         }
 
         /// <summary>
-        /// Runs on a BackgroundWorker thread. It reads the shared DTO without locking, and it reads
+        /// Runs on a BackgroundWorker thread. It reads the DTO passed as the worker argument, and it reads
         /// Contact.Email without a null check on Contact. Exceptions end up in RunWorkerCompleted's
         /// e.Error.
         /// </summary>
         void worker_SendEmail(object sender, DoWorkEventArgs e)
         {
             __Log.Info("AppointmentDetail.worker_Sendemail() Enter");
+
+            AppointmentDetailDTO __AppointmentDetail = e.Argument as AppointmentDetailDTO;
 
             // ************************
             // Send email to recipients
