@@ -62,7 +62,7 @@ namespace App
         {
             var fontDetails = new CalendarService.FontDetails();
             fontDetails.FontSize = this.GetSelectedFontSize();
-            fontDetails.FontFamily = this.GetSelectedFontFamily().Source;
+            fontDetails.FontFamily = (this.GetSelectedFontFamily() ?? this.FontFamily).Source;
             fontDetails.FontWeight = this.GetSelectedFontWeight().ToString();
             fontDetails.FontColor = this.GetSelectedFontColor();
             fontDetails.HorizontalAlignment = this.GetSelectedAlignment().ToString();
