@@ -43,7 +43,7 @@ namespace App
             log.Info("Entering ShowHelp");
             // The help file name is relative, so it is resolved against the process working
             // directory.
-            System.Windows.Forms.Help.ShowHelp(helpOwner, helpFile, System.Windows.Forms.HelpNavigator.TableOfContents, topic);
+            System.Windows.Forms.Help.ShowHelp(helpOwner, helpFile, System.Windows.Forms.HelpNavigator.Topic, topic);
             log.Info("Exiting ShowHelp");
         }
 
@@ -79,7 +79,7 @@ namespace App
                 {
                     // The sender is a WPF element, so this cast gives null, and the help opens
                     // without an owner.
-                    System.Windows.Forms.Help.ShowHelp(sender as System.Windows.Forms.Control, helpFile, System.Windows.Forms.HelpNavigator.TableOfContents, topic);
+                    System.Windows.Forms.Help.ShowHelp(sender as System.Windows.Forms.Control, helpFile, System.Windows.Forms.HelpNavigator.Topic, topic);
                 }
             }
             log.Info("Exiting Help_Executed");
