@@ -63,7 +63,7 @@ namespace App {
                     return false;
                 }
                 System.DateTime previousDueDate = task.DueDateTime;
-                task.DueDateTime = dueDatePicker.Value.Value;
+                task.DueDateTime = dueDatePicker.Value ?? previousDueDate;
                 task.Priority = priorityCombo.SelectedItem as CalendarService.TaskPriority;
                 task.TaskType = typeCombo.SelectedItem as CalendarService.TaskType;
                 task.AssignedTo = assigneeCombo.SelectedItem as CalendarService.DTO.UserRefDTO;
@@ -76,12 +76,14 @@ namespace App {
                 } catch {
                     task.DueDateTime = task.DueDateTime.ToLocalTime();
                     System.Windows.MessageBox.Show(LocalizedStrings.GetText2130850872(), LocalizedStrings.GetText2130851322(), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                    return false;
                 }
             } else {
                 try {
                     TaskService.UpdateTaskStatus(task.Id, statusCombo.SelectedItem as CalendarService.TaskStatus, progressNoteBox.Text);
                 } catch {
                     System.Windows.MessageBox.Show(LocalizedStrings.GetText2130850872(), LocalizedStrings.GetText2130851322(), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                    return false;
                 }
             }
             TaskCache.GetInstance().Refresh(true);
