@@ -204,6 +204,7 @@ namespace App
             // trigger a reload.
             if(selectedFilter != null && this.isViewLoaded)
             {
+                lastSelectedFilter = selectedFilter;
                 // A filter without a contact always reloads. A contact filter reloads only when
                 // its contact Id differs from the one last applied.
                 if(selectedFilter.Contact == null || selectedFilter.Contact != null && currentFilterId != selectedFilter.Contact.Id)
