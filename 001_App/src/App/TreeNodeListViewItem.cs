@@ -58,9 +58,11 @@ namespace App
                         }
                         else
                         {
-                            // At a root the parent may be null, and FocusNode does not check for
-                            // that.
-                            FocusNode(Node.Parent);
+                            // A root has no parent, so focus stays where it is.
+                            if (Node.Parent != null)
+                            {
+                                FocusNode(Node.Parent);
+                            }
                         }
                         break;
                     case Key.Subtract:
