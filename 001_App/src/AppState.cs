@@ -221,7 +221,7 @@ internal sealed class AppState : CacheBase
     private void GetDayViews(object sender, RunWorkerCompletedEventArgs e)
     {
         GetDayViews_Logger.Info(Locale.En.SUB_CompletedWork);
-        if (e != null && e.Result != null)
+        if (e != null && e.Error == null && e.Result != null)
         {
                 ProcessDayViews(e.Result as CalendarService.DTO.DayViewElementDTO[]);
         }
