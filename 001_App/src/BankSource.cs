@@ -302,6 +302,11 @@ internal sealed class BankSource
 
             if (authorizationResult == AuthorizationResult.Granted)
             {
+                if (activeCompany != null)
+                {
+                    activeCompany.Close();
+                    activeCompany = null;
+                }
                 activeCompany = GetSession().Open(companyIdentifier);
             }
         }

@@ -13,6 +13,10 @@ namespace Sage.Peachtree.API
         }
 
         public CompanyFactories Factories { get; private set; }
+
+        public void Close()
+        {
+        }
     }
 
     public class CompanyFactories
