@@ -250,7 +250,7 @@ internal sealed class ContactService : CacheBase
     {
         _logger.Info(Locale.En.SUB_WorkComplete);
         LastLoadTicks = DateTime.Now.Ticks;
-        if (e != null && e.Result != null)
+        if (e != null && e.Error == null && e.Result != null)
         {
                 SetNewContacts(e.Result as CalendarService.DTO.ContactDTO[]);
         }
@@ -267,7 +267,7 @@ internal sealed class ContactService : CacheBase
     private void GetContactRefs(object sender, RunWorkerCompletedEventArgs e)
     {
         _logger.Info(Locale.En.SUB_WorkCompleteRef);
-        if (e != null && e.Result != null)
+        if (e != null && e.Error == null && e.Result != null)
         {
             SetNewContactRefs(e.Result as CalendarService.DTO.ContactRefDTO[]);
         }
