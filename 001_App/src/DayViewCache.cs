@@ -159,7 +159,7 @@ internal sealed class DayViewCache:
     {
         _log.Info("DayViewItemFactory - Refresh() (RunWorkerCompleted) - called");
 
-        if (e != null && e.Result != null)
+        if (e != null && e.Error == null && e.Result != null)
         {
             Refresh(e.Result as DayViewElementDTO[]);
         }
