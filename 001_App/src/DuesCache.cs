@@ -55,21 +55,32 @@ public sealed class DuesCache
         _logger.Info(Locale.En.SUB_UpdateDues);
         BackgroundWorker worker = new BackgroundWorker();
         worker.DoWork += new DoWorkEventHandler(worker_DoWork);
+        worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
         worker.RunWorkerAsync();
         _logger.Info(Locale.En.SUB_UpdateDues_Finish);
     }
 
     /// <summary>
-    /// No completion handler exists; the list is cleared and refilled inside the worker itself.
+    /// The worker only fetches; the list is cleared and refilled in the completion handler.
     /// </summary>
     void worker_DoWork(object sender, DoWorkEventArgs e)
     {
         _logger.Info(Locale.En.SUB_WorkDo);
+        e.Result = DuesService.GetDues();
+        _logger.Info(Locale.En.SUB_WorkDo_Finish);
+    }
+
+    private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+    {
+        if (e.Error != null)
+        {
+            _logger.Error(e.Error);
+            return;
+        }
         _dues.Clear();
-        foreach (CalendarService.DTO.DuesDTO oDTO in DuesService.GetDues())
+        foreach (CalendarService.DTO.DuesDTO oDTO in (CalendarService.DTO.DuesDTO[])e.Result)
         {
             _dues.Add(oDTO);
         }
-        _logger.Info(Locale.En.SUB_WorkDo_Finish);
     }
 }
