@@ -295,7 +295,7 @@ internal sealed class InvoicePrinter {
                 taxName.Clear();
             }
         }
-        if (transaction.AdditionalTaxes > 0) {
+        if (transaction.AdditionalTaxes > 0 && transaction.AdditionalTaxCode != null) {
             if (transaction.AdditionalTaxCode.GroupTax != null) {
                 double groupRateTotal = 0d;
                 foreach (TaxCode taxCode in transaction.AdditionalTaxCode.GroupTax) { groupRateTotal += taxCode.TaxRate; }
