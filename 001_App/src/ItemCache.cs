@@ -79,7 +79,11 @@ internal sealed class ItemCache :
     {
         _log.Info("= Refresh() (RunWorkerCompleted) - called");
 
-        if (e != null && e.Result != null)
+        if (e != null && e.Error != null)
+        {
+            _log.Error("= Refresh() (RunWorkerCompleted) - fetch failed", e.Error);
+        }
+        else if (e != null && e.Result != null)
         {
             Refresh(e.Result as ItemDTO[]);
         }
