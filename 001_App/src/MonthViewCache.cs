@@ -107,7 +107,11 @@ internal sealed class MonthViewCache:
     {
         _log.Info("MonthViewItemFactory - Refresh() (RunWorkerCompleted) - called");
 
-        if (e != null && e.Result != null)
+        if (e != null && e.Error != null)
+        {
+            _log.Error("MonthViewItemFactory - Refresh() (RunWorkerCompleted) - failed", e.Error);
+        }
+        else if (e != null && e.Result != null)
         {
             Refresh(e.Result as MonthViewSummary[]);
         }
