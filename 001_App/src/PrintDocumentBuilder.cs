@@ -156,7 +156,7 @@ using log4net;
             {
                 DataGridRow row = CellEventHelper.GetRow(dg, i);
                 object dataObject = row.DataContext;
-                if (dataObject.GetType() == typeof(CalendarService.LineItemDTO))
+                if (dataObject != null && dataObject.GetType() == typeof(CalendarService.LineItemDTO))
                 {
                     if ((dataObject as CalendarService.LineItemDTO).Id < 0)
                     {
