@@ -106,7 +106,7 @@ internal sealed class UserCache :
     {
         _log.Info("Refresh() (RunWorkerCompleted) - called");
 
-        if (e != null && e.Result != null)
+        if (e != null && e.Error == null && e.Result != null)
         {
             Refresh(e.Result as UserDTO[]);
         }
