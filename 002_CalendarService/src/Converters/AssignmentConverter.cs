@@ -45,7 +45,6 @@ namespace CalendarService.Converters
                 target.Id = sourceDTO.Id;
             }
 
-            target.Id = sourceDTO.Id;
             target.AssignedTo = UserConverter.convertFromMapping(sourceDTO.AssignedTo);
             target.IsOptional = sourceDTO.IsOptional;
             target.AcceptanceType = sourceDTO.AcceptanceType;
