@@ -78,8 +78,8 @@ namespace CalendarService.Converters
             taskDTO.reminderPopUpDismissed = sourceEntity.reminderPopUpDismissed;
             taskDTO.PriorityShortName = sourceEntity.Priority.PriorityName;
             taskDTO.TaskType = sourceEntity.TaskType.TypeName;
-            // Status, Priority and TaskType are dereferenced here, so all must be present.
-            taskDTO.Status = sourceEntity.Status.StatusName;
+            // Priority and TaskType are dereferenced here, so both must be present.
+            taskDTO.Status = sourceEntity.Status != null ? sourceEntity.Status.StatusName : null;
             taskDTO.GoogleTaskId = sourceEntity.GoogleTaskId;
             return taskDTO;
         }
@@ -119,11 +119,11 @@ namespace CalendarService.Converters
             dve.Id = entity.Id;
             dve.IdWithType = "task;" + entity.Id;
             dve.Title = entity.Title;
-            dve.Completed = entity.Status.Level < Constants.TaskCompletedLevel ? false : true;
+            dve.Completed = entity.Status == null || entity.Status.Level < Constants.TaskCompletedLevel ? false : true;
             dve.DueDateStartTime = new DateTime(entity.DueDateTime);
             dve.DueDateEndTime = null;
             // Only the assignee sees the stored dismissal state; for other users the reminder
-            // pop-up is treated as dismissed. AssignedTo and Status must be present.
+            // pop-up is treated as dismissed. AssignedTo must be present.
             dve.reminderPopUpDismissed = entity.AssignedTo.Id == userId ? entity.reminderPopUpDismissed : true; 
             dve.UserId = entity.AssignedTo.Id;
             return dve;
