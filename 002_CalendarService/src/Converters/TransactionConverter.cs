@@ -78,9 +78,9 @@ namespace CalendarService.Converters
             double subTotal = 0;
             int lineNumber = 1;
 
-            // LineItems and PaymentDetails are iterated even when null, so both collections must
-            // be present.
-            foreach (LineItem lineItem in sourceEntity.LineItems)
+            // LineItems and PaymentDetails are skipped when null; the matching DTO list then stays
+            // null.
+            foreach (LineItem lineItem in sourceEntity.LineItems ?? new List<LineItem>())
             {
                 LineItemDTO lineItemDTO = LineItemConverter.convertToDetailDTO(lineItem);
                 lineItemDTO.Line_Number = lineNumber++;
@@ -96,7 +96,7 @@ namespace CalendarService.Converters
             {
                 transactionDetailDTO.PaymentDetails = new List<PaymentDetailDTO>();
             }
-            foreach (PaymentDetail paymentDetail in sourceEntity.PaymentDetails)
+            foreach (PaymentDetail paymentDetail in sourceEntity.PaymentDetails ?? new List<PaymentDetail>())
             {
                 PaymentDetailDTO paymentDetailDTO = PaymentConverter.convert(paymentDetail);
                 transactionDetailDTO.PaymentDetails.Add(paymentDetailDTO);
@@ -156,7 +156,7 @@ namespace CalendarService.Converters
             }
             double subTotal = 0;
             // The subtotal uses TotalAmount as sent by the client, not a recalculated value.
-            foreach (LineItemDTO lineItemDTO in sourceDto.LineItems)
+            foreach (LineItemDTO lineItemDTO in sourceDto.LineItems ?? new List<LineItemDTO>())
             {
                 LineItem lineItem = LineItemConverter.convert(lineItemDTO);
                 transactionEntity.LineItems.Add(lineItem);
@@ -167,7 +167,7 @@ namespace CalendarService.Converters
                 transactionEntity.PaymentDetails = new List<PaymentDetail>();
             }
             double amountPaid = 0;
-            foreach (PaymentDetailDTO paymentDetailDTO in sourceDto.PaymentDetails)
+            foreach (PaymentDetailDTO paymentDetailDTO in sourceDto.PaymentDetails ?? new List<PaymentDetailDTO>())
             {
                 PaymentDetail paymentDetail = PaymentConverter.convert(paymentDetailDTO);
                 transactionEntity.PaymentDetails.Add(paymentDetail);
