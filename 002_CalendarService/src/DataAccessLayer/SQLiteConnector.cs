@@ -76,10 +76,10 @@ namespace CalendarService.DataAccessLayer
         {
             Configuration nhibernateConfig = getNHibernateConfig();
             
-            // SqlConnectionStringBuilder is used only to pull out the Data Source value; a key it
-            // does not recognise makes it throw.
-            System.Data.SqlClient.SqlConnectionStringBuilder builder = new System.Data.SqlClient.SqlConnectionStringBuilder(connectionString);
-            string databasePath = builder.DataSource;
+            // DbConnectionStringBuilder is used only to pull out the Data Source value; it accepts
+            // any key.
+            System.Data.Common.DbConnectionStringBuilder builder = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = connectionString };
+            string databasePath = (string)builder["Data Source"];
             Boolean dbExists = File.Exists(databasePath);
 
             if (dbExists)
@@ -96,8 +96,8 @@ namespace CalendarService.DataAccessLayer
         {
             Configuration nhibernateConfig = getNHibernateConfig();
             
-            System.Data.SqlClient.SqlConnectionStringBuilder builder = new System.Data.SqlClient.SqlConnectionStringBuilder(connectionString);
-            string databasePath = builder.DataSource;
+            System.Data.Common.DbConnectionStringBuilder builder = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = connectionString };
+            string databasePath = (string)builder["Data Source"];
             // A missing file is created and seeded; an existing one goes through the version check
             // and possible upgrade instead.
             if(!File.Exists(databasePath))
