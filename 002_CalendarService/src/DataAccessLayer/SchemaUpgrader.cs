@@ -136,7 +136,8 @@ namespace CalendarService.DataAccessLayer
 
         #region 1.1 -> 1.2
         /// <summary>
-        /// Brings 1.1 to 1.2: adds Item.BarCode and the BarCodePageSettings table.
+        /// Brings 1.1 to 1.2: renames Transaction to T_Transaction, the table the mapping uses, and adds
+        /// Item.BarCode and the BarCodePageSettings table.
         /// </summary>
         private static void upgradeFrom11()
         {
@@ -170,10 +171,6 @@ namespace CalendarService.DataAccessLayer
             List<String> sqlScripts = new List<string>();
 
             StringBuilder sqlScript = new StringBuilder();
-            sqlScript.Append("ALTER TABLE [Transaction] RENAME TO T_Transaction");
-            sqlScripts.Add(sqlScript.ToString());
-
-            sqlScript.Clear();
             sqlScript.Append("CREATE TABLE [AcceptanceType_NEW] (AcceptanceTypeId  integer primary key autoincrement, AcceptanceName TEXT not null unique, "
                 + "DisplayName_EN TEXT, DisplayName_FR TEXT, DisplayName_ES TEXT, IsDefault BOOL, IsActive BOOL)");
             sqlScripts.Add(sqlScript.ToString());
