@@ -217,6 +217,7 @@ namespace CalendarService {
         foreach (string sqlQuery in sqlQueryLst)
         {
           var command = mSess.Connection.CreateCommand();
+          myTx.Enlist(command);
           command.CommandText = sqlQuery;
           command.ExecuteNonQuery();
         }
@@ -261,7 +262,7 @@ namespace CalendarService {
         var criteria = sess.CreateCriteria(typeof(T));
         criteria.Add(Restrictions.AllEq(propertyNameValues));
         criteria.SetProjection(Projections.Max(fieldNameForMax));
-        // UniqueResult<long> takes the MAX result as it is, which is null when no rows match.
+        // The MAX result is null when no rows match, which UniqueResult<long> gives as zero.
         long_output = criteria.UniqueResult<long>();
         long_output++;
       }
