@@ -62,7 +62,7 @@ namespace CalendarService.ServiceImpl
 
             if (filter.StatusFilter != null && filter.IncludeDeleted != null && !filter.IncludeDeleted == true)
                 statusShowActiveFilter = PersistenceManager.BuildAndCriteria(PersistenceManager.BuildInCriteria("Status", filter.StatusFilter.ToArray()), PersistenceManager.BuildEqCriteria("IsActive", true));
-            else if (filter.StatusFilter != null && filter.IncludeDeleted != null && filter.IncludeDeleted == true)
+            else if (filter.StatusFilter != null)
                 statusShowActiveFilter = PersistenceManager.BuildInCriteria("Status", filter.StatusFilter.ToArray());
             else if (filter.IncludeDeleted != null && filter.IncludeDeleted == false)
                 statusShowActiveFilter = PersistenceManager.BuildEqCriteria("IsActive", true);
@@ -106,7 +106,7 @@ namespace CalendarService.ServiceImpl
 
             if(filter.showOnlyDeleted)
             {
-                return PersistenceManager.BuildEqCriteria("IsActive", false);
+                filter1 = PersistenceManager.BuildEqCriteria("IsActive", false);
             }
             else if (filter.IncludeDeleted != null && filter.IncludeDeleted == false && filter.contactFilter != null)
                 filter1 = PersistenceManager.BuildAndCriteria(PersistenceManager.BuildEqCriteria("Contact", filter.contactFilter), PersistenceManager.BuildEqCriteria("IsActive", true));
@@ -185,6 +185,8 @@ namespace CalendarService.ServiceImpl
 
             if (filter.IdList != null && dateFilter != null)
                 criteria = PersistenceManager.BuildAndCriteria(PersistenceManager.BuildInCriteria("Id", filter.IdList.ToArray()), dateFilter);
+            else if (filter.IdList != null)
+                criteria = PersistenceManager.BuildInCriteria("Id", filter.IdList.ToArray());
             else if (dateFilter != null)
                 criteria = dateFilter;
 
