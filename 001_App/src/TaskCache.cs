@@ -133,7 +133,7 @@ internal sealed class TaskCache:
     {
         _log.Info("Refresh() (RunWorkerCompleted) - called");
 
-        if (e != null && e.Result != null)
+        if (e != null && e.Error == null && e.Result != null)
         {
             Refresh(e.Result as TaskDTO[]);
         }
@@ -171,7 +171,7 @@ internal sealed class TaskCache:
     {
         _log.Info("RefreshOwned() (RunWorkerCompleted) - called");
 
-        if (e.Result != null)
+        if (e.Error == null && e.Result != null)
         {
             GetArchivedTasks().AddRange(e.Result as TaskDTO[]);
         }
