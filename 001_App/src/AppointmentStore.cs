@@ -197,7 +197,7 @@ internal sealed class AppointmentStore : CacheBase
         _logger.Info(Locale.En.BasicInfo_OnCompleteArgs);
         // RunWorkerCompleted is raised on the thread that started the worker when that thread has
         // a synchronization context, such as the WPF dispatcher.
-        if (e != null && e.Result != null)
+        if (e != null && e.Error == null && e.Result != null)
         {
                 SetNewAppointments(e.Result as CalendarService.DTO.AppointmentDTO[]);
         }
@@ -209,7 +209,7 @@ internal sealed class AppointmentStore : CacheBase
     private void GetAllAppointments(object sender, RunWorkerCompletedEventArgs e)
     {
         _logger.Info(Locale.En.BasicInfo_OnCompleteArgs);
-        if (e.Result != null)
+        if (e.Error == null && e.Result != null)
         {
             GetSecondaryAppointments().AddRange(e.Result as CalendarService.DTO.AppointmentDTO[]);
         }
