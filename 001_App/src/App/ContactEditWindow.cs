@@ -115,6 +115,7 @@ namespace App {
                     ContactService2.SaveContact(this.contact);
                 } catch {
                     MessageBox.Show(LocalizedStrings.GetText2130850872(), LocalizedStrings.GetText2130851322(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                    return;
                 }
                 this.SetSaved(true);
                 ContactService.GetInstance().Refresh(true);
