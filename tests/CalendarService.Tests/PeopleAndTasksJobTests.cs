@@ -193,6 +193,27 @@ namespace CalendarService.Tests
         }
 
         [Fact]
+        public void TheTaskListFiltersByStatusAndListsATaskSavedWithoutOne()
+        {
+            UserDetailDTO admin = Admin();
+            long open = NewTask("Open the shop", admin, admin);
+            DateTime day = new DateTime(2093, 4, 5, 9, 0, 0, DateTimeKind.Utc);
+            service.SaveTask(new TaskDetailDTO
+            {
+                Id = -1, Title = "Not yet sorted", IsActive = true, DueDateTime = day,
+                Priority = service.GetTaskPriorityList()[0], TaskType = service.GetTaskTypeList()[0], AssignedTo = new UserRefDTO { Id = admin.Id }
+            }, admin);
+            TaskStatus newStatus = service.GetTaskStatusList().First(s => s.Level == Constants.TaskNewLevel);
+
+            IList<TaskDTO> withNewStatus = service.GetTaskList(admin, new TaskFilter { StatusFilter = new List<TaskStatus> { newStatus } }, 0);
+            Assert.Contains(withNewStatus, t => t.Id == open);
+            Assert.DoesNotContain(withNewStatus, t => t.Title == "Not yet sorted");
+            Assert.Null(service.GetTaskList(admin, new TaskFilter(), 0).Single(t => t.Title == "Not yet sorted").Status);
+            Assert.False(service.GetCalendarData(new CalendarDataFilter { DateRangeStart = day.Date, DateRangeEnd = day.Date.AddDays(1) }, admin)
+                .Single(e => e.Title == "Not yet sorted").Completed);
+        }
+
+        [Fact]
         public void OnlyTheAssigneeUpdatesTheStatusAndDismissesTheReminder()
         {
             UserDetailDTO admin = Admin();
