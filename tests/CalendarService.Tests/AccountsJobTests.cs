@@ -222,13 +222,17 @@ namespace CalendarService.Tests
             UserDetailDTO power = NewUser(500);
             ItemDTO item = service.GetItemList().First(i => i.Name == "General Service");
             TransactionDetailDTO kept = service.SaveTransaction(NewTransaction("Sales", item, 1), clerk, 0);
-            TransactionDetailDTO purged = service.SaveTransaction(NewTransaction("Sales", item, 1), clerk, 0);
+            TransactionDetailDTO unpaid = NewTransaction("Sales", item, 1);
+            unpaid.PaymentDetails = null;
+            TransactionDetailDTO purged = service.SaveTransaction(unpaid, clerk, 0);
 
             service.DeleteTransaction(kept, otherClerk);
             Assert.True(service.GetTransactionDetail(kept.Id, clerk, 0).IsActive);
             service.DeleteTransaction(kept, power);
             service.DeleteTransaction(purged, clerk);
             Assert.Equal(new[] { false, false }, new[] { kept, purged }.Select(t => service.GetTransactionDetail(t.Id, clerk, 0).IsActive));
+            Assert.Equal(new[] { kept.Id, purged.Id }.OrderBy(g => g), service.GetTransactionList(clerk, new TransactionFilter { showOnlyDeleted = true }, 0).Select(t => t.Id).OrderBy(g => g));
+            Assert.Empty(service.GetTransactionList(otherClerk, new TransactionFilter { showOnlyDeleted = true }, 0));
 
             service.SetActive(new List<Guid> { kept.Id });
             service.PurgeTransactions(new List<Guid> { kept.Id, purged.Id });
