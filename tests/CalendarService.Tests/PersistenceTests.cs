@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using CalendarService.DTO;
+using CalendarService.DataAccessLayer;
 using CalendarService.Filter;
 using Xunit;
 
@@ -95,6 +96,40 @@ namespace CalendarService.Tests
 
             Assert.Equal(4, service.GetUserRoleList().Count);
             Assert.NotNull(Admin());
+        }
+
+        [Fact]
+        public void AFileOfSchema11IsUpgradedAndKeepsItsTransactions()
+        {
+            // The upgrade backs up the installed company file first, so the old file stands there.
+            string oldFile = db.DatabaseFile + ".1.1", installedFile = SQLiteConnector.companyFileName, backupFolder = SQLiteConnector.DataBackupFolder;
+            SQLiteConnector.companyFileName = oldFile;
+            SQLiteConnector.DataBackupFolder = System.IO.Path.GetTempPath();
+            try
+            {
+                PersistenceManager.SetDatabaseFile(oldFile, "sqlite");
+                PersistenceManager.CreateDBIfNotExist();
+                Guid id = service.SaveTransaction(NewSale("before the upgrade"), Admin(), 0).Id;
+                PersistenceManager.getInstance().ExecuteSQL(new List<string>
+                {
+                    "ALTER TABLE T_Transaction RENAME TO [Transaction]", "ALTER TABLE [Item] DROP COLUMN BarCode",
+                    "DROP TABLE BarCodePageSettings", "ALTER TABLE DomainInfo RENAME COLUMN IsSSL TO SSL",
+                    "UPDATE DeploymentInfo SET SchemaVersion='1.1'"
+                });
+
+                PersistenceManager.SetDatabaseFile(oldFile, "sqlite");
+                PersistenceManager.CreateDBIfNotExist();
+
+                Assert.Equal("1.3", service.GetDeploymentInfo().SchemaVersion);
+                Assert.Equal("before the upgrade", service.GetTransactionDetail(id, Admin(), 0).LineItems.Single().Description);
+            }
+            finally
+            {
+                SQLiteConnector.companyFileName = installedFile;
+                SQLiteConnector.DataBackupFolder = backupFolder;
+                db.Open();
+                System.IO.File.Delete(oldFile);
+            }
         }
 
         [Fact]
