@@ -172,7 +172,7 @@ internal sealed class ContactService2 : DateRangeNotifier
     {
         log.Info(ResourceStrings.rd(2130855114));
         _ContactStatusList.Clear();
-        _ContactStatusList.Add(new FilterOption(p.All, -2, RoleLevels.AllLabel));
+        _ContactStatusList.Add(new FilterOption(FilterKind.All, -2, RoleLevels.AllLabel));
         foreach (ContactType _Type in GetContactTypes())
         {
             _ContactStatusList.Add(new FilterOption(-1, _Type));
@@ -212,10 +212,10 @@ internal sealed class ContactService2 : DateRangeNotifier
 
         if (selectedValue != null)
         {
-            p selectedValuePriority = selectedValue.hw();
-            if (selectedValuePriority == p.ContactType)
+            FilterKind selectedValuePriority = selectedValue.GetKind();
+            if (selectedValuePriority == FilterKind.ContactType)
             {
-                _Filter.typeFilter = selectedValue.ckg();
+                _Filter.typeFilter = selectedValue.GetContactType();
             }
         }
         log.Info(ResourceStrings.rd(2130869217));

@@ -380,7 +380,7 @@ internal sealed class DataService : DateRangeNotifier
     /// </summary>
     internal static void it(FilterOption option)
     {
-        if (option.hw() == p.DateRange)
+        if (option.GetKind() == FilterKind.DateRange)
         {
             _Filter.DateRangeStart = option.From;
             _Filter.DateRangeEnd = option.To;
@@ -407,7 +407,7 @@ internal sealed class DataService : DateRangeNotifier
     private static void LoadFilterOptions()
     {
         List<FilterOption> options = new List<FilterOption>();
-        options.Add(new FilterOption(p.All, -2, RoleLevels.AllLabel));
+        options.Add(new FilterOption(FilterKind.All, -2, RoleLevels.AllLabel));
         foreach (ContactRefDTO contact in ContactService2.GetContactReferences())
         {
             options.Add(new FilterOption(contact));

@@ -5,7 +5,7 @@ using CalendarService.DTO;
 /// <summary>
 /// What a filter option narrows a list by.
 /// </summary>
-internal enum p
+internal enum FilterKind
 {
     All,
     ContactType,
@@ -20,12 +20,12 @@ internal enum p
 /// </summary>
 public sealed class FilterOption
 {
-    private readonly p _kind;
+    private readonly FilterKind _kind;
     private readonly string _label;
     private readonly ContactType _contactType;
     private readonly TaskStatus _status;
 
-    internal FilterOption(p kind, int id, string label)
+    internal FilterOption(FilterKind kind, int id, string label)
     {
         _kind = kind;
         Id = id;
@@ -33,19 +33,19 @@ public sealed class FilterOption
     }
 
     internal FilterOption(int id, ContactType contactType)
-        : this(p.ContactType, id, contactType.TypeName)
+        : this(FilterKind.ContactType, id, contactType.TypeName)
     {
         _contactType = contactType;
     }
 
     internal FilterOption(ContactRefDTO contact)
-        : this(p.Contact, -1, contact.FullName)
+        : this(FilterKind.Contact, -1, contact.FullName)
     {
         Contact = contact;
     }
 
     internal FilterOption(TaskStatus status)
-        : this(p.TaskStatus, (int)status.StatusId, status.StatusName)
+        : this(FilterKind.TaskStatus, (int)status.StatusId, status.StatusName)
     {
         _status = status;
     }
@@ -54,7 +54,7 @@ public sealed class FilterOption
     /// A date range option; null ends leave that side open.
     /// </summary>
     internal FilterOption(int id, string label, Nullable<DateTime> from, Nullable<DateTime> to)
-        : this(p.DateRange, id, label)
+        : this(FilterKind.DateRange, id, label)
     {
         From = from;
         To = to;
@@ -68,12 +68,12 @@ public sealed class FilterOption
 
     internal Nullable<DateTime> To { get; private set; }
 
-    internal p hw()
+    internal FilterKind GetKind()
     {
         return _kind;
     }
 
-    internal ContactType ckg()
+    internal ContactType GetContactType()
     {
         return _contactType;
     }

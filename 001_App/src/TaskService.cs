@@ -174,7 +174,7 @@ internal sealed class TaskService : DateRangeNotifier
         if (_FilterOptions == null)
         {
             _FilterOptions = new ObservableCollection<FilterOption>();
-            _FilterOptions.Add(new FilterOption(p.All, -2, RoleLevels.AllLabel));
+            _FilterOptions.Add(new FilterOption(FilterKind.All, -2, RoleLevels.AllLabel));
             foreach (TaskStatus status in GetTaskStatuses())
             {
                 _FilterOptions.Add(new FilterOption(status));
