@@ -91,7 +91,7 @@ internal sealed class DataService : DateRangeNotifier
         ContactsServiceProvider.CloseService(communicator);
     }
 
-    internal static List<TransactionCategory> ckp(bool forceRefresh)
+    internal static List<TransactionCategory> GetTransactionCategories(bool forceRefresh)
     {
         if (_CategoryList == null || forceRefresh)
         {
@@ -111,7 +111,7 @@ internal sealed class DataService : DateRangeNotifier
         ContactsServiceProvider.CloseService(communicator);
     }
 
-    internal static List<PaymentMethod> ckq(bool forceRefresh)
+    internal static List<PaymentMethod> GetPaymentMethods(bool forceRefresh)
     {
         if (_PaymentMethodList == null || forceRefresh)
         {
@@ -131,7 +131,7 @@ internal sealed class DataService : DateRangeNotifier
         ContactsServiceProvider.CloseService(communicator);
     }
 
-    internal static List<AdditionalChargesLabel> ckr(bool forceRefresh)
+    internal static List<AdditionalChargesLabel> GetAdditionalCharges(bool forceRefresh)
     {
         if (_AdditionalChargeList == null || forceRefresh)
         {
@@ -155,7 +155,7 @@ internal sealed class DataService : DateRangeNotifier
     /// The notes templates of the transaction categories, under the entity type the settings
     /// window stores them with.
     /// </summary>
-    internal static List<NotesTemplate> ckx(bool forceRefresh)
+    internal static List<NotesTemplate> GetNotesTemplates(bool forceRefresh)
     {
         if (_NotesTemplateList == null || forceRefresh)
         {

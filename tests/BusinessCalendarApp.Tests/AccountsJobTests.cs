@@ -30,7 +30,7 @@ namespace BusinessCalendarApp.Tests
         {
             TransactionType income = DataService.GetTransactionTypes(true).First(t => t.TypeName == Constants.income);
             DataService.it(new[] { new TransactionCategory { CategoryName = "Repairs", DisplayName_EN = "Repairs", TransactionType = income, IsActive = true } });
-            TransactionCategory repairs = DataService.ckp(true).Single(c => c.CategoryName == "Repairs");
+            TransactionCategory repairs = DataService.GetTransactionCategories(true).Single(c => c.CategoryName == "Repairs");
             TransactionSettings settings = DataService.GetTransactionSettings(true);
             settings.DocumentHeader = "Tax invoice";
             // As the window opened for expense saves them (UpdateExpenseTS); the seed has 2, off, off.
@@ -45,8 +45,8 @@ namespace BusinessCalendarApp.Tests
             TransactionSettings stored = DataService.GetTransactionSettings(true);
             Assert.Equal(new object[] { "Tax invoice", 1, true, true },
                 new object[] { stored.DocumentHeader, stored.AdditionalChargesCountExpense, stored.IncludeAgentInfoExpense, stored.EnableRoundOffExpense });
-            Assert.Contains(DataService.ckr(true), c => c.DisplayName_EN == "Freight");
-            Assert.Equal("Parts extra.", DataService.ckx(true).Single(n => n.EntityId == repairs.TransactionCategoryId).TemplateText);
+            Assert.Contains(DataService.GetAdditionalCharges(true), c => c.DisplayName_EN == "Freight");
+            Assert.Equal("Parts extra.", DataService.GetNotesTemplates(true).Single(n => n.EntityId == repairs.TransactionCategoryId).TemplateText);
         }
 
         [Fact]
@@ -62,7 +62,7 @@ namespace BusinessCalendarApp.Tests
             Assert.Contains(DataService.GetBankAccounts(true), b => b.AccountNumber == "0042");
             Assert.Contains(DataService.GetAllTaxCodeList(true), t => t.CodeName == "Cess");
             Assert.Contains(DataService.GetDiscountCodes(true), d => d.CodeName == "Trade");
-            Assert.Contains(DataService.ckq(true), p => p.PaymentName == "Voucher");
+            Assert.Contains(DataService.GetPaymentMethods(true), p => p.PaymentName == "Voucher");
             Assert.Contains(DataService.GetUnitOfMeasure(true), u => u.Unit == "crate");
             Assert.Contains(TaskService.GetTaskTypes(true), t => t.TypeName == "Delivery");
             Assert.NotEmpty(DataService.GetCurrencyList(true));
@@ -89,14 +89,14 @@ namespace BusinessCalendarApp.Tests
         [Fact]
         public void ATransactionIsSavedListedReadAndDeletedThroughDataService()
         {
-            TransactionCategory sales = DataService.ckp(true).First(c => c.CategoryName == "Sales");
+            TransactionCategory sales = DataService.GetTransactionCategories(true).First(c => c.CategoryName == "Sales");
             ItemDTO item = DataService.FetchServiceItems().First();
             var sale = new TransactionDetailDTO
             {
                 Id = Guid.Empty, Title = "Counter sale", TransactionType = sales.TransactionType, TransactionCategory = sales,
                 IsActive = true, TransactionDate = DateTime.Today, DueDate = DateTime.Today.AddDays(7),
                 LineItems = new List<LineItemDTO> { new LineItemDTO { Item = item, Description = "Hinges", Quantity = 2, Rate = 10 } },
-                PaymentDetails = new List<PaymentDetailDTO> { new PaymentDetailDTO { Amount = 5, PaymentDate = DateTime.Today, PaymentMethod = DataService.ckq(false).First() } }
+                PaymentDetails = new List<PaymentDetailDTO> { new PaymentDetailDTO { Amount = 5, PaymentDate = DateTime.Today, PaymentMethod = DataService.GetPaymentMethods(false).First() } }
             };
             DateTime? raised = null;
             EventHandler<DateRangeEventArgs> onChange = (s, e) => raised = e.GetStartDate();

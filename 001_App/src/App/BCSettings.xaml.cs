@@ -122,12 +122,12 @@ namespace App
             List<TransactionType> types = DataService.GetTransactionTypes(true);
             this.typeOfIncomeCategory = types.First(t => string.Compare(t.TypeName, Constants.income, true) == 0);
             this.transactionType = types.First(t => string.Compare(t.TypeName, typeName, true) == 0);
-            this.categoryList = new ObservableCollection<TransactionCategory>(DataService.ckp(true).Where(c => c.TransactionType.TransactionTypeId == this.transactionType.TransactionTypeId));
+            this.categoryList = new ObservableCollection<TransactionCategory>(DataService.GetTransactionCategories(true).Where(c => c.TransactionType.TransactionTypeId == this.transactionType.TransactionTypeId));
             this.deleteCatList = new List<TransactionCategory>();
             this.AdditionalCharges = new ObservableBulkList<AdditionalChargesLabel>();
-            this.AdditionalCharges.AddRange(DataService.ckr(true).ToArray());
+            this.AdditionalCharges.AddRange(DataService.GetAdditionalCharges(true).ToArray());
             this.deleteAdditionalCharges = new List<AdditionalChargesLabel>();
-            this.notesTemplateMap = DataService.ckx(true).ToDictionary(n => n.EntityId);
+            this.notesTemplateMap = DataService.GetNotesTemplates(true).ToDictionary(n => n.EntityId);
             this.taxCodeList = new List<TaxCode> { GetDefaultItemForTaxList() };
             this.taxCodeList.AddRange(DataService.GetAllTaxCodeList(true));
 
@@ -344,11 +344,11 @@ namespace App
             // Exceptions from these calls are swallowed so that Close still runs afterwards.
             try
             {
-                DataService.ckp(true);
+                DataService.GetTransactionCategories(true);
                 DataService.GetTransactionTypes(true);
                 DataService.GetTransactionSettings(true);
-                DataService.ckr(true);
-                DataService.ckx(true);
+                DataService.GetAdditionalCharges(true);
+                DataService.GetNotesTemplates(true);
             }
             catch
             {

@@ -57,7 +57,7 @@ namespace App
             Log.Info( ResourceStrings.rd(2130839818));
             Owner = owner;
             InitializeComponent();
-            foreach( CalendarService.PaymentMethod paymentMethod in DataService.ckq( true ) )
+            foreach( CalendarService.PaymentMethod paymentMethod in DataService.GetPaymentMethods( true ) )
             {
                 this.paymentMethods.Add( paymentMethod );
             }
@@ -137,7 +137,7 @@ namespace App
             {
                 // The result is discarded and any failure is ignored, so closing the window never
                 // fails because of this reload.
-                DataService.ckq( true );
+                DataService.GetPaymentMethods( true );
             }
             catch { };
 

@@ -24,12 +24,12 @@ namespace App
 
         public System.Collections.Generic.List<AdditionalChargesLabel> AdditionalChargesList
         {
-            get { return DataService.ckr(false); }
+            get { return DataService.GetAdditionalCharges(false); }
         }
 
         public System.Collections.Generic.List<PaymentMethod> PaymentMethodList
         {
-            get { return DataService.ckq(false); }
+            get { return DataService.GetPaymentMethods(false); }
         }
 
         public System.Collections.Generic.List<TaxCode> TaxCodeList
@@ -53,7 +53,7 @@ namespace App
             {
                 LoadExpenseItems();
             }
-            DataService.ckx(false);
+            DataService.GetNotesTemplates(false);
             LoadTransaction(y);
             Log.Info(ResourceStrings.rd(2130889203));
         }
@@ -573,7 +573,7 @@ namespace App
         {
             Log.Info(ResourceStrings.rd(2130890664));
             System.Collections.Generic.List<TransactionCategory> y = new System.Collections.Generic.List<TransactionCategory>();
-            System.Collections.Generic.List<TransactionCategory> @as = DataService.ckp(false);
+            System.Collections.Generic.List<TransactionCategory> @as = DataService.GetTransactionCategories(false);
             TransactionCategory by = null;
             foreach (CalendarService.TransactionCategory @do in @as)
             {
@@ -1400,7 +1400,7 @@ namespace App
                     TransactionCategory id = y.RemovedItems[0] as TransactionCategory;
                     if (id != null)
                     {
-                        foreach (CalendarService.NotesTemplate @if in DataService.ckx(false))
+                        foreach (CalendarService.NotesTemplate @if in DataService.GetNotesTemplates(false))
                         {
                             if (id.TransactionCategoryId == @if.EntityId)
                             {
@@ -1412,7 +1412,7 @@ namespace App
                 @as = by.SelectedItem as TransactionCategory;
                 if (string.IsNullOrWhiteSpace(Transaction.Notes) || string.CompareOrdinal(Transaction.Notes, @do) == 0)
                 {
-                    foreach (CalendarService.NotesTemplate @in in DataService.ckx(false))
+                    foreach (CalendarService.NotesTemplate @in in DataService.GetNotesTemplates(false))
                     {
                         if (@as != null && @as.TransactionCategoryId == @in.EntityId)
                         {
@@ -1420,7 +1420,7 @@ namespace App
                         }
                     }
                 }
-                foreach (CalendarService.TransactionCategory @is in DataService.ckp(false))
+                foreach (CalendarService.TransactionCategory @is in DataService.GetTransactionCategories(false))
                 {
                     if (@as != null && @as.TransactionCategoryId == @is.TransactionCategoryId)
                     {
@@ -1528,7 +1528,7 @@ namespace App
             if (y.RemovedItems != null && y.RemovedItems.Count > 0)
             {
                 CalendarService.TransactionCategory @as = categoryComboBox.SelectedItem as CalendarService.TransactionCategory;
-                foreach (CalendarService.TransactionCategory by in DataService.ckp(false))
+                foreach (CalendarService.TransactionCategory by in DataService.GetTransactionCategories(false))
                 {
                     if (@as != null && @as.TransactionCategoryId == by.TransactionCategoryId)
                     {
