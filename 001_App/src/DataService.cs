@@ -103,7 +103,7 @@ internal sealed class DataService : DateRangeNotifier
         return _CategoryList;
     }
 
-    internal static void it(TransactionCategory[] categories)
+    internal static void SaveTransactionCategories(TransactionCategory[] categories)
     {
         log.Info("SaveTransactionCategoryList");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -123,7 +123,7 @@ internal sealed class DataService : DateRangeNotifier
         return _PaymentMethodList;
     }
 
-    internal static void it(PaymentMethod[] paymentMethods)
+    internal static void SavePaymentMethods(PaymentMethod[] paymentMethods)
     {
         log.Info("SavePaymentMethodList");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -143,7 +143,7 @@ internal sealed class DataService : DateRangeNotifier
         return _AdditionalChargeList;
     }
 
-    internal static void it(List<AdditionalChargesLabel> charges)
+    internal static void SaveAdditionalCharges(List<AdditionalChargesLabel> charges)
     {
         log.Info("SaveAdditionalChargesLabel");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -167,7 +167,7 @@ internal sealed class DataService : DateRangeNotifier
         return _NotesTemplateList;
     }
 
-    internal static void it(List<NotesTemplate> templates)
+    internal static void SaveNotesTemplates(List<NotesTemplate> templates)
     {
         log.Info("SaveNotesTemplate");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -193,7 +193,7 @@ internal sealed class DataService : DateRangeNotifier
         return _TaxCodeList;
     }
 
-    internal static void it(TaxCode[] taxCodes)
+    internal static void SaveTaxCodes(TaxCode[] taxCodes)
     {
         log.Info("SaveTaxCodeList");
         IContactsService communicator = ContactsServiceProvider.CreateService();

@@ -29,7 +29,7 @@ namespace BusinessCalendarApp.Tests
         public void TheTransactionSettingsWindowSavesCategoriesSettingsChargesAndNotes()
         {
             TransactionType income = DataService.GetTransactionTypes(true).First(t => t.TypeName == Constants.income);
-            DataService.it(new[] { new TransactionCategory { CategoryName = "Repairs", DisplayName_EN = "Repairs", TransactionType = income, IsActive = true } });
+            DataService.SaveTransactionCategories(new[] { new TransactionCategory { CategoryName = "Repairs", DisplayName_EN = "Repairs", TransactionType = income, IsActive = true } });
             TransactionCategory repairs = DataService.GetTransactionCategories(true).Single(c => c.CategoryName == "Repairs");
             TransactionSettings settings = DataService.GetTransactionSettings(true);
             settings.DocumentHeader = "Tax invoice";
@@ -38,9 +38,9 @@ namespace BusinessCalendarApp.Tests
             settings.IncludeAgentInfoExpense = true;
             settings.EnableRoundOffExpense = true;
             DataService.SaveSettings(settings);
-            DataService.it(new List<AdditionalChargesLabel> { new AdditionalChargesLabel { DisplayName_EN = "Freight", IsActive = true } });
+            DataService.SaveAdditionalCharges(new List<AdditionalChargesLabel> { new AdditionalChargesLabel { DisplayName_EN = "Freight", IsActive = true } });
             // BCSettings keys a category's notes template by this entity type and the category id.
-            DataService.it(new List<NotesTemplate> { new NotesTemplate { EntityType = ResourceStrings.rd(2130865009), EntityId = repairs.TransactionCategoryId, TemplateText = "Parts extra.", IsActive = true } });
+            DataService.SaveNotesTemplates(new List<NotesTemplate> { new NotesTemplate { EntityType = ResourceStrings.rd(2130865009), EntityId = repairs.TransactionCategoryId, TemplateText = "Parts extra.", IsActive = true } });
 
             TransactionSettings stored = DataService.GetTransactionSettings(true);
             Assert.Equal(new object[] { "Tax invoice", 1, true, true },
@@ -53,9 +53,9 @@ namespace BusinessCalendarApp.Tests
         public void TheSmallListWindowsSaveTheirLists()
         {
             DataService.SaveBankAccounts(new[] { new BankAccountDTO { Id = -1, BankName = "Mill Bank", AccountNumber = "0042", BankAccountType = "Current", IsActive = true } });
-            DataService.it(new[] { new TaxCode { CodeName = "Cess", Description = "Cess", TaxRate = 1, IsActive = true } });
+            DataService.SaveTaxCodes(new[] { new TaxCode { CodeName = "Cess", Description = "Cess", TaxRate = 1, IsActive = true } });
             DataService.SaveDiscountCalculationFactor(new[] { new DiscountCode { CodeName = "Trade", Description = "Trade", DiscountRate = 10, IsActive = true } });
-            DataService.it(new[] { new PaymentMethod { PaymentName = "Voucher", DisplayName_EN = "Voucher", IsActive = true } });
+            DataService.SavePaymentMethods(new[] { new PaymentMethod { PaymentName = "Voucher", DisplayName_EN = "Voucher", IsActive = true } });
             DataService.AddUnitOfMeasure(new List<UnitOfMeasure> { new UnitOfMeasure { Unit = "crate", IsActive = true } });
             TaskService.ho(new[] { new TaskType { TypeName = "Delivery", DisplayName_EN = "Delivery", IsActive = true } });
 

@@ -269,7 +269,7 @@ namespace App
 
                 if (deletedCatList.Count > 0)
                 {
-                    DataService.it(deletedCatList.ToArray());
+                    DataService.SaveTransactionCategories(deletedCatList.ToArray());
                 }
 
                 //Save or update TransactionSettings
@@ -298,7 +298,7 @@ namespace App
                     charge.IsActive = true;
                     addChargeList.Add(charge);
                 }
-                DataService.it(addChargeList);
+                DataService.SaveAdditionalCharges(addChargeList);
 
                 // The text box still holds the edits for the current category, and they reach
                 // notesTemplateMap only through this call, so it has to come before the map is
@@ -316,7 +316,7 @@ namespace App
                     }
                 }
 
-                DataService.it(templateList);
+                DataService.SaveNotesTemplates(templateList);
 
                 this.CloseModal();
 

@@ -112,7 +112,7 @@ namespace App
                 paymentMethodsToSave.Add( paymentMethod );
             }
 
-            DataService.it( paymentMethodsToSave.ToArray() );
+            DataService.SavePaymentMethods( paymentMethodsToSave.ToArray() );
             
             // The list is reloaded from the service after saving, whether or not anything changed.
             RefreshPaymentMethods();

@@ -92,7 +92,7 @@ namespace App {
                 // Removed rows are sent before the remaining rows are saved, with IsActive already
                 // cleared by the collection-changed handlers.
                 if (this.toDeleteCodes.Count > 0) {
-                    DataService.it(this.toDeleteCodes.ToArray());
+                    DataService.SaveTaxCodes(this.toDeleteCodes.ToArray());
                 }
 
                 // Every named group tax and every named single rate is sent in one call, so rows
@@ -142,7 +142,7 @@ namespace App {
                     }
                 }
 
-                DataService.it(removeTaxTypes.ToArray());
+                DataService.SaveTaxCodes(removeTaxTypes.ToArray());
                 ReloadTaxCodeCache();
                 this.Close();
             }
