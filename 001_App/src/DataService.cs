@@ -339,7 +339,7 @@ internal sealed class DataService : DateRangeNotifier
         ContactsServiceProvider.CloseService(communicator);
     }
 
-    internal static TransactionDetailDTO it(Guid id)
+    internal static TransactionDetailDTO GetTransactionDetail(Guid id)
     {
         log.Info("GetTransactionDetail");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -352,7 +352,7 @@ internal sealed class DataService : DateRangeNotifier
     /// Saves and returns the stored transaction; the month view reloads around its new and its
     /// previous due date (none for a new transaction).
     /// </summary>
-    internal static TransactionDetailDTO it(TransactionDetailDTO transaction, Nullable<DateTime> previousDueDate)
+    internal static TransactionDetailDTO SaveTransaction(TransactionDetailDTO transaction, Nullable<DateTime> previousDueDate)
     {
         log.Info("SaveTransaction");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -365,7 +365,7 @@ internal sealed class DataService : DateRangeNotifier
     /// <summary>
     /// Deletes the transaction; the source of the change event is its id.
     /// </summary>
-    internal static void it(TransactionDetailDTO transaction)
+    internal static void DeleteTransaction(TransactionDetailDTO transaction)
     {
         log.Info("DeleteTransaction");
         IContactsService communicator = ContactsServiceProvider.CreateService();

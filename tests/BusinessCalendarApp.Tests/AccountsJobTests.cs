@@ -101,15 +101,15 @@ namespace BusinessCalendarApp.Tests
             DateTime? raised = null;
             EventHandler<DateRangeEventArgs> onChange = (s, e) => raised = e.GetStartDate();
             DataService.GetInstance().AddRangeHandler(onChange);
-            TransactionDetailDTO saved = DataService.it(sale, null);
+            TransactionDetailDTO saved = DataService.SaveTransaction(sale, null);
             DataService.GetInstance().RemoveRangeHandler(onChange);
 
             Assert.Equal(saved.DueDate, raised);
             Assert.Contains(DataService.GetAllTransactions(), t => t.Id == saved.Id);
-            TransactionDetailDTO stored = DataService.it(saved.Id);
+            TransactionDetailDTO stored = DataService.GetTransactionDetail(saved.Id);
             Assert.Equal(new object[] { "Hinges", 5.0 }, new object[] { stored.LineItems.Single().Description, stored.PaymentDetails.Single().Amount });
 
-            DataService.it(stored);
+            DataService.DeleteTransaction(stored);
             Assert.DoesNotContain(DataService.GetAllTransactions(), t => t.Id == saved.Id);
         }
     }

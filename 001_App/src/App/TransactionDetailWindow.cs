@@ -279,7 +279,7 @@ namespace App
                 // The service returns the saved record, which replaces the local one. The original
                 // due date is passed along with it. The grids are refilled from the returned lines
                 // and payments.
-                Transaction = DataService.it(Transaction, originalDueDate);
+                Transaction = DataService.SaveTransaction(Transaction, originalDueDate);
                 TransactionCache.GetInstance().Refresh(true);
                 this.DataContext = Transaction;
                 if (Transaction.LineItems != null)
@@ -515,7 +515,7 @@ namespace App
                 {
                     try
                     {
-                        DataService.it(Transaction);
+                        DataService.DeleteTransaction(Transaction);
                     }
                     catch (Exception)
                     {

@@ -145,7 +145,7 @@ namespace App
             {
                 // The list holds TransactionDTO rows. The dialog takes a TransactionDetailDTO,
                 // which is fetched by Id.
-                ShowTransactionDialog(DataService.it(selectedObjectForEdit.Id));
+                ShowTransactionDialog(DataService.GetTransactionDetail(selectedObjectForEdit.Id));
             }
 
             log.Info("Exiting Edit Transaction");
@@ -331,7 +331,7 @@ namespace App
         {
             if (this.contextTransaction != null)
             {
-                TransactionDetailDTO txn = DataService.it(this.contextTransaction.Id);
+                TransactionDetailDTO txn = DataService.GetTransactionDetail(this.contextTransaction.Id);
 
                 // This is cleared before the dialog opens, so Duplicate acts again only after
                 // another click sets a row.
