@@ -200,7 +200,7 @@ internal sealed class AppointmentService : DateRangeNotifier
     {
         if (_FilterOptions == null)
         {
-            _FilterOptions = new ObservableCollection<FilterOption>(DataService.ckl());
+            _FilterOptions = new ObservableCollection<FilterOption>(DataService.GetDateRangeOptions());
         }
         return _FilterOptions;
     }

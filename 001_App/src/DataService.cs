@@ -308,7 +308,7 @@ internal sealed class DataService : DateRangeNotifier
     #region Transactions
 
     /// <summary>
-    /// The transactions under the current filter (ckk and ckl options).
+    /// The transactions under the current filter (GetContactFilterOptions and GetDateRangeOptions options).
     /// </summary>
     internal static TransactionDTO[] GetAllTransactions()
     {
@@ -378,7 +378,7 @@ internal sealed class DataService : DateRangeNotifier
     /// Applies a transaction list option: a date range sets the dates, any other option the contact
     /// (none for All). Takes effect from the next GetAllTransactions.
     /// </summary>
-    internal static void it(FilterOption option)
+    internal static void ApplyFilter(FilterOption option)
     {
         if (option.GetKind() == FilterKind.DateRange)
         {
@@ -394,7 +394,7 @@ internal sealed class DataService : DateRangeNotifier
     /// <summary>
     /// All, then one option per contact. Always the same list, refilled when contacts change.
     /// </summary>
-    internal static ObservableBulkList<FilterOption> ckk()
+    internal static ObservableBulkList<FilterOption> GetContactFilterOptions()
     {
         if (_FilterOptions == null)
         {
@@ -426,7 +426,7 @@ internal sealed class DataService : DateRangeNotifier
     /// <summary>
     /// All dates, then the current month and the eleven before it, newest first.
     /// </summary>
-    internal static List<FilterOption> ckl()
+    internal static List<FilterOption> GetDateRangeOptions()
     {
         List<FilterOption> ranges = new List<FilterOption>();
         ranges.Add(new FilterOption(0, RoleLevels.AllLabel, null, null));

@@ -47,7 +47,7 @@ namespace App
         {
             get
             {
-                return DataService.ckk();
+                return DataService.GetContactFilterOptions();
             }
         }
 
@@ -55,7 +55,7 @@ namespace App
         {
             get
             {
-                return DataService.ckl();
+                return DataService.GetDateRangeOptions();
             }
         }
 
@@ -208,7 +208,7 @@ namespace App
                 // its contact Id differs from the one last applied.
                 if(selectedFilter.Contact == null || selectedFilter.Contact != null && currentFilterId != selectedFilter.Contact.Id)
                 {
-                    DataService.it(selectedFilter);
+                    DataService.ApplyFilter(selectedFilter);
                     TransactionCache.GetInstance().Refresh(true);
                     // This stores the contact Id for contact filters and the option Id otherwise,
                     // matching what the check above compares.
@@ -361,7 +361,7 @@ namespace App
             // The data reloads only when a different date range Id is picked after load.
             if (selectedFilter != null && this.isViewLoaded && currentDateRangeId != selectedFilter.Id )
             {
-                 DataService.it(selectedFilter);
+                 DataService.ApplyFilter(selectedFilter);
                 TransactionCache.GetInstance().Refresh( true );
                 currentDateRangeId = selectedFilter.Id;
  
