@@ -225,7 +225,7 @@ internal sealed class DataService : DateRangeNotifier
         return _UnitList;
     }
 
-    internal static void AddUnitOfMeasure(List<UnitOfMeasure> units)
+    internal static void SaveUnitsOfMeasure(List<UnitOfMeasure> units)
     {
         log.Info("SaveUnitOfMeasure");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -245,7 +245,7 @@ internal sealed class DataService : DateRangeNotifier
         return _DiscountCodeList;
     }
 
-    internal static void SaveDiscountCalculationFactor(DiscountCode[] discountCodes)
+    internal static void SaveDiscountCodes(DiscountCode[] discountCodes)
     {
         log.Info("SaveDiscountCodeList");
         IContactsService communicator = ContactsServiceProvider.CreateService();

@@ -54,9 +54,9 @@ namespace BusinessCalendarApp.Tests
         {
             DataService.SaveBankAccounts(new[] { new BankAccountDTO { Id = -1, BankName = "Mill Bank", AccountNumber = "0042", BankAccountType = "Current", IsActive = true } });
             DataService.SaveTaxCodes(new[] { new TaxCode { CodeName = "Cess", Description = "Cess", TaxRate = 1, IsActive = true } });
-            DataService.SaveDiscountCalculationFactor(new[] { new DiscountCode { CodeName = "Trade", Description = "Trade", DiscountRate = 10, IsActive = true } });
+            DataService.SaveDiscountCodes(new[] { new DiscountCode { CodeName = "Trade", Description = "Trade", DiscountRate = 10, IsActive = true } });
             DataService.SavePaymentMethods(new[] { new PaymentMethod { PaymentName = "Voucher", DisplayName_EN = "Voucher", IsActive = true } });
-            DataService.AddUnitOfMeasure(new List<UnitOfMeasure> { new UnitOfMeasure { Unit = "crate", IsActive = true } });
+            DataService.SaveUnitsOfMeasure(new List<UnitOfMeasure> { new UnitOfMeasure { Unit = "crate", IsActive = true } });
             TaskService.ho(new[] { new TaskType { TypeName = "Delivery", DisplayName_EN = "Delivery", IsActive = true } });
 
             Assert.Contains(DataService.GetBankAccounts(true), b => b.AccountNumber == "0042");

@@ -63,7 +63,7 @@ namespace App {
 					_data.IsActive = true;
 					AllDiscountData.Add(_data);
 				}
-				DataService.SaveDiscountCalculationFactor(AllDiscountData.ToArray());
+				DataService.SaveDiscountCodes(AllDiscountData.ToArray());
 				this.refereshLocalVariable();
 				this.Close();
 			}

@@ -100,8 +100,8 @@ namespace App
                 // them, with IsActive already set to false. It runs before the save of the
                 // remaining list.
                 if(deActivateUOMList.Count>0)
-                    DataService.AddUnitOfMeasure(deActivateUOMList);
-                DataService.AddUnitOfMeasure(this.Units.ToList());
+                    DataService.SaveUnitsOfMeasure(deActivateUOMList);
+                DataService.SaveUnitsOfMeasure(this.Units.ToList());
                 this.RefreshDataSource();
                 this.Close();
             }
