@@ -63,7 +63,7 @@ internal sealed class AppointmentService : DateRangeNotifier
         return output;
     }
 
-    internal static AppointmentDetailDTO gl(long id)
+    internal static AppointmentDetailDTO GetAppointmentDetail(long id)
     {
         log.Info("GetAppointmentDetail");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -187,7 +187,7 @@ internal sealed class AppointmentService : DateRangeNotifier
     /// <summary>
     /// The colour of an appointment category, null for an unknown one.
     /// </summary>
-    internal static string cjv(long categoryId)
+    internal static string GetCategoryColour(long categoryId)
     {
         AppointmentCategory category = GetCategories(false).FirstOrDefault(c => c.AppointmentCategoryId == categoryId);
         return category == null ? null : category.AppointmentColour;
@@ -196,7 +196,7 @@ internal sealed class AppointmentService : DateRangeNotifier
     /// <summary>
     /// The appointment list options: all dates, then the last twelve months.
     /// </summary>
-    internal static ObservableCollection<FilterOption> cjt()
+    internal static ObservableCollection<FilterOption> GetFilterOptions()
     {
         if (_FilterOptions == null)
         {
@@ -209,7 +209,7 @@ internal sealed class AppointmentService : DateRangeNotifier
     /// Applies a list option's date range, in UTC like the stored times, from the next
     /// GetUserAppointments. No option means all dates.
     /// </summary>
-    internal static void gl(FilterOption option)
+    internal static void ApplyDateRangeFilter(FilterOption option)
     {
         _Filter.DateRangeStart = option == null || option.From == null ? (DateTime?)null : option.From.Value.ToUniversalTime();
         _Filter.DateRangeEnd = option == null || option.To == null ? (DateTime?)null : option.To.Value.ToUniversalTime();

@@ -60,14 +60,14 @@ namespace BusinessCalendarApp.Tests
         {
             DateTime start = DateTime.Today.AddDays(2).AddHours(10);
             AppointmentDTO listed = NewAppointment("Audit", start);
-            AppointmentDetailDTO stored = AppointmentService.gl(listed.Id);
+            AppointmentDetailDTO stored = AppointmentService.GetAppointmentDetail(listed.Id);
             Assert.Equal(new[] { start, start.AddMinutes(30) }, new[] { listed.DueDateTime, stored.EndDateTime });
-            Assert.Equal(stored.Category.AppointmentColour, AppointmentService.cjv(stored.Category.AppointmentCategoryId));
+            Assert.Equal(stored.Category.AppointmentColour, AppointmentService.GetCategoryColour(stored.Category.AppointmentCategoryId));
 
             AppointmentAssignmentDTO answer = stored.AssignedTo.Single();
             answer.AcceptanceType = AppointmentService.GetAcceptanceTypes().First();
             AppointmentService.EditAppointmentAssignment(answer);
-            Assert.Equal(answer.AcceptanceType.AcceptanceTypeId, AppointmentService.gl(listed.Id).AssignedTo.Single().AcceptanceType.AcceptanceTypeId);
+            Assert.Equal(answer.AcceptanceType.AcceptanceTypeId, AppointmentService.GetAppointmentDetail(listed.Id).AssignedTo.Single().AcceptanceType.AcceptanceTypeId);
 
             AppointmentService.DeleteAppointment(stored);
             Assert.DoesNotContain(AppointmentService.GetUserAppointments(), a => a.Id == listed.Id);

@@ -39,7 +39,7 @@ namespace App
 
         public ObservableCollection<FilterOption> FilterOptions
         {
-            get { return AppointmentService.cjt(); }
+            get { return AppointmentService.GetFilterOptions(); }
         }
 
         private void AppointmentList_SizeChanged(object sender, SizeChangedEventArgs e)
@@ -83,7 +83,7 @@ namespace App
             if (appointment != null)
             {
                 // Open detail dialog
-                this.ShowAppointmentDetail(AppointmentService.gl(appointment.Id));
+                this.ShowAppointmentDetail(AppointmentService.GetAppointmentDetail(appointment.Id));
             }
             else
             {
@@ -151,7 +151,7 @@ namespace App
 
             // The filter must be set before the store reloads, or the list would show the old
             // filter's results.
-            AppointmentService.gl(this.FilterSelector.SelectedItem as FilterOption);
+            AppointmentService.ApplyDateRangeFilter(this.FilterSelector.SelectedItem as FilterOption);
 
             AppointmentStore.GetInstance().Refresh(true);
             Log.Info(ResourceStrings.rd(2130858874));

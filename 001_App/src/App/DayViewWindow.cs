@@ -136,7 +136,7 @@ namespace App
                 switch (element.ElementType)
                 {
                     case DayViewElementType.Appointment:
-                        AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), AppointmentService.gl(element.Id), null);
+                        AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), AppointmentService.GetAppointmentDetail(element.Id), null);
                         appointmentWindow.ShowInTaskbar = false;
                         appointmentWindow.ShowDialog();
                         break;

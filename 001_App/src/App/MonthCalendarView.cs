@@ -300,7 +300,7 @@ namespace App {
                         element.Title = string.Empty;
                     } else {
                         tooltip.AppendFormat(LocalizedStrings.GetText2130850398(), element.Title, ResourceStrings.rd(2130870949), element.DueDateStartTime.ToString(ResourceStrings.rd(2130860413)), ResourceStrings.rd(2130870949), element.DueDateEndTime.Value.ToString(ResourceStrings.rd(2130860413)));
-                        element.AppointmentBkColour = AppointmentService.cjv(element.AppointmentCategory.AppointmentCategoryId);
+                        element.AppointmentBkColour = AppointmentService.GetCategoryColour(element.AppointmentCategory.AppointmentCategoryId);
                     }
                     element.Tooltip = tooltip.ToString();
                     this.AppointmentList.Items.Add(element);
@@ -457,7 +457,7 @@ namespace App {
                 long id = long.Parse(parts[1]);
                 string kind = parts[0];
                 if ((kind == ResourceStrings.rd(2130870447))) {
-                    AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), AppointmentService.gl(id), default(System.Nullable<System.DateTime>));
+                    AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), AppointmentService.GetAppointmentDetail(id), default(System.Nullable<System.DateTime>));
                     appointmentWindow.ShowInTaskbar = false;
                     appointmentWindow.ShowDialog();
                 } else if ((kind == ResourceStrings.rd(2130870401))) {
