@@ -125,7 +125,7 @@ internal sealed class AppointmentService : DateRangeNotifier
     /// <summary>
     /// Dismisses the reminders of these appointments for the current user.
     /// </summary>
-    internal static void RaiseEvent(long[] appointmentIds)
+    internal static void DismissReminders(long[] appointmentIds)
     {
         log.Info("DismissAppointmentReminder");
         IContactsService communicator = ContactsServiceProvider.CreateService();

@@ -196,11 +196,11 @@ internal sealed class DayViewCache:
         {
             if (item.ElementType == DayViewElementType.Task)
             {
-                TaskService.RaiseEvent(new long[] { item.Id });
+                TaskService.DismissReminders(new long[] { item.Id });
             }
             else
             {
-                AppointmentService.RaiseEvent(new long[] { item.Id }); 
+                AppointmentService.DismissReminders(new long[] { item.Id }); 
             }
 
             for (int i = _items.Count - 1; i >= 0; i--)
@@ -235,12 +235,12 @@ internal sealed class DayViewCache:
         }
         if (eventIds.Count > 0)
         {
-            TaskService.RaiseEvent(eventIds.ToArray());
+            TaskService.DismissReminders(eventIds.ToArray());
         }
 
         if (taskIds.Count > 0)
         {
-            AppointmentService.RaiseEvent(taskIds.ToArray());
+            AppointmentService.DismissReminders(taskIds.ToArray());
         }
 
         _items.Clear(); 

@@ -120,7 +120,7 @@ internal sealed class TaskService : DateRangeNotifier
     /// <summary>
     /// Dismisses the reminders of these tasks for the current user.
     /// </summary>
-    internal static void RaiseEvent(long[] taskIds)
+    internal static void DismissReminders(long[] taskIds)
     {
         log.Info("DismissTasksReminder");
         IContactsService communicator = ContactsServiceProvider.CreateService();

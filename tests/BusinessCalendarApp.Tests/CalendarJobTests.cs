@@ -116,8 +116,8 @@ namespace BusinessCalendarApp.Tests
             var filter = new CalendarDataFilter { DateRangeStart = DateTime.Today, DateRangeEnd = DateTime.Now.AddMinutes(15) };
             Assert.Equal(2, CalendarQueryService.GetReminderDayView(filter).Count(e => e.Title == "Call back" || e.Title == "Ring the bank"));
 
-            AppointmentService.RaiseEvent(new[] { appointment.Id });
-            TaskService.RaiseEvent(new[] { task.Id });
+            AppointmentService.DismissReminders(new[] { appointment.Id });
+            TaskService.DismissReminders(new[] { task.Id });
 
             Assert.DoesNotContain(CalendarQueryService.GetReminderDayView(filter), e => e.Title == "Call back" || e.Title == "Ring the bank");
         }
