@@ -140,7 +140,7 @@ internal sealed class TaskService : DateRangeNotifier
         return _TaskTypeList;
     }
 
-    internal static void ho(TaskType[] taskTypes)
+    internal static void SaveTaskTypes(TaskType[] taskTypes)
     {
         log.Info("SaveTaskTypeList");
         IContactsService communicator = ContactsServiceProvider.CreateService();

@@ -57,7 +57,7 @@ namespace BusinessCalendarApp.Tests
             DataService.SaveDiscountCodes(new[] { new DiscountCode { CodeName = "Trade", Description = "Trade", DiscountRate = 10, IsActive = true } });
             DataService.SavePaymentMethods(new[] { new PaymentMethod { PaymentName = "Voucher", DisplayName_EN = "Voucher", IsActive = true } });
             DataService.SaveUnitsOfMeasure(new List<UnitOfMeasure> { new UnitOfMeasure { Unit = "crate", IsActive = true } });
-            TaskService.ho(new[] { new TaskType { TypeName = "Delivery", DisplayName_EN = "Delivery", IsActive = true } });
+            TaskService.SaveTaskTypes(new[] { new TaskType { TypeName = "Delivery", DisplayName_EN = "Delivery", IsActive = true } });
 
             Assert.Contains(DataService.GetBankAccounts(true), b => b.AccountNumber == "0042");
             Assert.Contains(DataService.GetAllTaxCodeList(true), t => t.CodeName == "Cess");

@@ -99,10 +99,10 @@ namespace App
                 // Removed task types are sent in their own call, before the rows still in the
                 // grid.
                 if( removedTaskTypes.Count > 0 )
-                    TaskService.ho( removedTaskTypes.ToArray() );
+                    TaskService.SaveTaskTypes( removedTaskTypes.ToArray() );
 
                 // All rows in the grid are sent.
-                TaskService.ho( TaskTypes.ToArray<CalendarService.TaskType>() );
+                TaskService.SaveTaskTypes( TaskTypes.ToArray<CalendarService.TaskType>() );
                 RefreshTaskTypes();
                 Close();
             }
