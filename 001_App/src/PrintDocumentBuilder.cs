@@ -134,7 +134,7 @@ using log4net;
 
             TableRow headerRow = new System.Windows.Documents.TableRow();
 
-            headerRow.Background = (System.Windows.Media.Brush)App.CurrentApp.afa().FindResource(ResourceStrings.rd(2130902777));
+            headerRow.Background = (System.Windows.Media.Brush)App.CurrentApp.GetMainWindow().FindResource(ResourceStrings.rd(2130902777));
             g.Rows.Add(headerRow);
             for (i = 0; i < Math.Min(dg.Columns.Count, columnWidth.Length); i++)
             {

@@ -110,7 +110,7 @@ namespace App
         {
             Log.Info(ResourceStrings.rd(2130861465));
             // Open detail dialog
-            AppointmentDetailWindow window = new AppointmentDetailWindow(CurrentApp.afa(), detail, null);
+            AppointmentDetailWindow window = new AppointmentDetailWindow(CurrentApp.GetMainWindow(), detail, null);
             window.ShowInTaskbar = false;
             // Modal; the list stays blocked until the detail window closes.
             window.ShowDialog();

@@ -90,8 +90,6 @@ namespace App {
             return instance;
         }
 
-        internal static Window afa() { return GetInstance(); }
-
         internal static Window GetMainWindow() { return GetInstance(); }
 
         internal static Window GetTopMostWindow() { return GetInstance(); }

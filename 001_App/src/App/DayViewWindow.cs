@@ -136,12 +136,12 @@ namespace App
                 switch (element.ElementType)
                 {
                     case DayViewElementType.Appointment:
-                        AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), AppointmentService.GetAppointmentDetail(element.Id), null);
+                        AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.GetMainWindow(), AppointmentService.GetAppointmentDetail(element.Id), null);
                         appointmentWindow.ShowInTaskbar = false;
                         appointmentWindow.ShowDialog();
                         break;
                     default:
-                        TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.afa(), TaskService.GetTasksById(element.Id), null, null);
+                        TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.GetMainWindow(), TaskService.GetTasksById(element.Id), null, null);
                         taskWindow.ShowInTaskbar = false;
                         taskWindow.ShowDialog();
                         break;

@@ -37,7 +37,7 @@ namespace App {
             if (AppSettings.GetDirty()) {
                 this.DayCalendar.CalendarDayButtonStyle = ((System.Windows.Style)(this.DayCalendar.FindResource(ResourceStrings.rd(2130873917))));
             }
-            ((CurrentApp)(CurrentApp.afa())).afa(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
+            ((CurrentApp)(CurrentApp.GetMainWindow())).afa(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
             AppState.GetInstance().GetDayViewElements().CollectionChanged += this.OnDayViewItemsChanged;
             Log.Info(ResourceStrings.rd(2130873887));
         }
@@ -64,7 +64,7 @@ namespace App {
         /// </summary>
         public void Dispose() {
             AppState.GetInstance().GetDayViewElements().CollectionChanged -= this.OnDayViewItemsChanged;
-            ((CurrentApp)(CurrentApp.afa())).RemoveCalendarRefresh(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
+            ((CurrentApp)(CurrentApp.GetMainWindow())).RemoveCalendarRefresh(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
         }
 
         private void OnDayCellLoaded(object sender, System.Windows.RoutedEventArgs e) {
@@ -211,8 +211,8 @@ namespace App {
                 // sixth of the height after 50 units for the header, e.g. 700x410 gives 100x60
                 // cells.
                 this.DayCellSize = new System.Windows.Size((this.Width / 7), ((this.Height - 50) / 6));
-                ((CurrentApp)(CurrentApp.afa())).dayBtnFontSize = 22;
-                ((CurrentApp)(CurrentApp.afa())).afc();
+                ((CurrentApp)(CurrentApp.GetMainWindow())).dayBtnFontSize = 22;
+                ((CurrentApp)(CurrentApp.GetMainWindow())).afc();
             } else {
                 this.DayCalendar.Width = (this.Width * 0.2);
                 this.DayCalendar.Height = this.DayCalendar.Width;
@@ -230,8 +230,8 @@ namespace App {
                 // kept for its header, e.g. width 1000 gives a 200x200 calendar and cells of about
                 // 28.6x20.8.
                 this.DayCellSize = new System.Windows.Size((this.DayCalendar.Width / 7), ((this.DayCalendar.Height - 55) / 6));
-                ((CurrentApp)(CurrentApp.afa())).dayBtnFontSize = 12;
-                ((CurrentApp)(CurrentApp.afa())).afc();
+                ((CurrentApp)(CurrentApp.GetMainWindow())).dayBtnFontSize = 12;
+                ((CurrentApp)(CurrentApp.GetMainWindow())).afc();
             }
             foreach (System.Windows.Controls.Border border in this.dayCells) {
                 border.Width = this.DayCellSize.Width;
@@ -457,11 +457,11 @@ namespace App {
                 long id = long.Parse(parts[1]);
                 string kind = parts[0];
                 if ((kind == ResourceStrings.rd(2130870447))) {
-                    AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), AppointmentService.GetAppointmentDetail(id), default(System.Nullable<System.DateTime>));
+                    AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.GetMainWindow(), AppointmentService.GetAppointmentDetail(id), default(System.Nullable<System.DateTime>));
                     appointmentWindow.ShowInTaskbar = false;
                     appointmentWindow.ShowDialog();
                 } else if ((kind == ResourceStrings.rd(2130870401))) {
-                    TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.afa(), TaskService.GetTasksById(id), default(System.Nullable<System.DateTime>), default(System.Nullable<long>));
+                    TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.GetMainWindow(), TaskService.GetTasksById(id), default(System.Nullable<System.DateTime>), default(System.Nullable<long>));
                     taskWindow.ShowInTaskbar = false;
                     taskWindow.ShowDialog();
                 }
@@ -512,7 +512,7 @@ namespace App {
             CalendarService.DTO.AppointmentDetailDTO appointment = new CalendarService.DTO.AppointmentDetailDTO();
             // An id of -1 marks a new entry for the detail window.
             appointment.Id = -1;
-            AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), appointment, start);
+            AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.GetMainWindow(), appointment, start);
             appointmentWindow.ShowInTaskbar = false;
             appointmentWindow.ShowDialog();
             Log.Info(ResourceStrings.rd(2130871859));
@@ -527,7 +527,7 @@ namespace App {
                 // length tasks are drawn with.
                 due = new System.Nullable<System.DateTime>(due.Value.AddMinutes(15));
             }
-            TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.afa(), task, due, this.clickedSlotUserId);
+            TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.GetMainWindow(), task, due, this.clickedSlotUserId);
             taskWindow.ShowInTaskbar = false;
             taskWindow.ShowDialog();
             Log.Info(ResourceStrings.rd(2130872061));
@@ -667,7 +667,7 @@ namespace App {
 
         private void OnSyncSettingsClick(object sender, System.Windows.RoutedEventArgs e) {
             Log.Info(ResourceStrings.rd(2130871621));
-            GoogleSyncWindow syncWindow = new GoogleSyncWindow(CurrentApp.afa() as CurrentApp);
+            GoogleSyncWindow syncWindow = new GoogleSyncWindow(CurrentApp.GetMainWindow() as CurrentApp);
             syncWindow.ShowInTaskbar = false;
             syncWindow.ShowDialog();
             Log.Info(ResourceStrings.rd(2130871606));
