@@ -16,8 +16,8 @@ namespace App {
         private readonly MenuItem reportsMenu = new MenuItem { Header = "_Reports" };
         private event EventHandler<CalendarRefreshArgs> calendarRefresh;
         /// <summary>
-        /// Font size of the calendar's day buttons; the calendar sets it for its layout and afc
-        /// applies it.
+        /// Font size of the calendar's day buttons; the calendar sets it for its layout and
+        /// ApplyDayButtonFontSize applies it.
         /// </summary>
         public double dayBtnFontSize = 12;
 
@@ -110,7 +110,7 @@ namespace App {
         /// <summary>
         /// Subscribes to the calendar refresh that the menu raises.
         /// </summary>
-        internal void afa(EventHandler<CalendarRefreshArgs> handler) {
+        internal void AddCalendarRefresh(EventHandler<CalendarRefreshArgs> handler) {
             this.calendarRefresh += handler;
         }
 
@@ -121,7 +121,7 @@ namespace App {
         /// <summary>
         /// Publishes dayBtnFontSize as a window resource of the same name, for the day buttons.
         /// </summary>
-        internal void afc() {
+        internal void ApplyDayButtonFontSize() {
             this.Resources["dayBtnFontSize"] = this.dayBtnFontSize;
         }
 

@@ -37,7 +37,7 @@ namespace App {
             if (AppSettings.GetDirty()) {
                 this.DayCalendar.CalendarDayButtonStyle = ((System.Windows.Style)(this.DayCalendar.FindResource(ResourceStrings.rd(2130873917))));
             }
-            ((CurrentApp)(CurrentApp.GetMainWindow())).afa(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
+            ((CurrentApp)(CurrentApp.GetMainWindow())).AddCalendarRefresh(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
             AppState.GetInstance().GetDayViewElements().CollectionChanged += this.OnDayViewItemsChanged;
             Log.Info(ResourceStrings.rd(2130873887));
         }
@@ -212,7 +212,7 @@ namespace App {
                 // cells.
                 this.DayCellSize = new System.Windows.Size((this.Width / 7), ((this.Height - 50) / 6));
                 ((CurrentApp)(CurrentApp.GetMainWindow())).dayBtnFontSize = 22;
-                ((CurrentApp)(CurrentApp.GetMainWindow())).afc();
+                ((CurrentApp)(CurrentApp.GetMainWindow())).ApplyDayButtonFontSize();
             } else {
                 this.DayCalendar.Width = (this.Width * 0.2);
                 this.DayCalendar.Height = this.DayCalendar.Width;
@@ -231,7 +231,7 @@ namespace App {
                 // 28.6x20.8.
                 this.DayCellSize = new System.Windows.Size((this.DayCalendar.Width / 7), ((this.DayCalendar.Height - 55) / 6));
                 ((CurrentApp)(CurrentApp.GetMainWindow())).dayBtnFontSize = 12;
-                ((CurrentApp)(CurrentApp.GetMainWindow())).afc();
+                ((CurrentApp)(CurrentApp.GetMainWindow())).ApplyDayButtonFontSize();
             }
             foreach (System.Windows.Controls.Border border in this.dayCells) {
                 border.Width = this.DayCellSize.Width;
