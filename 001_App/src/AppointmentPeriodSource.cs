@@ -32,14 +32,12 @@ public sealed class AppointmentPeriodSource : ViewBase
         return periods;
     }
 
-    public IList<AppointmentViewPeriod> cnw() { return GetPeriods(); }
-
-    public void cnx()
+    public void ClearPeriods()
     {
         periods.Clear();
     }
 
-    public void zj(AppointmentViewPeriod period)
+    public void AddPeriod(AppointmentViewPeriod period)
     {
         periods.Add(period);
     }

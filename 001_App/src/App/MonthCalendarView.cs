@@ -325,14 +325,14 @@ namespace App {
             if (AppSettings.GetDirty()) {
                 // Time of day is dropped so each column covers midnight to midnight.
                 System.DateTime weekStart = new System.DateTime(firstDay.Year, firstDay.Month, firstDay.Day, 0, 0, 0);
-                this.PeriodSource.cnx();
+                this.PeriodSource.ClearPeriods();
                 for (int day = 0; day < 7; day++) {
                     BusinessCalendarApp.UIControls.AppointmentViewPeriod period = new BusinessCalendarApp.UIControls.AppointmentViewPeriod();
                     period.UserId = CurrentSession.GetCurrentUser().Id;
                     period.Begin = weekStart.AddDays(day);
                     period.End = period.Begin.AddHours(24);
                     period.Header = period.Begin.ToString(ResourceStrings.rd(2130871092));
-                    this.PeriodSource.zj(period);
+                    this.PeriodSource.AddPeriod(period);
                 }
                 TimelinePanel panel = this.AppointmentList.Template.FindName(ResourceStrings.rd(2130870957), this.AppointmentList) as TimelinePanel;
                 if ((panel != null)) {
@@ -340,29 +340,29 @@ namespace App {
                 }
                 // The first header column is a fixed 20 units for the time axis; the remaining
                 // width is split evenly across the seven days.
-                double columnWidth = (this.AppointmentList.Width / this.PeriodSource.cnw().Count);
+                double columnWidth = (this.AppointmentList.Width / this.PeriodSource.GetPeriods().Count);
                 this.ColumnHeaderGrid.ColumnDefinitions.Clear();
                 this.ColumnHeaderGrid.Children.Clear();
                 System.Windows.Controls.ColumnDefinition timeColumn = new System.Windows.Controls.ColumnDefinition();
                 timeColumn.Width = new System.Windows.GridLength(20, System.Windows.GridUnitType.Pixel);
                 this.ColumnHeaderGrid.ColumnDefinitions.Add(timeColumn);
-                for (int i = 0; i < this.PeriodSource.cnw().Count; i++) {
+                for (int i = 0; i < this.PeriodSource.GetPeriods().Count; i++) {
                     System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
                     column.Width = new System.Windows.GridLength(columnWidth, System.Windows.GridUnitType.Pixel);
                     this.ColumnHeaderGrid.ColumnDefinitions.Add(column);
                 }
-                for (int i = 0; i < this.PeriodSource.cnw().Count; i++) {
+                for (int i = 0; i < this.PeriodSource.GetPeriods().Count; i++) {
                     System.Windows.Controls.TextBlock headerText = new System.Windows.Controls.TextBlock();
                     headerText.Foreground = System.Windows.Media.Brushes.Black;
                     headerText.FontWeight = System.Windows.FontWeights.Bold;
-                    headerText.Text = this.PeriodSource.cnw()[i].Header.ToString();
+                    headerText.Text = this.PeriodSource.GetPeriods()[i].Header.ToString();
                     headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     System.Windows.Controls.Grid.SetColumn(headerText, (i + 1));
                     this.ColumnHeaderGrid.Children.Add(headerText);
                     System.Windows.Controls.TextBlock dateText = new System.Windows.Controls.TextBlock();
                     dateText.Foreground = System.Windows.Media.Brushes.White;
-                    dateText.Text = this.PeriodSource.cnw()[i].Begin.ToString(ResourceStrings.rd(2130871102));
+                    dateText.Text = this.PeriodSource.GetPeriods()[i].Begin.ToString(ResourceStrings.rd(2130871102));
                     dateText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     dateText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     System.Windows.Controls.Grid.SetColumn(dateText, (i + 1));
@@ -370,7 +370,7 @@ namespace App {
                 }
                 // The horizontal scroll bar is shown only when the columns do not fit the visible
                 // width.
-                if (((columnWidth * this.PeriodSource.cnw().Count) < this.TimelineScrollViewer.Width)) {
+                if (((columnWidth * this.PeriodSource.GetPeriods().Count) < this.TimelineScrollViewer.Width)) {
                     this.TimelineScrollViewer.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Disabled;
                 } else {
                     this.TimelineScrollViewer.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Visible;
@@ -581,20 +581,20 @@ namespace App {
             this.HeaderLabel.Content = (LocalizedStrings.GetText2130850427() + day.ToString(ResourceStrings.rd(2130872284)));
             if (AppSettings.GetDirty()) {
                 System.DateTime dayStart = new System.DateTime(day.Year, day.Month, day.Day, 0, 0, 0);
-                this.PeriodSource.cnx();
+                this.PeriodSource.ClearPeriods();
                 foreach (CalendarService.DTO.UserDTO user in UserCache.GetInstance().GetUsers()) {
                     BusinessCalendarApp.UIControls.AppointmentViewPeriod period = new BusinessCalendarApp.UIControls.AppointmentViewPeriod();
                     period.UserId = user.Id;
                     period.Begin = dayStart;
                     period.End = period.Begin.AddHours(24);
                     period.Header = (user.LastName + ResourceStrings.rd(2130899136) + user.FirstName);
-                    this.PeriodSource.zj(period);
+                    this.PeriodSource.AddPeriod(period);
                 }
                 TimelinePanel panel = this.AppointmentList.Template.FindName(ResourceStrings.rd(2130870957), this.AppointmentList) as TimelinePanel;
                 if ((panel != null)) {
                     panel.RefreshLayout();
                 }
-                double columnWidth = (this.AppointmentList.Width / this.PeriodSource.cnw().Count);
+                double columnWidth = (this.AppointmentList.Width / this.PeriodSource.GetPeriods().Count);
                 // Per-user columns are clamped between the configured minimum and maximum width,
                 // so many users scroll horizontally and few users do not stretch too wide.
                 if ((columnWidth > AppSettings.MaxWidth)) {
@@ -607,16 +607,16 @@ namespace App {
                 System.Windows.Controls.ColumnDefinition timeColumn = new System.Windows.Controls.ColumnDefinition();
                 timeColumn.Width = new System.Windows.GridLength(20);
                 this.ColumnHeaderGrid.ColumnDefinitions.Add(timeColumn);
-                for (int i = 0; i < this.PeriodSource.cnw().Count; i++) {
+                for (int i = 0; i < this.PeriodSource.GetPeriods().Count; i++) {
                     System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
                     column.Width = new System.Windows.GridLength(columnWidth);
                     this.ColumnHeaderGrid.ColumnDefinitions.Add(column);
                 }
-                for (int i = 0; i < this.PeriodSource.cnw().Count; i++) {
+                for (int i = 0; i < this.PeriodSource.GetPeriods().Count; i++) {
                     System.Windows.Controls.TextBlock headerText = new System.Windows.Controls.TextBlock();
                     headerText.Foreground = System.Windows.Media.Brushes.Black;
                     headerText.FontWeight = System.Windows.FontWeights.Bold;
-                    headerText.Text = this.PeriodSource.cnw()[i].Header.ToString();
+                    headerText.Text = this.PeriodSource.GetPeriods()[i].Header.ToString();
                     // User names may be longer than a column, so headers are trimmed with an
                     // ellipsis.
                     headerText.TextTrimming = System.Windows.TextTrimming.CharacterEllipsis;
@@ -625,7 +625,7 @@ namespace App {
                     System.Windows.Controls.Grid.SetColumn(headerText, (i + 1));
                     this.ColumnHeaderGrid.Children.Add(headerText);
                 }
-                if (((columnWidth * this.PeriodSource.cnw().Count) < this.TimelineScrollViewer.Width)) {
+                if (((columnWidth * this.PeriodSource.GetPeriods().Count) < this.TimelineScrollViewer.Width)) {
                     this.TimelineScrollViewer.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Disabled;
                 } else {
                     this.TimelineScrollViewer.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Visible;
