@@ -6,7 +6,7 @@ using System.Windows.Controls;
 /// </summary>
 internal static class CellWriter
 {
-    internal static void ml(object cellContent, object value)
+    internal static void WriteValue(object cellContent, object value)
     {
         string text = value == null ? string.Empty : value.ToString();
         TextBlock block = cellContent as TextBlock;

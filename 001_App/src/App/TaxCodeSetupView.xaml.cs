@@ -344,7 +344,7 @@ namespace App {
                 }
             }
             DataGridCell col = CellEventHelper.GetCell(GroupTaxGrid, nr, 2);
-            CellWriter.ml(col.Content, val);
+            CellWriter.WriteValue(col.Content, val);
             e.Handled = true;
 
             log.Info(ResourceStrings.rd(2130888752));
@@ -424,7 +424,7 @@ namespace App {
                 }
 
                 DataGridCell col = CellEventHelper.GetCell(GroupTaxGrid, dataGridRow, 2);
-                CellWriter.ml(col.Content, this.groupTaxCodeList[rowIndex].TaxRate);
+                CellWriter.WriteValue(col.Content, this.groupTaxCodeList[rowIndex].TaxRate);
             }
 
         }

@@ -1170,22 +1170,22 @@ namespace App
                     DataGridCell @as = CellEventHelper.GetCell(lineItemsGrid, x, 1);
                     if (@as != null)
                     {
-                        CellWriter.ml(@as.Content, y.Description);
+                        CellWriter.WriteValue(@as.Content, y.Description);
                     }
                     DataGridCell by = CellEventHelper.GetCell(lineItemsGrid, x, 2);
                     if (by != null)
                     {
-                        CellWriter.ml(by.Content, y.Quantity);
+                        CellWriter.WriteValue(by.Content, y.Quantity);
                     }
                     DataGridCell @do = CellEventHelper.GetCell(lineItemsGrid, x, 3);
                     if (@do != null)
                     {
-                        CellWriter.ml(@do.Content, y.UnitOfMeasure);
+                        CellWriter.WriteValue(@do.Content, y.UnitOfMeasure);
                     }
                     DataGridCell id = CellEventHelper.GetCell(lineItemsGrid, x, 4);
                     if (id != null)
                     {
-                        CellWriter.ml(id.Content, y.Rate);
+                        CellWriter.WriteValue(id.Content, y.Rate);
                     }
                     // The discount cell is rewritten only when a code produced the value or the
                     // value is zero. This way a discount the user is typing is not overwritten
@@ -1195,18 +1195,18 @@ namespace App
                         DataGridCell @if = CellEventHelper.GetCell(lineItemsGrid, x, 5);
                         if (@if != null)
                         {
-                            CellWriter.ml(@if.Content, y.Discount);
+                            CellWriter.WriteValue(@if.Content, y.Discount);
                         }
                     }
                     DataGridCell @in = CellEventHelper.GetCell(lineItemsGrid, x, 6);
                     if (@in != null)
                     {
-                        CellWriter.ml(@in.Content, y.Tax);
+                        CellWriter.WriteValue(@in.Content, y.Tax);
                     }
                     DataGridCell @is = CellEventHelper.GetCell(lineItemsGrid, x, 7);
                     if (@is != null)
                     {
-                        CellWriter.ml(@is.Content, y.TotalAmount);
+                        CellWriter.WriteValue(@is.Content, y.TotalAmount);
                     }
                 }
             }
