@@ -26,7 +26,6 @@ namespace App {
                 e.Handled = true;
             }
         }
-        internal void cbi(object sender, MouseButtonEventArgs e) { this.TitleTextBox_PreviewMouseDown(sender, e); }
         internal void TextBox_PreviewMouseDown(object sender, MouseButtonEventArgs e) { this.TitleTextBox_PreviewMouseDown(sender, e); }
         internal void Header_PreviewMouseDown(object sender, MouseButtonEventArgs e) { this.TitleTextBox_PreviewMouseDown(sender, e); }
         internal void HintBox_PreviewMouseDown(object sender, MouseButtonEventArgs e) { this.TitleTextBox_PreviewMouseDown(sender, e); }
