@@ -14,7 +14,7 @@ namespace App {
                 this.DragMove();
             }
         }
-        internal void cbj(object sender, MouseButtonEventArgs e) {
+        internal void CloseOnMouseUp(object sender, MouseButtonEventArgs e) {
             this.Close();
         }
         internal void TextBox_SelectAll(object sender, MouseButtonEventArgs e) {
