@@ -1484,7 +1484,7 @@ namespace App
                 NoteEditorWindow by = new NoteEditorWindow(this, notesTextBox.Text);
                 by.ShowInTaskbar = false;
                 by.ShowDialog();
-                notesTextBox.Text = by.cbh();
+                notesTextBox.Text = by.GetNote();
             }
         }
 
@@ -1493,7 +1493,7 @@ namespace App
             NoteEditorWindow @as = new NoteEditorWindow(this, notesTextBox.Text);
             @as.ShowInTaskbar = false;
             @as.ShowDialog();
-            notesTextBox.Text = @as.cbh();
+            notesTextBox.Text = @as.GetNote();
         }
 
         private void OnInternalTaxSelectionChanged(object x, SelectionChangedEventArgs y)
