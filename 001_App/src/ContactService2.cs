@@ -168,7 +168,7 @@ internal sealed class ContactService2 : DateRangeNotifier
     /// Loads the contact types first if they are not cached yet. The All option (-2) always comes
     /// first.
     /// </summary>
-    private static void Loadutilities()
+    private static void LoadFilterOptions()
     {
         log.Info(ResourceStrings.rd(2130855114));
         _ContactStatusList.Clear();
@@ -194,11 +194,11 @@ internal sealed class ContactService2 : DateRangeNotifier
         if (_ContactStatusList == null)
         {
             _ContactStatusList = new ObservableCollection<FilterOption>();
-            Loadutilities();
+            LoadFilterOptions();
         }
         else if (forceRefreshCache)
         {
-            Loadutilities();
+            LoadFilterOptions();
         }
         log.Info(ResourceStrings.rd(2130855139));
         return _ContactStatusList;
