@@ -168,11 +168,11 @@ internal sealed class ContactService2 : DateRangeNotifier
     /// Loads the contact types first if they are not cached yet. The All option (-2) always comes
     /// first.
     /// </summary>
-    private static void Loadutilities()
+    private static void LoadFilterOptions()
     {
         log.Info(ResourceStrings.rd(2130855114));
         _ContactStatusList.Clear();
-        _ContactStatusList.Add(new FilterOption(p.All, -2, RoleLevels.AllLabel));
+        _ContactStatusList.Add(new FilterOption(FilterKind.All, -2, RoleLevels.AllLabel));
         foreach (ContactType _Type in GetContactTypes())
         {
             _ContactStatusList.Add(new FilterOption(-1, _Type));
@@ -194,11 +194,11 @@ internal sealed class ContactService2 : DateRangeNotifier
         if (_ContactStatusList == null)
         {
             _ContactStatusList = new ObservableCollection<FilterOption>();
-            Loadutilities();
+            LoadFilterOptions();
         }
         else if (forceRefreshCache)
         {
-            Loadutilities();
+            LoadFilterOptions();
         }
         log.Info(ResourceStrings.rd(2130855139));
         return _ContactStatusList;
@@ -212,10 +212,10 @@ internal sealed class ContactService2 : DateRangeNotifier
 
         if (selectedValue != null)
         {
-            p selectedValuePriority = selectedValue.hw();
-            if (selectedValuePriority == p.ContactType)
+            FilterKind selectedValuePriority = selectedValue.GetKind();
+            if (selectedValuePriority == FilterKind.ContactType)
             {
-                _Filter.typeFilter = selectedValue.ckg();
+                _Filter.typeFilter = selectedValue.GetContactType();
             }
         }
         log.Info(ResourceStrings.rd(2130869217));

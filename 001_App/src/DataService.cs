@@ -91,7 +91,7 @@ internal sealed class DataService : DateRangeNotifier
         ContactsServiceProvider.CloseService(communicator);
     }
 
-    internal static List<TransactionCategory> ckp(bool forceRefresh)
+    internal static List<TransactionCategory> GetTransactionCategories(bool forceRefresh)
     {
         if (_CategoryList == null || forceRefresh)
         {
@@ -103,7 +103,7 @@ internal sealed class DataService : DateRangeNotifier
         return _CategoryList;
     }
 
-    internal static void it(TransactionCategory[] categories)
+    internal static void SaveTransactionCategories(TransactionCategory[] categories)
     {
         log.Info("SaveTransactionCategoryList");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -111,7 +111,7 @@ internal sealed class DataService : DateRangeNotifier
         ContactsServiceProvider.CloseService(communicator);
     }
 
-    internal static List<PaymentMethod> ckq(bool forceRefresh)
+    internal static List<PaymentMethod> GetPaymentMethods(bool forceRefresh)
     {
         if (_PaymentMethodList == null || forceRefresh)
         {
@@ -123,7 +123,7 @@ internal sealed class DataService : DateRangeNotifier
         return _PaymentMethodList;
     }
 
-    internal static void it(PaymentMethod[] paymentMethods)
+    internal static void SavePaymentMethods(PaymentMethod[] paymentMethods)
     {
         log.Info("SavePaymentMethodList");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -131,7 +131,7 @@ internal sealed class DataService : DateRangeNotifier
         ContactsServiceProvider.CloseService(communicator);
     }
 
-    internal static List<AdditionalChargesLabel> ckr(bool forceRefresh)
+    internal static List<AdditionalChargesLabel> GetAdditionalCharges(bool forceRefresh)
     {
         if (_AdditionalChargeList == null || forceRefresh)
         {
@@ -143,7 +143,7 @@ internal sealed class DataService : DateRangeNotifier
         return _AdditionalChargeList;
     }
 
-    internal static void it(List<AdditionalChargesLabel> charges)
+    internal static void SaveAdditionalCharges(List<AdditionalChargesLabel> charges)
     {
         log.Info("SaveAdditionalChargesLabel");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -155,7 +155,7 @@ internal sealed class DataService : DateRangeNotifier
     /// The notes templates of the transaction categories, under the entity type the settings
     /// window stores them with.
     /// </summary>
-    internal static List<NotesTemplate> ckx(bool forceRefresh)
+    internal static List<NotesTemplate> GetNotesTemplates(bool forceRefresh)
     {
         if (_NotesTemplateList == null || forceRefresh)
         {
@@ -167,7 +167,7 @@ internal sealed class DataService : DateRangeNotifier
         return _NotesTemplateList;
     }
 
-    internal static void it(List<NotesTemplate> templates)
+    internal static void SaveNotesTemplates(List<NotesTemplate> templates)
     {
         log.Info("SaveNotesTemplate");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -193,7 +193,7 @@ internal sealed class DataService : DateRangeNotifier
         return _TaxCodeList;
     }
 
-    internal static void it(TaxCode[] taxCodes)
+    internal static void SaveTaxCodes(TaxCode[] taxCodes)
     {
         log.Info("SaveTaxCodeList");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -225,7 +225,7 @@ internal sealed class DataService : DateRangeNotifier
         return _UnitList;
     }
 
-    internal static void AddUnitOfMeasure(List<UnitOfMeasure> units)
+    internal static void SaveUnitsOfMeasure(List<UnitOfMeasure> units)
     {
         log.Info("SaveUnitOfMeasure");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -245,7 +245,7 @@ internal sealed class DataService : DateRangeNotifier
         return _DiscountCodeList;
     }
 
-    internal static void SaveDiscountCalculationFactor(DiscountCode[] discountCodes)
+    internal static void SaveDiscountCodes(DiscountCode[] discountCodes)
     {
         log.Info("SaveDiscountCodeList");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -308,7 +308,7 @@ internal sealed class DataService : DateRangeNotifier
     #region Transactions
 
     /// <summary>
-    /// The transactions under the current filter (ckk and ckl options).
+    /// The transactions under the current filter (GetContactFilterOptions and GetDateRangeOptions options).
     /// </summary>
     internal static TransactionDTO[] GetAllTransactions()
     {
@@ -339,7 +339,7 @@ internal sealed class DataService : DateRangeNotifier
         ContactsServiceProvider.CloseService(communicator);
     }
 
-    internal static TransactionDetailDTO it(Guid id)
+    internal static TransactionDetailDTO GetTransactionDetail(Guid id)
     {
         log.Info("GetTransactionDetail");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -352,7 +352,7 @@ internal sealed class DataService : DateRangeNotifier
     /// Saves and returns the stored transaction; the month view reloads around its new and its
     /// previous due date (none for a new transaction).
     /// </summary>
-    internal static TransactionDetailDTO it(TransactionDetailDTO transaction, Nullable<DateTime> previousDueDate)
+    internal static TransactionDetailDTO SaveTransaction(TransactionDetailDTO transaction, Nullable<DateTime> previousDueDate)
     {
         log.Info("SaveTransaction");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -365,7 +365,7 @@ internal sealed class DataService : DateRangeNotifier
     /// <summary>
     /// Deletes the transaction; the source of the change event is its id.
     /// </summary>
-    internal static void it(TransactionDetailDTO transaction)
+    internal static void DeleteTransaction(TransactionDetailDTO transaction)
     {
         log.Info("DeleteTransaction");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -378,9 +378,9 @@ internal sealed class DataService : DateRangeNotifier
     /// Applies a transaction list option: a date range sets the dates, any other option the contact
     /// (none for All). Takes effect from the next GetAllTransactions.
     /// </summary>
-    internal static void it(FilterOption option)
+    internal static void ApplyFilter(FilterOption option)
     {
-        if (option.hw() == p.DateRange)
+        if (option.GetKind() == FilterKind.DateRange)
         {
             _Filter.DateRangeStart = option.From;
             _Filter.DateRangeEnd = option.To;
@@ -394,7 +394,7 @@ internal sealed class DataService : DateRangeNotifier
     /// <summary>
     /// All, then one option per contact. Always the same list, refilled when contacts change.
     /// </summary>
-    internal static ObservableBulkList<FilterOption> ckk()
+    internal static ObservableBulkList<FilterOption> GetContactFilterOptions()
     {
         if (_FilterOptions == null)
         {
@@ -407,7 +407,7 @@ internal sealed class DataService : DateRangeNotifier
     private static void LoadFilterOptions()
     {
         List<FilterOption> options = new List<FilterOption>();
-        options.Add(new FilterOption(p.All, -2, RoleLevels.AllLabel));
+        options.Add(new FilterOption(FilterKind.All, -2, RoleLevels.AllLabel));
         foreach (ContactRefDTO contact in ContactService2.GetContactReferences())
         {
             options.Add(new FilterOption(contact));
@@ -426,7 +426,7 @@ internal sealed class DataService : DateRangeNotifier
     /// <summary>
     /// All dates, then the current month and the eleven before it, newest first.
     /// </summary>
-    internal static List<FilterOption> ckl()
+    internal static List<FilterOption> GetDateRangeOptions()
     {
         List<FilterOption> ranges = new List<FilterOption>();
         ranges.Add(new FilterOption(0, RoleLevels.AllLabel, null, null));

@@ -120,7 +120,7 @@ internal sealed class TaskService : DateRangeNotifier
     /// <summary>
     /// Dismisses the reminders of these tasks for the current user.
     /// </summary>
-    internal static void RaiseEvent(long[] taskIds)
+    internal static void DismissReminders(long[] taskIds)
     {
         log.Info("DismissTasksReminder");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -140,7 +140,7 @@ internal sealed class TaskService : DateRangeNotifier
         return _TaskTypeList;
     }
 
-    internal static void ho(TaskType[] taskTypes)
+    internal static void SaveTaskTypes(TaskType[] taskTypes)
     {
         log.Info("SaveTaskTypeList");
         IContactsService communicator = ContactsServiceProvider.CreateService();
@@ -174,7 +174,7 @@ internal sealed class TaskService : DateRangeNotifier
         if (_FilterOptions == null)
         {
             _FilterOptions = new ObservableCollection<FilterOption>();
-            _FilterOptions.Add(new FilterOption(p.All, -2, RoleLevels.AllLabel));
+            _FilterOptions.Add(new FilterOption(FilterKind.All, -2, RoleLevels.AllLabel));
             foreach (TaskStatus status in GetTaskStatuses())
             {
                 _FilterOptions.Add(new FilterOption(status));

@@ -29,8 +29,8 @@ namespace BusinessCalendarApp.Tests
         public void TheTransactionSettingsWindowSavesCategoriesSettingsChargesAndNotes()
         {
             TransactionType income = DataService.GetTransactionTypes(true).First(t => t.TypeName == Constants.income);
-            DataService.it(new[] { new TransactionCategory { CategoryName = "Repairs", DisplayName_EN = "Repairs", TransactionType = income, IsActive = true } });
-            TransactionCategory repairs = DataService.ckp(true).Single(c => c.CategoryName == "Repairs");
+            DataService.SaveTransactionCategories(new[] { new TransactionCategory { CategoryName = "Repairs", DisplayName_EN = "Repairs", TransactionType = income, IsActive = true } });
+            TransactionCategory repairs = DataService.GetTransactionCategories(true).Single(c => c.CategoryName == "Repairs");
             TransactionSettings settings = DataService.GetTransactionSettings(true);
             settings.DocumentHeader = "Tax invoice";
             // As the window opened for expense saves them (UpdateExpenseTS); the seed has 2, off, off.
@@ -38,31 +38,31 @@ namespace BusinessCalendarApp.Tests
             settings.IncludeAgentInfoExpense = true;
             settings.EnableRoundOffExpense = true;
             DataService.SaveSettings(settings);
-            DataService.it(new List<AdditionalChargesLabel> { new AdditionalChargesLabel { DisplayName_EN = "Freight", IsActive = true } });
+            DataService.SaveAdditionalCharges(new List<AdditionalChargesLabel> { new AdditionalChargesLabel { DisplayName_EN = "Freight", IsActive = true } });
             // BCSettings keys a category's notes template by this entity type and the category id.
-            DataService.it(new List<NotesTemplate> { new NotesTemplate { EntityType = ResourceStrings.rd(2130865009), EntityId = repairs.TransactionCategoryId, TemplateText = "Parts extra.", IsActive = true } });
+            DataService.SaveNotesTemplates(new List<NotesTemplate> { new NotesTemplate { EntityType = ResourceStrings.rd(2130865009), EntityId = repairs.TransactionCategoryId, TemplateText = "Parts extra.", IsActive = true } });
 
             TransactionSettings stored = DataService.GetTransactionSettings(true);
             Assert.Equal(new object[] { "Tax invoice", 1, true, true },
                 new object[] { stored.DocumentHeader, stored.AdditionalChargesCountExpense, stored.IncludeAgentInfoExpense, stored.EnableRoundOffExpense });
-            Assert.Contains(DataService.ckr(true), c => c.DisplayName_EN == "Freight");
-            Assert.Equal("Parts extra.", DataService.ckx(true).Single(n => n.EntityId == repairs.TransactionCategoryId).TemplateText);
+            Assert.Contains(DataService.GetAdditionalCharges(true), c => c.DisplayName_EN == "Freight");
+            Assert.Equal("Parts extra.", DataService.GetNotesTemplates(true).Single(n => n.EntityId == repairs.TransactionCategoryId).TemplateText);
         }
 
         [Fact]
         public void TheSmallListWindowsSaveTheirLists()
         {
             DataService.SaveBankAccounts(new[] { new BankAccountDTO { Id = -1, BankName = "Mill Bank", AccountNumber = "0042", BankAccountType = "Current", IsActive = true } });
-            DataService.it(new[] { new TaxCode { CodeName = "Cess", Description = "Cess", TaxRate = 1, IsActive = true } });
-            DataService.SaveDiscountCalculationFactor(new[] { new DiscountCode { CodeName = "Trade", Description = "Trade", DiscountRate = 10, IsActive = true } });
-            DataService.it(new[] { new PaymentMethod { PaymentName = "Voucher", DisplayName_EN = "Voucher", IsActive = true } });
-            DataService.AddUnitOfMeasure(new List<UnitOfMeasure> { new UnitOfMeasure { Unit = "crate", IsActive = true } });
-            TaskService.ho(new[] { new TaskType { TypeName = "Delivery", DisplayName_EN = "Delivery", IsActive = true } });
+            DataService.SaveTaxCodes(new[] { new TaxCode { CodeName = "Cess", Description = "Cess", TaxRate = 1, IsActive = true } });
+            DataService.SaveDiscountCodes(new[] { new DiscountCode { CodeName = "Trade", Description = "Trade", DiscountRate = 10, IsActive = true } });
+            DataService.SavePaymentMethods(new[] { new PaymentMethod { PaymentName = "Voucher", DisplayName_EN = "Voucher", IsActive = true } });
+            DataService.SaveUnitsOfMeasure(new List<UnitOfMeasure> { new UnitOfMeasure { Unit = "crate", IsActive = true } });
+            TaskService.SaveTaskTypes(new[] { new TaskType { TypeName = "Delivery", DisplayName_EN = "Delivery", IsActive = true } });
 
             Assert.Contains(DataService.GetBankAccounts(true), b => b.AccountNumber == "0042");
             Assert.Contains(DataService.GetAllTaxCodeList(true), t => t.CodeName == "Cess");
             Assert.Contains(DataService.GetDiscountCodes(true), d => d.CodeName == "Trade");
-            Assert.Contains(DataService.ckq(true), p => p.PaymentName == "Voucher");
+            Assert.Contains(DataService.GetPaymentMethods(true), p => p.PaymentName == "Voucher");
             Assert.Contains(DataService.GetUnitOfMeasure(true), u => u.Unit == "crate");
             Assert.Contains(TaskService.GetTaskTypes(true), t => t.TypeName == "Delivery");
             Assert.NotEmpty(DataService.GetCurrencyList(true));
@@ -89,27 +89,27 @@ namespace BusinessCalendarApp.Tests
         [Fact]
         public void ATransactionIsSavedListedReadAndDeletedThroughDataService()
         {
-            TransactionCategory sales = DataService.ckp(true).First(c => c.CategoryName == "Sales");
+            TransactionCategory sales = DataService.GetTransactionCategories(true).First(c => c.CategoryName == "Sales");
             ItemDTO item = DataService.FetchServiceItems().First();
             var sale = new TransactionDetailDTO
             {
                 Id = Guid.Empty, Title = "Counter sale", TransactionType = sales.TransactionType, TransactionCategory = sales,
                 IsActive = true, TransactionDate = DateTime.Today, DueDate = DateTime.Today.AddDays(7),
                 LineItems = new List<LineItemDTO> { new LineItemDTO { Item = item, Description = "Hinges", Quantity = 2, Rate = 10 } },
-                PaymentDetails = new List<PaymentDetailDTO> { new PaymentDetailDTO { Amount = 5, PaymentDate = DateTime.Today, PaymentMethod = DataService.ckq(false).First() } }
+                PaymentDetails = new List<PaymentDetailDTO> { new PaymentDetailDTO { Amount = 5, PaymentDate = DateTime.Today, PaymentMethod = DataService.GetPaymentMethods(false).First() } }
             };
             DateTime? raised = null;
             EventHandler<DateRangeEventArgs> onChange = (s, e) => raised = e.GetStartDate();
             DataService.GetInstance().AddRangeHandler(onChange);
-            TransactionDetailDTO saved = DataService.it(sale, null);
+            TransactionDetailDTO saved = DataService.SaveTransaction(sale, null);
             DataService.GetInstance().RemoveRangeHandler(onChange);
 
             Assert.Equal(saved.DueDate, raised);
             Assert.Contains(DataService.GetAllTransactions(), t => t.Id == saved.Id);
-            TransactionDetailDTO stored = DataService.it(saved.Id);
+            TransactionDetailDTO stored = DataService.GetTransactionDetail(saved.Id);
             Assert.Equal(new object[] { "Hinges", 5.0 }, new object[] { stored.LineItems.Single().Description, stored.PaymentDetails.Single().Amount });
 
-            DataService.it(stored);
+            DataService.DeleteTransaction(stored);
             Assert.DoesNotContain(DataService.GetAllTransactions(), t => t.Id == saved.Id);
         }
     }

@@ -60,14 +60,14 @@ namespace BusinessCalendarApp.Tests
         {
             DateTime start = DateTime.Today.AddDays(2).AddHours(10);
             AppointmentDTO listed = NewAppointment("Audit", start);
-            AppointmentDetailDTO stored = AppointmentService.gl(listed.Id);
+            AppointmentDetailDTO stored = AppointmentService.GetAppointmentDetail(listed.Id);
             Assert.Equal(new[] { start, start.AddMinutes(30) }, new[] { listed.DueDateTime, stored.EndDateTime });
-            Assert.Equal(stored.Category.AppointmentColour, AppointmentService.cjv(stored.Category.AppointmentCategoryId));
+            Assert.Equal(stored.Category.AppointmentColour, AppointmentService.GetCategoryColour(stored.Category.AppointmentCategoryId));
 
             AppointmentAssignmentDTO answer = stored.AssignedTo.Single();
             answer.AcceptanceType = AppointmentService.GetAcceptanceTypes().First();
             AppointmentService.EditAppointmentAssignment(answer);
-            Assert.Equal(answer.AcceptanceType.AcceptanceTypeId, AppointmentService.gl(listed.Id).AssignedTo.Single().AcceptanceType.AcceptanceTypeId);
+            Assert.Equal(answer.AcceptanceType.AcceptanceTypeId, AppointmentService.GetAppointmentDetail(listed.Id).AssignedTo.Single().AcceptanceType.AcceptanceTypeId);
 
             AppointmentService.DeleteAppointment(stored);
             Assert.DoesNotContain(AppointmentService.GetUserAppointments(), a => a.Id == listed.Id);
@@ -116,8 +116,8 @@ namespace BusinessCalendarApp.Tests
             var filter = new CalendarDataFilter { DateRangeStart = DateTime.Today, DateRangeEnd = DateTime.Now.AddMinutes(15) };
             Assert.Equal(2, CalendarQueryService.GetReminderDayView(filter).Count(e => e.Title == "Call back" || e.Title == "Ring the bank"));
 
-            AppointmentService.RaiseEvent(new[] { appointment.Id });
-            TaskService.RaiseEvent(new[] { task.Id });
+            AppointmentService.DismissReminders(new[] { appointment.Id });
+            TaskService.DismissReminders(new[] { task.Id });
 
             Assert.DoesNotContain(CalendarQueryService.GetReminderDayView(filter), e => e.Title == "Call back" || e.Title == "Ring the bank");
         }

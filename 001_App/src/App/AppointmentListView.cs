@@ -39,7 +39,7 @@ namespace App
 
         public ObservableCollection<FilterOption> FilterOptions
         {
-            get { return AppointmentService.cjt(); }
+            get { return AppointmentService.GetFilterOptions(); }
         }
 
         private void AppointmentList_SizeChanged(object sender, SizeChangedEventArgs e)
@@ -83,7 +83,7 @@ namespace App
             if (appointment != null)
             {
                 // Open detail dialog
-                this.ShowAppointmentDetail(AppointmentService.gl(appointment.Id));
+                this.ShowAppointmentDetail(AppointmentService.GetAppointmentDetail(appointment.Id));
             }
             else
             {
@@ -110,7 +110,7 @@ namespace App
         {
             Log.Info(ResourceStrings.rd(2130861465));
             // Open detail dialog
-            AppointmentDetailWindow window = new AppointmentDetailWindow(CurrentApp.afa(), detail, null);
+            AppointmentDetailWindow window = new AppointmentDetailWindow(CurrentApp.GetMainWindow(), detail, null);
             window.ShowInTaskbar = false;
             // Modal; the list stays blocked until the detail window closes.
             window.ShowDialog();
@@ -151,7 +151,7 @@ namespace App
 
             // The filter must be set before the store reloads, or the list would show the old
             // filter's results.
-            AppointmentService.gl(this.FilterSelector.SelectedItem as FilterOption);
+            AppointmentService.ApplyDateRangeFilter(this.FilterSelector.SelectedItem as FilterOption);
 
             AppointmentStore.GetInstance().Refresh(true);
             Log.Info(ResourceStrings.rd(2130858874));

@@ -14,7 +14,7 @@ namespace App {
                 this.DragMove();
             }
         }
-        internal void cbj(object sender, MouseButtonEventArgs e) {
+        internal void CloseOnMouseUp(object sender, MouseButtonEventArgs e) {
             this.Close();
         }
         internal void TextBox_SelectAll(object sender, MouseButtonEventArgs e) {
@@ -26,7 +26,6 @@ namespace App {
                 e.Handled = true;
             }
         }
-        internal void cbi(object sender, MouseButtonEventArgs e) { this.TitleTextBox_PreviewMouseDown(sender, e); }
         internal void TextBox_PreviewMouseDown(object sender, MouseButtonEventArgs e) { this.TitleTextBox_PreviewMouseDown(sender, e); }
         internal void Header_PreviewMouseDown(object sender, MouseButtonEventArgs e) { this.TitleTextBox_PreviewMouseDown(sender, e); }
         internal void HintBox_PreviewMouseDown(object sender, MouseButtonEventArgs e) { this.TitleTextBox_PreviewMouseDown(sender, e); }

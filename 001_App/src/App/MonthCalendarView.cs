@@ -37,7 +37,7 @@ namespace App {
             if (AppSettings.GetDirty()) {
                 this.DayCalendar.CalendarDayButtonStyle = ((System.Windows.Style)(this.DayCalendar.FindResource(ResourceStrings.rd(2130873917))));
             }
-            ((CurrentApp)(CurrentApp.afa())).afa(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
+            ((CurrentApp)(CurrentApp.GetMainWindow())).AddCalendarRefresh(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
             AppState.GetInstance().GetDayViewElements().CollectionChanged += this.OnDayViewItemsChanged;
             Log.Info(ResourceStrings.rd(2130873887));
         }
@@ -64,7 +64,7 @@ namespace App {
         /// </summary>
         public void Dispose() {
             AppState.GetInstance().GetDayViewElements().CollectionChanged -= this.OnDayViewItemsChanged;
-            ((CurrentApp)(CurrentApp.afa())).RemoveCalendarRefresh(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
+            ((CurrentApp)(CurrentApp.GetMainWindow())).RemoveCalendarRefresh(new System.EventHandler<CalendarRefreshArgs>(this.OnCalendarRefresh));
         }
 
         private void OnDayCellLoaded(object sender, System.Windows.RoutedEventArgs e) {
@@ -211,8 +211,8 @@ namespace App {
                 // sixth of the height after 50 units for the header, e.g. 700x410 gives 100x60
                 // cells.
                 this.DayCellSize = new System.Windows.Size((this.Width / 7), ((this.Height - 50) / 6));
-                ((CurrentApp)(CurrentApp.afa())).dayBtnFontSize = 22;
-                ((CurrentApp)(CurrentApp.afa())).afc();
+                ((CurrentApp)(CurrentApp.GetMainWindow())).dayBtnFontSize = 22;
+                ((CurrentApp)(CurrentApp.GetMainWindow())).ApplyDayButtonFontSize();
             } else {
                 this.DayCalendar.Width = (this.Width * 0.2);
                 this.DayCalendar.Height = this.DayCalendar.Width;
@@ -230,8 +230,8 @@ namespace App {
                 // kept for its header, e.g. width 1000 gives a 200x200 calendar and cells of about
                 // 28.6x20.8.
                 this.DayCellSize = new System.Windows.Size((this.DayCalendar.Width / 7), ((this.DayCalendar.Height - 55) / 6));
-                ((CurrentApp)(CurrentApp.afa())).dayBtnFontSize = 12;
-                ((CurrentApp)(CurrentApp.afa())).afc();
+                ((CurrentApp)(CurrentApp.GetMainWindow())).dayBtnFontSize = 12;
+                ((CurrentApp)(CurrentApp.GetMainWindow())).ApplyDayButtonFontSize();
             }
             foreach (System.Windows.Controls.Border border in this.dayCells) {
                 border.Width = this.DayCellSize.Width;
@@ -300,7 +300,7 @@ namespace App {
                         element.Title = string.Empty;
                     } else {
                         tooltip.AppendFormat(LocalizedStrings.GetText2130850398(), element.Title, ResourceStrings.rd(2130870949), element.DueDateStartTime.ToString(ResourceStrings.rd(2130860413)), ResourceStrings.rd(2130870949), element.DueDateEndTime.Value.ToString(ResourceStrings.rd(2130860413)));
-                        element.AppointmentBkColour = AppointmentService.cjv(element.AppointmentCategory.AppointmentCategoryId);
+                        element.AppointmentBkColour = AppointmentService.GetCategoryColour(element.AppointmentCategory.AppointmentCategoryId);
                     }
                     element.Tooltip = tooltip.ToString();
                     this.AppointmentList.Items.Add(element);
@@ -325,14 +325,14 @@ namespace App {
             if (AppSettings.GetDirty()) {
                 // Time of day is dropped so each column covers midnight to midnight.
                 System.DateTime weekStart = new System.DateTime(firstDay.Year, firstDay.Month, firstDay.Day, 0, 0, 0);
-                this.PeriodSource.cnx();
+                this.PeriodSource.ClearPeriods();
                 for (int day = 0; day < 7; day++) {
                     BusinessCalendarApp.UIControls.AppointmentViewPeriod period = new BusinessCalendarApp.UIControls.AppointmentViewPeriod();
                     period.UserId = CurrentSession.GetCurrentUser().Id;
                     period.Begin = weekStart.AddDays(day);
                     period.End = period.Begin.AddHours(24);
                     period.Header = period.Begin.ToString(ResourceStrings.rd(2130871092));
-                    this.PeriodSource.zj(period);
+                    this.PeriodSource.AddPeriod(period);
                 }
                 TimelinePanel panel = this.AppointmentList.Template.FindName(ResourceStrings.rd(2130870957), this.AppointmentList) as TimelinePanel;
                 if ((panel != null)) {
@@ -340,29 +340,29 @@ namespace App {
                 }
                 // The first header column is a fixed 20 units for the time axis; the remaining
                 // width is split evenly across the seven days.
-                double columnWidth = (this.AppointmentList.Width / this.PeriodSource.cnw().Count);
+                double columnWidth = (this.AppointmentList.Width / this.PeriodSource.GetPeriods().Count);
                 this.ColumnHeaderGrid.ColumnDefinitions.Clear();
                 this.ColumnHeaderGrid.Children.Clear();
                 System.Windows.Controls.ColumnDefinition timeColumn = new System.Windows.Controls.ColumnDefinition();
                 timeColumn.Width = new System.Windows.GridLength(20, System.Windows.GridUnitType.Pixel);
                 this.ColumnHeaderGrid.ColumnDefinitions.Add(timeColumn);
-                for (int i = 0; i < this.PeriodSource.cnw().Count; i++) {
+                for (int i = 0; i < this.PeriodSource.GetPeriods().Count; i++) {
                     System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
                     column.Width = new System.Windows.GridLength(columnWidth, System.Windows.GridUnitType.Pixel);
                     this.ColumnHeaderGrid.ColumnDefinitions.Add(column);
                 }
-                for (int i = 0; i < this.PeriodSource.cnw().Count; i++) {
+                for (int i = 0; i < this.PeriodSource.GetPeriods().Count; i++) {
                     System.Windows.Controls.TextBlock headerText = new System.Windows.Controls.TextBlock();
                     headerText.Foreground = System.Windows.Media.Brushes.Black;
                     headerText.FontWeight = System.Windows.FontWeights.Bold;
-                    headerText.Text = this.PeriodSource.cnw()[i].Header.ToString();
+                    headerText.Text = this.PeriodSource.GetPeriods()[i].Header.ToString();
                     headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     System.Windows.Controls.Grid.SetColumn(headerText, (i + 1));
                     this.ColumnHeaderGrid.Children.Add(headerText);
                     System.Windows.Controls.TextBlock dateText = new System.Windows.Controls.TextBlock();
                     dateText.Foreground = System.Windows.Media.Brushes.White;
-                    dateText.Text = this.PeriodSource.cnw()[i].Begin.ToString(ResourceStrings.rd(2130871102));
+                    dateText.Text = this.PeriodSource.GetPeriods()[i].Begin.ToString(ResourceStrings.rd(2130871102));
                     dateText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     dateText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     System.Windows.Controls.Grid.SetColumn(dateText, (i + 1));
@@ -370,7 +370,7 @@ namespace App {
                 }
                 // The horizontal scroll bar is shown only when the columns do not fit the visible
                 // width.
-                if (((columnWidth * this.PeriodSource.cnw().Count) < this.TimelineScrollViewer.Width)) {
+                if (((columnWidth * this.PeriodSource.GetPeriods().Count) < this.TimelineScrollViewer.Width)) {
                     this.TimelineScrollViewer.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Disabled;
                 } else {
                     this.TimelineScrollViewer.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Visible;
@@ -457,11 +457,11 @@ namespace App {
                 long id = long.Parse(parts[1]);
                 string kind = parts[0];
                 if ((kind == ResourceStrings.rd(2130870447))) {
-                    AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), AppointmentService.gl(id), default(System.Nullable<System.DateTime>));
+                    AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.GetMainWindow(), AppointmentService.GetAppointmentDetail(id), default(System.Nullable<System.DateTime>));
                     appointmentWindow.ShowInTaskbar = false;
                     appointmentWindow.ShowDialog();
                 } else if ((kind == ResourceStrings.rd(2130870401))) {
-                    TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.afa(), TaskService.GetTasksById(id), default(System.Nullable<System.DateTime>), default(System.Nullable<long>));
+                    TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.GetMainWindow(), TaskService.GetTasksById(id), default(System.Nullable<System.DateTime>), default(System.Nullable<long>));
                     taskWindow.ShowInTaskbar = false;
                     taskWindow.ShowDialog();
                 }
@@ -512,7 +512,7 @@ namespace App {
             CalendarService.DTO.AppointmentDetailDTO appointment = new CalendarService.DTO.AppointmentDetailDTO();
             // An id of -1 marks a new entry for the detail window.
             appointment.Id = -1;
-            AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.afa(), appointment, start);
+            AppointmentDetailWindow appointmentWindow = new AppointmentDetailWindow(CurrentApp.GetMainWindow(), appointment, start);
             appointmentWindow.ShowInTaskbar = false;
             appointmentWindow.ShowDialog();
             Log.Info(ResourceStrings.rd(2130871859));
@@ -527,7 +527,7 @@ namespace App {
                 // length tasks are drawn with.
                 due = new System.Nullable<System.DateTime>(due.Value.AddMinutes(15));
             }
-            TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.afa(), task, due, this.clickedSlotUserId);
+            TaskDetailWindow taskWindow = new TaskDetailWindow(CurrentApp.GetMainWindow(), task, due, this.clickedSlotUserId);
             taskWindow.ShowInTaskbar = false;
             taskWindow.ShowDialog();
             Log.Info(ResourceStrings.rd(2130872061));
@@ -581,20 +581,20 @@ namespace App {
             this.HeaderLabel.Content = (LocalizedStrings.GetText2130850427() + day.ToString(ResourceStrings.rd(2130872284)));
             if (AppSettings.GetDirty()) {
                 System.DateTime dayStart = new System.DateTime(day.Year, day.Month, day.Day, 0, 0, 0);
-                this.PeriodSource.cnx();
+                this.PeriodSource.ClearPeriods();
                 foreach (CalendarService.DTO.UserDTO user in UserCache.GetInstance().GetUsers()) {
                     BusinessCalendarApp.UIControls.AppointmentViewPeriod period = new BusinessCalendarApp.UIControls.AppointmentViewPeriod();
                     period.UserId = user.Id;
                     period.Begin = dayStart;
                     period.End = period.Begin.AddHours(24);
                     period.Header = (user.LastName + ResourceStrings.rd(2130899136) + user.FirstName);
-                    this.PeriodSource.zj(period);
+                    this.PeriodSource.AddPeriod(period);
                 }
                 TimelinePanel panel = this.AppointmentList.Template.FindName(ResourceStrings.rd(2130870957), this.AppointmentList) as TimelinePanel;
                 if ((panel != null)) {
                     panel.RefreshLayout();
                 }
-                double columnWidth = (this.AppointmentList.Width / this.PeriodSource.cnw().Count);
+                double columnWidth = (this.AppointmentList.Width / this.PeriodSource.GetPeriods().Count);
                 // Per-user columns are clamped between the configured minimum and maximum width,
                 // so many users scroll horizontally and few users do not stretch too wide.
                 if ((columnWidth > AppSettings.MaxWidth)) {
@@ -607,16 +607,16 @@ namespace App {
                 System.Windows.Controls.ColumnDefinition timeColumn = new System.Windows.Controls.ColumnDefinition();
                 timeColumn.Width = new System.Windows.GridLength(20);
                 this.ColumnHeaderGrid.ColumnDefinitions.Add(timeColumn);
-                for (int i = 0; i < this.PeriodSource.cnw().Count; i++) {
+                for (int i = 0; i < this.PeriodSource.GetPeriods().Count; i++) {
                     System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
                     column.Width = new System.Windows.GridLength(columnWidth);
                     this.ColumnHeaderGrid.ColumnDefinitions.Add(column);
                 }
-                for (int i = 0; i < this.PeriodSource.cnw().Count; i++) {
+                for (int i = 0; i < this.PeriodSource.GetPeriods().Count; i++) {
                     System.Windows.Controls.TextBlock headerText = new System.Windows.Controls.TextBlock();
                     headerText.Foreground = System.Windows.Media.Brushes.Black;
                     headerText.FontWeight = System.Windows.FontWeights.Bold;
-                    headerText.Text = this.PeriodSource.cnw()[i].Header.ToString();
+                    headerText.Text = this.PeriodSource.GetPeriods()[i].Header.ToString();
                     // User names may be longer than a column, so headers are trimmed with an
                     // ellipsis.
                     headerText.TextTrimming = System.Windows.TextTrimming.CharacterEllipsis;
@@ -625,7 +625,7 @@ namespace App {
                     System.Windows.Controls.Grid.SetColumn(headerText, (i + 1));
                     this.ColumnHeaderGrid.Children.Add(headerText);
                 }
-                if (((columnWidth * this.PeriodSource.cnw().Count) < this.TimelineScrollViewer.Width)) {
+                if (((columnWidth * this.PeriodSource.GetPeriods().Count) < this.TimelineScrollViewer.Width)) {
                     this.TimelineScrollViewer.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Disabled;
                 } else {
                     this.TimelineScrollViewer.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Visible;
@@ -667,7 +667,7 @@ namespace App {
 
         private void OnSyncSettingsClick(object sender, System.Windows.RoutedEventArgs e) {
             Log.Info(ResourceStrings.rd(2130871621));
-            GoogleSyncWindow syncWindow = new GoogleSyncWindow(CurrentApp.afa() as CurrentApp);
+            GoogleSyncWindow syncWindow = new GoogleSyncWindow(CurrentApp.GetMainWindow() as CurrentApp);
             syncWindow.ShowInTaskbar = false;
             syncWindow.ShowDialog();
             Log.Info(ResourceStrings.rd(2130871606));

@@ -24,12 +24,12 @@ namespace App
 
         public System.Collections.Generic.List<AdditionalChargesLabel> AdditionalChargesList
         {
-            get { return DataService.ckr(false); }
+            get { return DataService.GetAdditionalCharges(false); }
         }
 
         public System.Collections.Generic.List<PaymentMethod> PaymentMethodList
         {
-            get { return DataService.ckq(false); }
+            get { return DataService.GetPaymentMethods(false); }
         }
 
         public System.Collections.Generic.List<TaxCode> TaxCodeList
@@ -53,7 +53,7 @@ namespace App
             {
                 LoadExpenseItems();
             }
-            DataService.ckx(false);
+            DataService.GetNotesTemplates(false);
             LoadTransaction(y);
             Log.Info(ResourceStrings.rd(2130889203));
         }
@@ -279,7 +279,7 @@ namespace App
                 // The service returns the saved record, which replaces the local one. The original
                 // due date is passed along with it. The grids are refilled from the returned lines
                 // and payments.
-                Transaction = DataService.it(Transaction, originalDueDate);
+                Transaction = DataService.SaveTransaction(Transaction, originalDueDate);
                 TransactionCache.GetInstance().Refresh(true);
                 this.DataContext = Transaction;
                 if (Transaction.LineItems != null)
@@ -515,7 +515,7 @@ namespace App
                 {
                     try
                     {
-                        DataService.it(Transaction);
+                        DataService.DeleteTransaction(Transaction);
                     }
                     catch (Exception)
                     {
@@ -573,7 +573,7 @@ namespace App
         {
             Log.Info(ResourceStrings.rd(2130890664));
             System.Collections.Generic.List<TransactionCategory> y = new System.Collections.Generic.List<TransactionCategory>();
-            System.Collections.Generic.List<TransactionCategory> @as = DataService.ckp(false);
+            System.Collections.Generic.List<TransactionCategory> @as = DataService.GetTransactionCategories(false);
             TransactionCategory by = null;
             foreach (CalendarService.TransactionCategory @do in @as)
             {
@@ -1170,22 +1170,22 @@ namespace App
                     DataGridCell @as = CellEventHelper.GetCell(lineItemsGrid, x, 1);
                     if (@as != null)
                     {
-                        CellWriter.ml(@as.Content, y.Description);
+                        CellWriter.WriteValue(@as.Content, y.Description);
                     }
                     DataGridCell by = CellEventHelper.GetCell(lineItemsGrid, x, 2);
                     if (by != null)
                     {
-                        CellWriter.ml(by.Content, y.Quantity);
+                        CellWriter.WriteValue(by.Content, y.Quantity);
                     }
                     DataGridCell @do = CellEventHelper.GetCell(lineItemsGrid, x, 3);
                     if (@do != null)
                     {
-                        CellWriter.ml(@do.Content, y.UnitOfMeasure);
+                        CellWriter.WriteValue(@do.Content, y.UnitOfMeasure);
                     }
                     DataGridCell id = CellEventHelper.GetCell(lineItemsGrid, x, 4);
                     if (id != null)
                     {
-                        CellWriter.ml(id.Content, y.Rate);
+                        CellWriter.WriteValue(id.Content, y.Rate);
                     }
                     // The discount cell is rewritten only when a code produced the value or the
                     // value is zero. This way a discount the user is typing is not overwritten
@@ -1195,18 +1195,18 @@ namespace App
                         DataGridCell @if = CellEventHelper.GetCell(lineItemsGrid, x, 5);
                         if (@if != null)
                         {
-                            CellWriter.ml(@if.Content, y.Discount);
+                            CellWriter.WriteValue(@if.Content, y.Discount);
                         }
                     }
                     DataGridCell @in = CellEventHelper.GetCell(lineItemsGrid, x, 6);
                     if (@in != null)
                     {
-                        CellWriter.ml(@in.Content, y.Tax);
+                        CellWriter.WriteValue(@in.Content, y.Tax);
                     }
                     DataGridCell @is = CellEventHelper.GetCell(lineItemsGrid, x, 7);
                     if (@is != null)
                     {
-                        CellWriter.ml(@is.Content, y.TotalAmount);
+                        CellWriter.WriteValue(@is.Content, y.TotalAmount);
                     }
                 }
             }
@@ -1400,7 +1400,7 @@ namespace App
                     TransactionCategory id = y.RemovedItems[0] as TransactionCategory;
                     if (id != null)
                     {
-                        foreach (CalendarService.NotesTemplate @if in DataService.ckx(false))
+                        foreach (CalendarService.NotesTemplate @if in DataService.GetNotesTemplates(false))
                         {
                             if (id.TransactionCategoryId == @if.EntityId)
                             {
@@ -1412,7 +1412,7 @@ namespace App
                 @as = by.SelectedItem as TransactionCategory;
                 if (string.IsNullOrWhiteSpace(Transaction.Notes) || string.CompareOrdinal(Transaction.Notes, @do) == 0)
                 {
-                    foreach (CalendarService.NotesTemplate @in in DataService.ckx(false))
+                    foreach (CalendarService.NotesTemplate @in in DataService.GetNotesTemplates(false))
                     {
                         if (@as != null && @as.TransactionCategoryId == @in.EntityId)
                         {
@@ -1420,7 +1420,7 @@ namespace App
                         }
                     }
                 }
-                foreach (CalendarService.TransactionCategory @is in DataService.ckp(false))
+                foreach (CalendarService.TransactionCategory @is in DataService.GetTransactionCategories(false))
                 {
                     if (@as != null && @as.TransactionCategoryId == @is.TransactionCategoryId)
                     {
@@ -1484,7 +1484,7 @@ namespace App
                 NoteEditorWindow by = new NoteEditorWindow(this, notesTextBox.Text);
                 by.ShowInTaskbar = false;
                 by.ShowDialog();
-                notesTextBox.Text = by.cbh();
+                notesTextBox.Text = by.GetNote();
             }
         }
 
@@ -1493,7 +1493,7 @@ namespace App
             NoteEditorWindow @as = new NoteEditorWindow(this, notesTextBox.Text);
             @as.ShowInTaskbar = false;
             @as.ShowDialog();
-            notesTextBox.Text = @as.cbh();
+            notesTextBox.Text = @as.GetNote();
         }
 
         private void OnInternalTaxSelectionChanged(object x, SelectionChangedEventArgs y)
@@ -1528,7 +1528,7 @@ namespace App
             if (y.RemovedItems != null && y.RemovedItems.Count > 0)
             {
                 CalendarService.TransactionCategory @as = categoryComboBox.SelectedItem as CalendarService.TransactionCategory;
-                foreach (CalendarService.TransactionCategory by in DataService.ckp(false))
+                foreach (CalendarService.TransactionCategory by in DataService.GetTransactionCategories(false))
                 {
                     if (@as != null && @as.TransactionCategoryId == by.TransactionCategoryId)
                     {

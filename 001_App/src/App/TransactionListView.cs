@@ -47,7 +47,7 @@ namespace App
         {
             get
             {
-                return DataService.ckk();
+                return DataService.GetContactFilterOptions();
             }
         }
 
@@ -55,7 +55,7 @@ namespace App
         {
             get
             {
-                return DataService.ckl();
+                return DataService.GetDateRangeOptions();
             }
         }
 
@@ -145,7 +145,7 @@ namespace App
             {
                 // The list holds TransactionDTO rows. The dialog takes a TransactionDetailDTO,
                 // which is fetched by Id.
-                ShowTransactionDialog(DataService.it(selectedObjectForEdit.Id));
+                ShowTransactionDialog(DataService.GetTransactionDetail(selectedObjectForEdit.Id));
             }
 
             log.Info("Exiting Edit Transaction");
@@ -209,7 +209,7 @@ namespace App
                 // its contact Id differs from the one last applied.
                 if(selectedFilter.Contact == null || selectedFilter.Contact != null && currentFilterId != selectedFilter.Contact.Id)
                 {
-                    DataService.it(selectedFilter);
+                    DataService.ApplyFilter(selectedFilter);
                     TransactionCache.GetInstance().Refresh(true);
                     // This stores the contact Id for contact filters and the option Id otherwise,
                     // matching what the check above compares.
@@ -332,7 +332,7 @@ namespace App
         {
             if (this.contextTransaction != null)
             {
-                TransactionDetailDTO txn = DataService.it(this.contextTransaction.Id);
+                TransactionDetailDTO txn = DataService.GetTransactionDetail(this.contextTransaction.Id);
 
                 // This is cleared before the dialog opens, so Duplicate acts again only after
                 // another click sets a row.
@@ -362,7 +362,7 @@ namespace App
             // The data reloads only when a different date range Id is picked after load.
             if (selectedFilter != null && this.isViewLoaded && currentDateRangeId != selectedFilter.Id )
             {
-                 DataService.it(selectedFilter);
+                 DataService.ApplyFilter(selectedFilter);
                 TransactionCache.GetInstance().Refresh( true );
                 currentDateRangeId = selectedFilter.Id;
  
