@@ -26,57 +26,57 @@ namespace App {
             this.InitializeComponent();
         }
 
-        private void DuesListView_SizeChanged(object x, SizeChangedEventArgs y) {
+        private void DuesListView_SizeChanged(object sender, SizeChangedEventArgs e) {
             DuesListView.Log.Info(ResourceStrings.GetString(2130863422));
-            GridView @as = this.duesListView.View as GridView;
-            if (y.WidthChanged && (@as.Columns.Count > 0)) {
-                for (int by = 0; by < Math.Min(this.columnWidthRatios.Length, @as.Columns.Count); by++) {
-                    @as.Columns[by].Width = this.ActualWidth * this.columnWidthRatios[by];
+            GridView gridView = this.duesListView.View as GridView;
+            if (e.WidthChanged && (gridView.Columns.Count > 0)) {
+                for (int i = 0; i < Math.Min(this.columnWidthRatios.Length, gridView.Columns.Count); i++) {
+                    gridView.Columns[i].Width = this.ActualWidth * this.columnWidthRatios[i];
                 }
             }
             DuesListView.Log.Info(ResourceStrings.GetString(2130863593));
         }
 
-        private void DuesListView_MouseDoubleClick(object x, MouseButtonEventArgs y) {
+        private void DuesListView_MouseDoubleClick(object sender, MouseButtonEventArgs e) {
             DuesListView.Log.Info(ResourceStrings.GetString(2130861518));
-            CalendarService.DTO.DuesDTO @as = ((FrameworkElement) y.OriginalSource).DataContext as CalendarService.DTO.DuesDTO;
-            if ((@as != null) && (@as.Id > 0L)) {
-                this.ShowDuesEditWindow(DuesService.GetDues(@as.Id));
+            CalendarService.DTO.DuesDTO dues = ((FrameworkElement) e.OriginalSource).DataContext as CalendarService.DTO.DuesDTO;
+            if ((dues != null) && (dues.Id > 0L)) {
+                this.ShowDuesEditWindow(DuesService.GetDues(dues.Id));
             }
             DuesListView.Log.Info(ResourceStrings.GetString(2130861492));
         }
 
-        private void ShowDuesEditWindow(CalendarService.DTO.DuesDTO x) {
+        private void ShowDuesEditWindow(CalendarService.DTO.DuesDTO dues) {
             DuesListView.Log.Info(ResourceStrings.GetString(2130863571));
-            DuesEditWindow y = new DuesEditWindow(CurrentApp.GetMainWindow(), x);
-            y.ShowInTaskbar = false;
-            y.ShowDialog();
+            DuesEditWindow window = new DuesEditWindow(CurrentApp.GetMainWindow(), dues);
+            window.ShowInTaskbar = false;
+            window.ShowDialog();
             DuesListView.Log.Info(ResourceStrings.GetString(2130863542));
         }
 
-        private void RefreshButton_Click(object x, RoutedEventArgs y) {
+        private void RefreshButton_Click(object sender, RoutedEventArgs e) {
             DuesListView.Log.Info(ResourceStrings.GetString(2130863512));
-            BackgroundWorker @as = new BackgroundWorker();
-            @as.DoWork += new DoWorkEventHandler(this.RefreshWorker_DoWork);
-            @as.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.RefreshWorker_RunWorkerCompleted);
-            @as.RunWorkerAsync();
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += new DoWorkEventHandler(this.RefreshWorker_DoWork);
+            worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.RefreshWorker_RunWorkerCompleted);
+            worker.RunWorkerAsync();
             DuesListView.Log.Info(ResourceStrings.GetString(2130844283));
         }
 
-        private void RefreshWorker_DoWork(object x, DoWorkEventArgs y) {
+        private void RefreshWorker_DoWork(object sender, DoWorkEventArgs e) {
             DuesListView.Log.Info(ResourceStrings.GetString(2130844253));
-            bool @as = false;
-            foreach (CalendarService.DuesSourceType by in DuesService.GetDuesSourceTypes(false)) {
-                if (by.Selected && (by.DuesSourceName == ResourceStrings.GetString(2130844161)) && PayrollSource.GetInstance().ImportXeroDues()) {
-                    @as = true;
+            bool sourceSynced = false;
+            foreach (CalendarService.DuesSourceType sourceType in DuesService.GetDuesSourceTypes(false)) {
+                if (sourceType.Selected && (sourceType.DuesSourceName == ResourceStrings.GetString(2130844161)) && PayrollSource.GetInstance().ImportXeroDues()) {
+                    sourceSynced = true;
                     break;
                 }
-                if (by.Selected && (by.DuesSourceName == ResourceStrings.GetString(2130844172)) && BankSource.GetInstance().SyncDuesReminders()) {
-                    @as = true;
+                if (sourceType.Selected && (sourceType.DuesSourceName == ResourceStrings.GetString(2130844172)) && BankSource.GetInstance().SyncDuesReminders()) {
+                    sourceSynced = true;
                     break;
                 }
             }
-            if (@as) {
+            if (sourceSynced) {
                 DuesService.Synchronize();
                 DuesService.UpdateDues(this.DuesListCache.CopyToArray());
                 DuesCache.GetInstance().Load();
@@ -84,25 +84,25 @@ namespace App {
             DuesListView.Log.Info(ResourceStrings.GetString(2130844183));
         }
 
-        private void RefreshWorker_RunWorkerCompleted(object x, RunWorkerCompletedEventArgs y) {
+        private void RefreshWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             DuesListView.Log.Info(ResourceStrings.GetString(2130844410));
-            if (y.Error != null) {
-                MessageBox.Show(y.Error.Message, LocalizedStrings.Text2130863314, MessageBoxButton.OK, MessageBoxImage.Hand);
+            if (e.Error != null) {
+                MessageBox.Show(e.Error.Message, LocalizedStrings.Text2130863314, MessageBoxButton.OK, MessageBoxImage.Hand);
             }
             DuesListView.Log.Info(ResourceStrings.GetString(2130844323));
         }
 
-        private void DuesListView_Initialized(object x, EventArgs y) {
+        private void DuesListView_Initialized(object sender, EventArgs e) {
             DuesListView.Log.Info(ResourceStrings.GetString(2130844299));
             DuesCache.GetInstance().Load();
             ListViewSortBehavior.ApplyAutoSort(this.duesListView);
             DuesListView.Log.Info(ResourceStrings.GetString(2130844540));
         }
 
-        private void DuesListView_ColumnHeaderClick(object x, RoutedEventArgs y) {
+        private void DuesListView_ColumnHeaderClick(object sender, RoutedEventArgs e) {
             DuesListView.Log.Info(ResourceStrings.GetString(2130858542));
-            if (y.OriginalSource is GridViewColumnHeader) {
-                ListViewSortBehavior.ToggleSort(x as ListView, y.OriginalSource as GridViewColumnHeader);
+            if (e.OriginalSource is GridViewColumnHeader) {
+                ListViewSortBehavior.ToggleSort(sender as ListView, e.OriginalSource as GridViewColumnHeader);
             }
             DuesListView.Log.Info(ResourceStrings.GetString(2130856440));
         }
@@ -123,23 +123,23 @@ namespace App {
         }
 
         [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-        internal Delegate ResolveDelegate(Type x, string y) {
-            return Delegate.CreateDelegate(x, this, y);
+        internal Delegate ResolveDelegate(Type delegateType, string handler) {
+            return Delegate.CreateDelegate(delegateType, this, handler);
         }
 
         [DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never), GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int x, object y) {
-            switch (x) {
+        void IComponentConnector.Connect(int connectionId, object target) {
+            switch (connectionId) {
                 case 1:
-                    ((DuesListView) y).Initialized += new EventHandler(this.DuesListView_Initialized);
+                    ((DuesListView) target).Initialized += new EventHandler(this.DuesListView_Initialized);
                     return;
 
                 case 2:
-                    ((Button) y).Click += new RoutedEventHandler(this.RefreshButton_Click);
+                    ((Button) target).Click += new RoutedEventHandler(this.RefreshButton_Click);
                     return;
 
                 case 3:
-                    this.duesListView = (System.Windows.Controls.ListView) y;
+                    this.duesListView = (System.Windows.Controls.ListView) target;
                     this.duesListView.SizeChanged += new SizeChangedEventHandler(this.DuesListView_SizeChanged);
                     this.duesListView.MouseDoubleClick += new MouseButtonEventHandler(this.DuesListView_MouseDoubleClick);
                     this.duesListView.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(this.DuesListView_ColumnHeaderClick));
