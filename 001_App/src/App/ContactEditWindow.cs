@@ -48,12 +48,12 @@ namespace App {
         private bool saved;
         private static readonly log4net.ILog Log = log4net.LogManager.GetLogger(ResourceStrings.GetString(2130856844));
 
-        public ContactEditWindow(Window x, CalendarService.DTO.ContactDetailDTO y = null) {
+        public ContactEditWindow(Window owner, CalendarService.DTO.ContactDetailDTO contactDetail = null) {
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130856911));
             this.SetSaved(false);
-            base.Owner = x;
+            base.Owner = owner;
             this.InitializeComponent();
-            this.LoadContact(y);
+            this.LoadContact(contactDetail);
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130856878));
         }
 
@@ -61,15 +61,15 @@ namespace App {
             return this.saved;
         }
 
-        internal void SetSaved(bool x) {
-            this.saved = x;
+        internal void SetSaved(bool value) {
+            this.saved = value;
         }
 
-        private void CloseEllipse_MouseLeftButtonUp(object x, MouseButtonEventArgs y) {
+        private void CloseEllipse_MouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
             base.Close();
         }
 
-        private void SaveAndCloseButton_Click(object x, RoutedEventArgs y) {
+        private void SaveAndCloseButton_Click(object sender, RoutedEventArgs e) {
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130860998));
             this.contact.ContactType = this.contactTypeComboBox.SelectedItem as CalendarService.ContactType;
             this.contact.Address.Country = this.countryComboBox.SelectedItem as CalendarService.Country;
@@ -81,19 +81,19 @@ namespace App {
                     MessageBox.Show(LocalizedStrings.GetText2130850872(), LocalizedStrings.GetText2130851322(), MessageBoxButton.OK, MessageBoxImage.Hand);
                 }
             } else {
-                y.Handled = true;
+                e.Handled = true;
             }
             ContactService.GetInstance().Refresh(true);
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130860968));
         }
 
-        private void DeleteButton_Click(object x, RoutedEventArgs y) {
+        private void DeleteButton_Click(object sender, RoutedEventArgs e) {
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130861668));
             if (this.contact.Id == -1L) {
                 base.Close();
             } else {
-                MessageBoxResult @as = MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
-                if (@as == MessageBoxResult.Yes) {
+                MessageBoxResult result = MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
+                if (result == MessageBoxResult.Yes) {
                     try {
                         ContactService2.DeleteContact(this.contact);
                     } catch {
@@ -106,7 +106,7 @@ namespace App {
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130861634));
         }
 
-        private void SaveAndNewButton_Click(object x, RoutedEventArgs y) {
+        private void SaveAndNewButton_Click(object sender, RoutedEventArgs e) {
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130860118));
             this.contact.ContactType = this.contactTypeComboBox.SelectedItem as CalendarService.ContactType;
             this.contact.Address.Country = this.countryComboBox.SelectedItem as CalendarService.Country;
@@ -120,7 +120,7 @@ namespace App {
                 ContactService.GetInstance().Refresh(true);
                 this.LoadContact(null);
             } else {
-                y.Handled = true;
+                e.Handled = true;
             }
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130860091));
         }
@@ -147,20 +147,20 @@ namespace App {
                 this.emailTextBox.Focus();
                 return false;
             }
-            int x = ContactService.GetInstance().FindDuplicateContact(this.contact);
-            if (x == -1) {
+            int duplicateCheck = ContactService.GetInstance().FindDuplicateContact(this.contact);
+            if (duplicateCheck == -1) {
                 if (MessageBoxResult.No == MessageBox.Show(LocalizedStrings.GetText2130850187(), LocalizedStrings.GetText2130890962(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation)) {
                     return false;
                 }
                 return true;
             }
-            if (x == -2) {
+            if (duplicateCheck == -2) {
                 if (MessageBoxResult.No == MessageBox.Show(LocalizedStrings.GetText2130851431(), LocalizedStrings.GetText2130890962(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation)) {
                     return false;
                 }
                 return true;
             }
-            if (x == -3) {
+            if (duplicateCheck == -3) {
                 if (MessageBoxResult.No == MessageBox.Show(LocalizedStrings.GetText2130850224(), LocalizedStrings.GetText2130890962(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation)) {
                     return false;
                 }
@@ -169,41 +169,41 @@ namespace App {
             return true;
         }
 
-        private void Window_Loaded(object x, RoutedEventArgs y) {
+        private void Window_Loaded(object sender, RoutedEventArgs e) {
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130861814));
             this.contactTypeComboBox.ItemsSource = ContactService2.GetContactTypes(false);
-            foreach (CalendarService.ContactType @as in this.contactTypeComboBox.ItemsSource) {
-                if ((this.contact.Id == -1L) && @as.IsDefault) {
-                    this.contactTypeComboBox.SelectedItem = @as;
+            foreach (CalendarService.ContactType contactType in this.contactTypeComboBox.ItemsSource) {
+                if ((this.contact.Id == -1L) && contactType.IsDefault) {
+                    this.contactTypeComboBox.SelectedItem = contactType;
                     break;
                 }
-                if ((this.contact.ContactType != null) && (@as.ContactTypeId == this.contact.ContactType.ContactTypeId)) {
-                    this.contactTypeComboBox.SelectedItem = @as;
+                if ((this.contact.ContactType != null) && (contactType.ContactTypeId == this.contact.ContactType.ContactTypeId)) {
+                    this.contactTypeComboBox.SelectedItem = contactType;
                     break;
                 }
             }
             this.countryComboBox.ItemsSource = ContactService2.GetCountries();
-            foreach (CalendarService.Country by in this.countryComboBox.ItemsSource) {
-                if ((this.contact.Address != null) && ((this.contact.Address.Country != null) && (this.contact.Address.Country.CountryId == by.CountryId))) {
-                    this.countryComboBox.SelectedItem = by;
+            foreach (CalendarService.Country country in this.countryComboBox.ItemsSource) {
+                if ((this.contact.Address != null) && ((this.contact.Address.Country != null) && (this.contact.Address.Country.CountryId == country.CountryId))) {
+                    this.countryComboBox.SelectedItem = country;
                     break;
-                } else if (by.IsDefault) {
-                    this.countryComboBox.SelectedItem = by;
+                } else if (country.IsDefault) {
+                    this.countryComboBox.SelectedItem = country;
                 }
             }
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130861782));
         }
 
-        private void LoadContact(CalendarService.DTO.ContactDetailDTO x) {
+        private void LoadContact(CalendarService.DTO.ContactDetailDTO contactDetail) {
             ContactEditWindow.Log.Info(ResourceStrings.GetString(2130856858));
-            if (x == null) {
+            if (contactDetail == null) {
                 this.contact = new CalendarService.DTO.ContactDetailDTO();
                 this.contact.Id = -1L;
                 this.lastModifiedByLabel.Content = string.Empty;
                 this.lastModifiedOnLabel.Content = string.Empty;
                 this.titleTextBox.Text = LocalizedStrings.GetText2130853428() + ResourceStrings.GetString(2130860403) + LocalizedStrings.GetText2130846325();
             } else {
-                this.contact = x;
+                this.contact = contactDetail;
                 if (this.contact.LastModifiedBy != null) {
                     this.lastModifiedByLabel.Content = LocalizedStrings.GetText2130849409() + this.contact.LastModifiedBy.FullName;
                 } else {
@@ -233,136 +233,136 @@ namespace App {
         }
 
         [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal Delegate ResolveDelegate(Type x, string y) {
-            return Delegate.CreateDelegate(x, this, y);
+        internal Delegate ResolveDelegate(Type delegateType, string handler) {
+            return Delegate.CreateDelegate(delegateType, this, handler);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never), DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int x, object y) {
-            switch (x) {
+        void IComponentConnector.Connect(int connectionId, object target) {
+            switch (connectionId) {
                 case 1:
-                    this.rootWindow = (ContactEditWindow) y;
+                    this.rootWindow = (ContactEditWindow) target;
                     return;
 
                 case 2:
-                    ((CommandBinding) y).Executed += new ExecutedRoutedEventHandler(this.SaveAndCloseButton_Click);
+                    ((CommandBinding) target).Executed += new ExecutedRoutedEventHandler(this.SaveAndCloseButton_Click);
                     return;
 
                 case 3:
-                    ((CommandBinding) y).Executed += new ExecutedRoutedEventHandler(this.SaveAndNewButton_Click);
+                    ((CommandBinding) target).Executed += new ExecutedRoutedEventHandler(this.SaveAndNewButton_Click);
                     return;
 
                 case 4:
-                    this.titleTextBox = (TextBox) y;
+                    this.titleTextBox = (TextBox) target;
                     this.titleTextBox.AddHandler(Mouse.PreviewMouseDownEvent, new MouseButtonEventHandler(this.TitleTextBox_PreviewMouseDown));
                     return;
 
                 case 5:
-                    this.closeEllipse = (Ellipse) y;
+                    this.closeEllipse = (Ellipse) target;
                     this.closeEllipse.MouseLeftButtonUp += new MouseButtonEventHandler(this.CloseEllipse_MouseLeftButtonUp);
                     return;
 
                 case 6:
-                    this.contactTypeComboBox = (TabAwareComboBox) y;
+                    this.contactTypeComboBox = (TabAwareComboBox) target;
                     return;
 
                 case 7:
-                    this.detailTextBox1 = (TextBox) y;
+                    this.detailTextBox1 = (TextBox) target;
                     return;
 
                 case 8:
-                    this.detailTextBox2 = (TextBox) y;
+                    this.detailTextBox2 = (TextBox) target;
                     return;
 
                 case 9:
-                    this.detailTextBox3 = (TextBox) y;
+                    this.detailTextBox3 = (TextBox) target;
                     return;
 
                 case 10:
-                    this.detailTextBox4 = (TextBox) y;
+                    this.detailTextBox4 = (TextBox) target;
                     return;
 
                 case 11:
-                    this.detailTextBox5 = (TextBox) y;
+                    this.detailTextBox5 = (TextBox) target;
                     return;
 
                 case 12:
-                    this.emailTextBox = (TextBox) y;
+                    this.emailTextBox = (TextBox) target;
                     return;
 
                 case 13:
-                    this.detailTextBox7 = (TextBox) y;
+                    this.detailTextBox7 = (TextBox) target;
                     return;
 
                 case 14:
-                    this.detailTextBox8 = (TextBox) y;
+                    this.detailTextBox8 = (TextBox) target;
                     return;
 
                 case 15:
-                    this.detailTextBox9 = (TextBox) y;
+                    this.detailTextBox9 = (TextBox) target;
                     return;
 
                 case 0x10:
-                    this.detailTextBox10 = (TextBox) y;
+                    this.detailTextBox10 = (TextBox) target;
                     return;
 
                 case 0x11:
-                    this.detailTextBox11 = (TextBox) y;
+                    this.detailTextBox11 = (TextBox) target;
                     return;
 
                 case 0x12:
-                    this.detailTextBox12 = (TextBox) y;
+                    this.detailTextBox12 = (TextBox) target;
                     return;
 
                 case 0x13:
-                    this.detailTextBox13 = (TextBox) y;
+                    this.detailTextBox13 = (TextBox) target;
                     return;
 
                 case 20:
-                    this.detailTextBox14 = (TextBox) y;
+                    this.detailTextBox14 = (TextBox) target;
                     return;
 
                 case 0x15:
-                    this.detailTextBox15 = (TextBox) y;
+                    this.detailTextBox15 = (TextBox) target;
                     return;
 
                 case 0x16:
-                    this.detailTextBox16 = (TextBox) y;
+                    this.detailTextBox16 = (TextBox) target;
                     return;
 
                 case 0x17:
-                    this.detailTextBox17 = (TextBox) y;
+                    this.detailTextBox17 = (TextBox) target;
                     return;
 
                 case 0x18:
-                    this.countryComboBox = (TabAwareComboBox) y;
+                    this.countryComboBox = (TabAwareComboBox) target;
                     return;
 
                 case 0x19:
-                    this.saveAndNewButton = (Button) y;
+                    this.saveAndNewButton = (Button) target;
                     this.saveAndNewButton.Click += new RoutedEventHandler(this.SaveAndNewButton_Click);
                     return;
 
                 case 0x1a:
-                    this.saveAndCloseButton = (Button) y;
+                    this.saveAndCloseButton = (Button) target;
                     this.saveAndCloseButton.Click += new RoutedEventHandler(this.SaveAndCloseButton_Click);
                     return;
 
                 case 0x1b:
-                    this.cancelButton = (Button) y;
+                    this.cancelButton = (Button) target;
                     return;
 
                 case 0x1c:
-                    this.deleteButton = (Button) y;
+                    this.deleteButton = (Button) target;
                     this.deleteButton.Click += new RoutedEventHandler(this.DeleteButton_Click);
                     return;
 
                 case 0x1d:
-                    this.lastModifiedByLabel = (Label) y;
+                    this.lastModifiedByLabel = (Label) target;
                     return;
 
                 case 30:
-                    this.lastModifiedOnLabel = (Label) y;
+                    this.lastModifiedOnLabel = (Label) target;
                     return;
             }
             this.contentLoaded = true;
