@@ -44,43 +44,43 @@ namespace App {
         private bool saved;
         private static readonly log4net.ILog Log = log4net.LogManager.GetLogger(ResourceStrings.GetString(2130891723));
 
-        public UserEditWindow(Window x, CalendarService.DTO.UserDetailDTO y = null) {
+        public UserEditWindow(Window owner, CalendarService.DTO.UserDetailDTO userDetail = null) {
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130899695));
             this.SetSaved(false);
-            base.Owner = x;
+            base.Owner = owner;
             this.InitializeComponent();
-            this.LoadUser(y);
+            this.LoadUser(userDetail);
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130899659));
         }
 
-        private void CloseEllipse_MouseLeftButtonUp(object x, MouseButtonEventArgs y) {
+        private void CloseEllipse_MouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
             base.Close();
         }
 
-        private void SaveButton_Click(object x, RoutedEventArgs y) {
+        private void SaveButton_Click(object sender, RoutedEventArgs e) {
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130860998));
             if (!string.IsNullOrWhiteSpace(this.emailTextBox.Text) && !SmtpMailer.IsValidEmail(this.emailTextBox.Text)) {
                 MessageBox.Show(LocalizedStrings.GetText2130890766(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
-                y.Handled = true;
+                e.Handled = true;
             } else {
                 this.user.UserRole = this.roleComboBox.SelectedItem as CalendarService.UserRole;
                 if (this.SaveUser(this.user)) {
                     UserEditWindow.Log.Info(ResourceStrings.GetString(2130860968));
                     base.Close();
                 } else {
-                    y.Handled = true;
+                    e.Handled = true;
                 }
             }
         }
 
-        private void SaveAndNewButton_Click(object x, RoutedEventArgs y) {
+        private void SaveAndNewButton_Click(object sender, RoutedEventArgs e) {
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130860118));
             this.user.UserRole = this.roleComboBox.SelectedItem as CalendarService.UserRole;
             if (this.SaveUser(this.user)) {
                 this.LoadUser(null);
                 UserEditWindow.Log.Info(ResourceStrings.GetString(2130860091));
             } else {
-                y.Handled = true;
+                e.Handled = true;
             }
         }
 
@@ -88,11 +88,11 @@ namespace App {
             return this.saved;
         }
 
-        internal void SetSaved(bool x) {
-            this.saved = x;
+        internal void SetSaved(bool value) {
+            this.saved = value;
         }
 
-        private bool SaveUser(CalendarService.DTO.UserDetailDTO x) {
+        private bool SaveUser(CalendarService.DTO.UserDetailDTO userDetail) {
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130899622));
             if (string.IsNullOrWhiteSpace(this.firstNameTextBox.Text) || string.IsNullOrWhiteSpace(this.lastNameTextBox.Text)) {
                 MessageBox.Show(LocalizedStrings.GetText2130850967(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -102,10 +102,10 @@ namespace App {
                 MessageBox.Show(LocalizedStrings.GetText2130891675(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
                 return false;
             }
-            if (UserCache.GetInstance().ValidateUserName(x) != 0) {
-                StringBuilder y = new StringBuilder();
-                y.AppendFormat(LocalizedStrings.GetText2130851394(), x.UserName);
-                MessageBox.Show(y.ToString(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
+            if (UserCache.GetInstance().ValidateUserName(userDetail) != 0) {
+                StringBuilder message = new StringBuilder();
+                message.AppendFormat(LocalizedStrings.GetText2130851394(), userDetail.UserName);
+                MessageBox.Show(message.ToString(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
                 this.loginTextBox.Focus();
                 return false;
             }
@@ -116,7 +116,7 @@ namespace App {
                 this.user.Password = CryptoHelper.ComputeMd5Hash(this.passwordBox.Password);
             }
             try {
-                UserDirectory.SaveUser(x);
+                UserDirectory.SaveUser(userDetail);
             } catch {
                 MessageBox.Show(LocalizedStrings.GetText2130850872(), LocalizedStrings.GetText2130851322(), MessageBoxButton.OK, MessageBoxImage.Hand);
                 return false;
@@ -127,15 +127,15 @@ namespace App {
             return true;
         }
 
-        private void DeleteButton_Click(object x, RoutedEventArgs y) {
+        private void DeleteButton_Click(object sender, RoutedEventArgs e) {
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130861668));
             if (this.user.Id == -1L) {
                 base.Close();
             } else if (this.user.Id == CurrentSession.GetCurrentUser().Id) {
                 MessageBox.Show(ResourceStrings.GetString(2130899813));
             } else {
-                MessageBoxResult @as = MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
-                if (@as == MessageBoxResult.Yes) {
+                MessageBoxResult result = MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
+                if (result == MessageBoxResult.Yes) {
                     try {
                         UserDirectory.DeleteUser(this.user);
                         UserCache.GetInstance().Refresh(true);
@@ -149,41 +149,41 @@ namespace App {
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130861634));
         }
 
-        private void Window_Loaded(object x, RoutedEventArgs y) {
+        private void Window_Loaded(object sender, RoutedEventArgs e) {
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130899792));
             this.roleComboBox.ItemsSource = UserDirectory.GetUserRoles();
-            foreach (CalendarService.UserRole @as in this.roleComboBox.ItemsSource) {
-                if ((this.user.Id == -1L) && @as.IsDefault) {
-                    this.roleComboBox.SelectedItem = @as;
+            foreach (CalendarService.UserRole role in this.roleComboBox.ItemsSource) {
+                if ((this.user.Id == -1L) && role.IsDefault) {
+                    this.roleComboBox.SelectedItem = role;
                     break;
                 }
-                if ((this.user.UserRole != null) && (@as.UserRoleId == this.user.UserRole.UserRoleId)) {
-                    this.roleComboBox.SelectedItem = @as;
+                if ((this.user.UserRole != null) && (role.UserRoleId == this.user.UserRole.UserRoleId)) {
+                    this.roleComboBox.SelectedItem = role;
                     break;
                 }
             }
             this.countryComboBox.ItemsSource = ContactService2.GetCountries();
-            foreach (CalendarService.Country by in this.countryComboBox.ItemsSource) {
-                if ((this.user.Address != null) && ((this.user.Address.Country != null) && (this.user.Address.Country.CountryId == by.CountryId))) {
-                    this.countryComboBox.SelectedItem = by;
+            foreach (CalendarService.Country country in this.countryComboBox.ItemsSource) {
+                if ((this.user.Address != null) && ((this.user.Address.Country != null) && (this.user.Address.Country.CountryId == country.CountryId))) {
+                    this.countryComboBox.SelectedItem = country;
                     break;
-                } else if (by.IsDefault) {
-                    this.countryComboBox.SelectedItem = by;
+                } else if (country.IsDefault) {
+                    this.countryComboBox.SelectedItem = country;
                 }
             }
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130899765));
         }
 
-        private void LoadUser(CalendarService.DTO.UserDetailDTO x) {
+        private void LoadUser(CalendarService.DTO.UserDetailDTO userDetail) {
             UserEditWindow.Log.Info(ResourceStrings.GetString(2130856858));
-            if (x == null) {
+            if (userDetail == null) {
                 this.user = new CalendarService.DTO.UserDetailDTO();
                 this.user.Id = -1L;
                 this.titleTextBox.Text = LocalizedStrings.Text2130890792 + ResourceStrings.GetString(2130860403) + LocalizedStrings.GetText2130846325();
                 this.passwordBox.Password = null;
                 this.passwordBox.IsEnabled = true;
             } else {
-                this.user = x;
+                this.user = userDetail;
                 this.titleTextBox.Text = LocalizedStrings.Text2130890792 + ResourceStrings.GetString(2130860403) + LocalizedStrings.Text2130851387;
                 this.passwordBox.IsEnabled = false;
                 if (this.user.Id == CurrentSession.GetCurrentUser().Id) {
@@ -212,112 +212,112 @@ namespace App {
         }
 
         [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-        internal Delegate ResolveDelegate(Type x, string y) {
-            return Delegate.CreateDelegate(x, this, y);
+        internal Delegate ResolveDelegate(Type delegateType, string handler) {
+            return Delegate.CreateDelegate(delegateType, this, handler);
         }
 
         [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int x, object y) {
-            switch (x) {
+        void IComponentConnector.Connect(int connectionId, object target) {
+            switch (connectionId) {
                 case 1:
-                    this.rootWindow = (UserEditWindow) y;
+                    this.rootWindow = (UserEditWindow) target;
                     return;
 
                 case 2:
-                    this.titleTextBox = (TextBox) y;
+                    this.titleTextBox = (TextBox) target;
                     this.titleTextBox.AddHandler(Mouse.PreviewMouseDownEvent, new MouseButtonEventHandler(this.TitleTextBox_PreviewMouseDown));
                     return;
 
                 case 3:
-                    this.closeEllipse = (Ellipse) y;
+                    this.closeEllipse = (Ellipse) target;
                     this.closeEllipse.MouseLeftButtonUp += new MouseButtonEventHandler(this.CloseEllipse_MouseLeftButtonUp);
                     return;
 
                 case 4:
-                    this.roleComboBox = (TabAwareComboBox) y;
+                    this.roleComboBox = (TabAwareComboBox) target;
                     return;
 
                 case 5:
-                    this.loginTextBox = (TextBox) y;
+                    this.loginTextBox = (TextBox) target;
                     return;
 
                 case 6:
-                    this.passwordBox = (PasswordBox) y;
+                    this.passwordBox = (PasswordBox) target;
                     return;
 
                 case 7:
-                    this.firstNameTextBox = (TextBox) y;
+                    this.firstNameTextBox = (TextBox) target;
                     return;
 
                 case 8:
-                    this.lastNameTextBox = (TextBox) y;
+                    this.lastNameTextBox = (TextBox) target;
                     return;
 
                 case 9:
-                    this.detailTextBox1 = (TextBox) y;
+                    this.detailTextBox1 = (TextBox) target;
                     return;
 
                 case 10:
-                    this.detailTextBox2 = (TextBox) y;
+                    this.detailTextBox2 = (TextBox) target;
                     return;
 
                 case 11:
-                    this.emailTextBox = (TextBox) y;
+                    this.emailTextBox = (TextBox) target;
                     return;
 
                 case 12:
-                    this.detailTextBox4 = (TextBox) y;
+                    this.detailTextBox4 = (TextBox) target;
                     return;
 
                 case 13:
-                    this.detailTextBox5 = (TextBox) y;
+                    this.detailTextBox5 = (TextBox) target;
                     return;
 
                 case 14:
-                    this.detailTextBox6 = (TextBox) y;
+                    this.detailTextBox6 = (TextBox) target;
                     return;
 
                 case 15:
-                    this.detailTextBox7 = (TextBox) y;
+                    this.detailTextBox7 = (TextBox) target;
                     return;
 
                 case 0x10:
-                    this.detailTextBox8 = (TextBox) y;
+                    this.detailTextBox8 = (TextBox) target;
                     return;
 
                 case 0x11:
-                    this.detailTextBox9 = (TextBox) y;
+                    this.detailTextBox9 = (TextBox) target;
                     return;
 
                 case 0x12:
-                    this.countryComboBox = (TabAwareComboBox) y;
+                    this.countryComboBox = (TabAwareComboBox) target;
                     return;
 
                 case 0x13:
-                    this.saveAndNewButton = (Button) y;
+                    this.saveAndNewButton = (Button) target;
                     this.saveAndNewButton.Click += new RoutedEventHandler(this.SaveAndNewButton_Click);
                     return;
 
                 case 20:
-                    this.saveButton = (Button) y;
+                    this.saveButton = (Button) target;
                     this.saveButton.Click += new RoutedEventHandler(this.SaveButton_Click);
                     return;
 
                 case 0x15:
-                    this.cancelButton = (Button) y;
+                    this.cancelButton = (Button) target;
                     return;
 
                 case 0x16:
-                    this.deleteButton = (Button) y;
+                    this.deleteButton = (Button) target;
                     this.deleteButton.Click += new RoutedEventHandler(this.DeleteButton_Click);
                     return;
 
                 case 0x17:
-                    this.infoLabel1 = (Label) y;
+                    this.infoLabel1 = (Label) target;
                     return;
 
                 case 0x18:
-                    this.infoLabel2 = (Label) y;
+                    this.infoLabel2 = (Label) target;
                     return;
             }
             this.contentLoaded = true;
