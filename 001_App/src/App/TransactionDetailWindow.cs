@@ -38,14 +38,14 @@ namespace App
         }
 
         public TransactionDetailDTO Transaction;
-        public TransactionDetailWindow(Window x, TransactionDetailDTO y)
+        public TransactionDetailWindow(Window owner, TransactionDetailDTO transactionDetail)
         {
             Log.Info(ResourceStrings.rd(2130888976));
             ItemCache.GetInstance().Refresh(false);
             IsLoading(false);
-            Owner = x;
+            Owner = owner;
             InitializeComponent();
-            if (string.Compare(y.TransactionType.TypeName, ResourceStrings.rd(2130857827), true) == 0)
+            if (string.Compare(transactionDetail.TransactionType.TypeName, ResourceStrings.rd(2130857827), true) == 0)
             {
                 LoadIncomeItems();
             }
@@ -54,7 +54,7 @@ namespace App
                 LoadExpenseItems();
             }
             DataService.ckx(false);
-            LoadTransaction(y);
+            LoadTransaction(transactionDetail);
             Log.Info(ResourceStrings.rd(2130889203));
         }
         private CalendarService.PaymentMethod pendingPaymentMethod;
@@ -76,9 +76,9 @@ namespace App
             return loading;
         }
 
-        internal void IsLoading(bool x)
+        internal void IsLoading(bool value)
         {
-            loading = x;
+            loading = value;
         }
 
         /// <summary>
@@ -94,16 +94,16 @@ namespace App
         private void LoadIncomeItems()
         {
             Log.Info(ResourceStrings.rd(2130889127));
-            CalendarService.DTO.ItemDTO x = CreateEmptyItem();
-            this.ItemList.Add(x);
-            CalendarService.ItemType y = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130889111));
+            CalendarService.DTO.ItemDTO emptyItem = CreateEmptyItem();
+            this.ItemList.Add(emptyItem);
+            CalendarService.ItemType excludedItemType = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130889111));
             // Income shows every cached item except one item type; expense shows only two item
             // types. Both lists start with the blank placeholder.
-            foreach (CalendarService.DTO.ItemDTO @as in ItemCache.GetInstance().Items())
+            foreach (CalendarService.DTO.ItemDTO item in ItemCache.GetInstance().Items())
             {
-                if (@as.ItemType.ItemTypeId != y.ItemTypeId)
+                if (item.ItemType.ItemTypeId != excludedItemType.ItemTypeId)
                 {
-                    itemList.Add(@as);
+                    itemList.Add(item);
                 }
             }
             Log.Info(ResourceStrings.rd(2130890341));
@@ -112,15 +112,15 @@ namespace App
         private void LoadExpenseItems()
         {
             Log.Info(ResourceStrings.rd(2130890324));
-            CalendarService.DTO.ItemDTO @as = CreateEmptyItem();
-            this.ItemList.Add(@as);
-            CalendarService.ItemType by = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130889111));
-            CalendarService.ItemType @do = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130890245));
-            foreach (CalendarService.DTO.ItemDTO y in ItemCache.GetInstance().Items())
+            CalendarService.DTO.ItemDTO emptyItem = CreateEmptyItem();
+            this.ItemList.Add(emptyItem);
+            CalendarService.ItemType firstIncludedType = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130889111));
+            CalendarService.ItemType secondIncludedType = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130890245));
+            foreach (CalendarService.DTO.ItemDTO item in ItemCache.GetInstance().Items())
             {
-                if (y.ItemType.ItemTypeId == by.ItemTypeId || y.ItemType.ItemTypeId == @do.ItemTypeId)
+                if (item.ItemType.ItemTypeId == firstIncludedType.ItemTypeId || item.ItemType.ItemTypeId == secondIncludedType.ItemTypeId)
                 {
-                    itemList.Add(y);
+                    itemList.Add(item);
                 }
             }
             Log.Info(ResourceStrings.rd(2130890259));
@@ -128,61 +128,61 @@ namespace App
 
         private static CalendarService.DTO.ItemDTO CreateEmptyItem()
         {
-            CalendarService.DTO.ItemDTO x = new CalendarService.DTO.ItemDTO();
-            x.Id = -1;
-            x.Name = LocalizedStrings.GetText2130892861();
-            x.ShortName = LocalizedStrings.GetText2130892861();
-            return x;
+            CalendarService.DTO.ItemDTO item = new CalendarService.DTO.ItemDTO();
+            item.Id = -1;
+            item.Name = LocalizedStrings.GetText2130892861();
+            item.ShortName = LocalizedStrings.GetText2130892861();
+            return item;
         }
 
-        private void ApplyItemDefaults(CalendarService.LineItemDTO x, double y)
+        private void ApplyItemDefaults(CalendarService.LineItemDTO lineItem, double quantity)
         {
             Log.Info(ResourceStrings.rd(2130890435));
             // An item with a negative Id is the blank placeholder from CreateEmptyItem. Choosing
             // it clears every computed and copied field of the line. Quantity is left as it was.
-            if (x.Item != null && x.Item.Id < 0)
+            if (lineItem.Item != null && lineItem.Item.Id < 0)
             {
-                x.Id = -1;
-                x.Amount = 0;
-                x.Description = string.Empty;
-                x.Discount = 0;
-                x.DiscountCode = null;
-                x.DiscountRate = 0;
-                x.Rate = 0;
-                x.Tax = 0;
-                x.TaxCodeName = string.Empty;
-                x.TaxRate = 0;
-                x.UnitOfMeasure = string.Empty;
-                x.TotalAmount = 0;
+                lineItem.Id = -1;
+                lineItem.Amount = 0;
+                lineItem.Description = string.Empty;
+                lineItem.Discount = 0;
+                lineItem.DiscountCode = null;
+                lineItem.DiscountRate = 0;
+                lineItem.Rate = 0;
+                lineItem.Tax = 0;
+                lineItem.TaxCodeName = string.Empty;
+                lineItem.TaxRate = 0;
+                lineItem.UnitOfMeasure = string.Empty;
+                lineItem.TotalAmount = 0;
             }
             else
             {
                 // Defaults are copied from the item only for a new line or one whose item was just
                 // changed (Line_Number <= 0). A saved line keeps its own rate, description and
                 // discount.
-                if (x.Item != null && x.Line_Number <= 0)
+                if (lineItem.Item != null && lineItem.Line_Number <= 0)
                 {
-                    x.Rate = x.Item.Rate;
-                    x.Description = x.Item.Description;
-                    x.Quantity = y;
-                    x.TaxCodeName = x.Item.TaxCode.CodeName;
-                    if (x.Item.DiscountCode != null)
+                    lineItem.Rate = lineItem.Item.Rate;
+                    lineItem.Description = lineItem.Item.Description;
+                    lineItem.Quantity = quantity;
+                    lineItem.TaxCodeName = lineItem.Item.TaxCode.CodeName;
+                    if (lineItem.Item.DiscountCode != null)
                     {
-                        x.DiscountCode = x.Item.DiscountCode;
-                        x.DiscountRate = x.Item.DiscountCode.DiscountRate;
+                        lineItem.DiscountCode = lineItem.Item.DiscountCode;
+                        lineItem.DiscountRate = lineItem.Item.DiscountCode.DiscountRate;
                     }
                     else
                     {
-                        x.DiscountCode = null;
-                        x.DiscountRate = 0;
-                        x.Discount = 0;
+                        lineItem.DiscountCode = null;
+                        lineItem.DiscountRate = 0;
+                        lineItem.Discount = 0;
                     }
                 }
             }
             Log.Info(ResourceStrings.rd(2130890426));
         }
 
-        private void OnCloseIndicatorMouseUp(object x, MouseButtonEventArgs y)
+        private void OnCloseIndicatorMouseUp(object sender, MouseButtonEventArgs e)
         {
             Close();
         }
@@ -197,17 +197,17 @@ namespace App
                 categoryComboBox.IsDropDownOpen = true;
                 return false;
             }
-            double @if = 0;
+            double parsedCharge = 0;
             // Blank charge boxes pass validation. Only non-empty text that does not parse as a
             // number is rejected. The parsed value is discarded, because the boxes are bound to
             // AdditionalCharges1 and AdditionalCharges2.
-            if (!string.IsNullOrWhiteSpace(additionalCharge1Box.Text) && !double.TryParse(additionalCharge1Box.Text, out @if))
+            if (!string.IsNullOrWhiteSpace(additionalCharge1Box.Text) && !double.TryParse(additionalCharge1Box.Text, out parsedCharge))
             {
                 MessageBox.Show(LocalizedStrings.GetText2130837840(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
                 additionalCharge1Box.Focus();
                 return false;
             }
-            if (!string.IsNullOrWhiteSpace(additionalCharge2Box.Text) && !double.TryParse(additionalCharge2Box.Text, out @if))
+            if (!string.IsNullOrWhiteSpace(additionalCharge2Box.Text) && !double.TryParse(additionalCharge2Box.Text, out parsedCharge))
             {
                 MessageBox.Show(LocalizedStrings.GetText2130837840(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
                 additionalCharge2Box.Focus();
@@ -235,28 +235,28 @@ namespace App
             }
             Transaction.TransactionCategory = categoryComboBox.SelectedItem as TransactionCategory;
             Transaction.Contact = contactComboBox.SelectedItem as ContactRefDTO;
-            System.Collections.Generic.List<CalendarService.LineItemDTO> @do = new System.Collections.Generic.List<CalendarService.LineItemDTO>();
-            foreach (CalendarService.LineItemDTO x in this.LineItems)
+            System.Collections.Generic.List<CalendarService.LineItemDTO> linesToSave = new System.Collections.Generic.List<CalendarService.LineItemDTO>();
+            foreach (CalendarService.LineItemDTO lineItem in this.LineItems)
             {
                 // Only lines with a real item (Id > 0) and a non-zero quantity are saved.
                 // Placeholder and empty rows are discarded. Negative quantities are kept.
-                if (x.Item != null && x.Item.Id > 0 && x.Quantity != 0)
+                if (lineItem.Item != null && lineItem.Item.Id > 0 && lineItem.Quantity != 0)
                 {
-                    @do.Add(x);
+                    linesToSave.Add(lineItem);
                 }
             }
-            Transaction.LineItems = @do;
-            System.Collections.Generic.List<PaymentDetailDTO> id = new System.Collections.Generic.List<CalendarService.PaymentDetailDTO>();
-            foreach (CalendarService.PaymentDetailDTO by in PaymentDetails)
+            Transaction.LineItems = linesToSave;
+            System.Collections.Generic.List<PaymentDetailDTO> paymentsToSave = new System.Collections.Generic.List<CalendarService.PaymentDetailDTO>();
+            foreach (CalendarService.PaymentDetailDTO payment in PaymentDetails)
             {
                 // Only payments with a method and a positive amount are saved. Zero or negative
                 // amounts are dropped.
-                if (by.PaymentMethod != null && by.Amount > 0)
+                if (payment.PaymentMethod != null && payment.Amount > 0)
                 {
-                    id.Add(by);
+                    paymentsToSave.Add(payment);
                 }
             }
-            Transaction.PaymentDetails = id;
+            Transaction.PaymentDetails = paymentsToSave;
             if (additionalCharge1ComboBox.SelectedItem != null)
             {
                 Transaction.AdditionalChargesLabel1 = additionalCharge1ComboBox.SelectedItem as AdditionalChargesLabel;
@@ -300,44 +300,44 @@ namespace App
             return true;
         }
 
-        private void OnSaveAndCloseClick(object x, RoutedEventArgs y)
+        private void OnSaveAndCloseClick(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130860998));
             if (SaveTransaction())
                 Close();
             else
-                y.Handled = true;
+                e.Handled = true;
 
             Log.Info(ResourceStrings.rd(2130860968));
         }
 
-        private void OnSaveAndNewClick(object x, RoutedEventArgs y)
+        private void OnSaveAndNewClick(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130860118));
             if (SaveTransaction())
             {
-                TransactionDetailDTO @as = new TransactionDetailDTO();
-                @as.Id = Guid.Empty;
-                @as.TransactionType = Transaction.TransactionType;
-                @as.Contact = Transaction.Contact;
+                TransactionDetailDTO newTransaction = new TransactionDetailDTO();
+                newTransaction.Id = Guid.Empty;
+                newTransaction.TransactionType = Transaction.TransactionType;
+                newTransaction.Contact = Transaction.Contact;
                 LineItems.Clear();
                 PaymentDetails.Clear();
-                LoadTransaction(@as);
+                LoadTransaction(newTransaction);
             }
             else
             {
-                y.Handled = true;
+                e.Handled = true;
             }
             Log.Info(ResourceStrings.rd(2130860091));
         }
 
-        private void LoadTransaction(TransactionDetailDTO x)
+        private void LoadTransaction(TransactionDetailDTO transactionDetail)
         {
             Log.Info(ResourceStrings.rd(2130890557));
-            Transaction = x;
+            Transaction = transactionDetail;
             // The due date is captured before a new record's due date is defaulted below. For a
             // new record it holds the DTO's incoming value.
-            originalDueDate = new DateTime?(x.DueDate);
+            originalDueDate = new DateTime?(transactionDetail.DueDate);
             if (Transaction.LineItems != null)
             {
                 this.LineItems.AddRange(Transaction.LineItems.ToArray<LineItemDTO>());
@@ -381,11 +381,11 @@ namespace App
                 Transaction.DueDate = DateTime.Today.AddDays((double)dueDateGracePeriod);
                 Transaction.TransactionDate = DateTime.Today;
             }
-            string y = settings.HomeCurrency.CurrencyName;
+            string currencyName = settings.HomeCurrency.CurrencyName;
             
-            if (!string.IsNullOrEmpty(y))
+            if (!string.IsNullOrEmpty(currencyName))
             {
-                grandTotalLabel.Content = LocalizedStrings.GrandTotal + ResourceStrings.rd(2130890729) + y + ResourceStrings.rd(2130890739);
+                grandTotalLabel.Content = LocalizedStrings.GrandTotal + ResourceStrings.rd(2130890729) + currencyName + ResourceStrings.rd(2130890739);
             }
             DataContext = Transaction;
             // An inactive saved record is read-only: every save, copy and cancel button and the
