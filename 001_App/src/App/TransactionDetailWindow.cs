@@ -501,7 +501,7 @@ namespace App
             }
         }
 
-        private void OnDeleteClick(object x, RoutedEventArgs y)
+        private void OnDeleteClick(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130861668));
             if (Transaction.Id == Guid.Empty)
@@ -510,8 +510,8 @@ namespace App
             }
             else
             {
-                MessageBoxResult @as = MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
-                if (@as == MessageBoxResult.Yes)
+                MessageBoxResult result = MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
+                if (result == MessageBoxResult.Yes)
                 {
                     try
                     {
@@ -530,7 +530,7 @@ namespace App
             Log.Info(ResourceStrings.rd(2130861634));
         }
 
-        private void OnWindowLoaded(object x, RoutedEventArgs y)
+        private void OnWindowLoaded(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130861814));
             LoadCategories(Transaction.TransactionCategory);
@@ -560,150 +560,150 @@ namespace App
 
         private void SelectAdditionalTaxCode()
         {
-            foreach (CalendarService.TaxCode x in TaxCodeList)
+            foreach (CalendarService.TaxCode taxCode in TaxCodeList)
             {
-                if (Transaction.AdditionalTaxCode != null && Transaction.AdditionalTaxCode.TaxCodeId == x.TaxCodeId)
+                if (Transaction.AdditionalTaxCode != null && Transaction.AdditionalTaxCode.TaxCodeId == taxCode.TaxCodeId)
                 {
-                    additionalTaxComboBox.SelectedItem = x;
+                    additionalTaxComboBox.SelectedItem = taxCode;
                 }
             }
         }
 
-        private void LoadCategories(TransactionCategory x)
+        private void LoadCategories(TransactionCategory currentCategory)
         {
             Log.Info(ResourceStrings.rd(2130890664));
-            System.Collections.Generic.List<TransactionCategory> y = new System.Collections.Generic.List<TransactionCategory>();
-            System.Collections.Generic.List<TransactionCategory> @as = DataService.ckp(false);
-            TransactionCategory by = null;
-            foreach (CalendarService.TransactionCategory @do in @as)
+            System.Collections.Generic.List<TransactionCategory> categories = new System.Collections.Generic.List<TransactionCategory>();
+            System.Collections.Generic.List<TransactionCategory> allCategories = DataService.ckp(false);
+            TransactionCategory selectedCategory = null;
+            foreach (CalendarService.TransactionCategory category in allCategories)
             {
-                if (@do.TransactionType.TransactionTypeId == Transaction.TransactionType.TransactionTypeId)
+                if (category.TransactionType.TransactionTypeId == Transaction.TransactionType.TransactionTypeId)
                 {
-                    y.Add(@do);
-                    if (Transaction.TransactionCategory != null && @do.TransactionCategoryId == Transaction.TransactionCategory.TransactionCategoryId)
+                    categories.Add(category);
+                    if (Transaction.TransactionCategory != null && category.TransactionCategoryId == Transaction.TransactionCategory.TransactionCategoryId)
                     {
-                        by = @do;
+                        selectedCategory = category;
                     }
                 }
             }
-            categoryComboBox.ItemsSource = y;
-            categoryComboBox.SelectedItem = by;
+            categoryComboBox.ItemsSource = categories;
+            categoryComboBox.SelectedItem = selectedCategory;
             Log.Info(ResourceStrings.rd(2130890638));
         }
 
-        private void OnContactSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnContactSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             LoadContacts(Transaction.Contact);
         }
 
-        private void LoadContacts(ContactRefDTO x)
+        private void LoadContacts(ContactRefDTO currentContact)
         {
             Log.Info(ResourceStrings.rd(2130889843));
-            System.Collections.Generic.List<ContactRefDTO> by = new System.Collections.Generic.List<ContactRefDTO>();
-            foreach (ContactRefDTO @if in ContactService.GetInstance().GetContactRefs())
+            System.Collections.Generic.List<ContactRefDTO> contacts = new System.Collections.Generic.List<ContactRefDTO>();
+            foreach (ContactRefDTO contact in ContactService.GetInstance().GetContactRefs())
             {
-                by.Add(@if);
+                contacts.Add(contact);
             }
-            contactComboBox.ItemsSource = by;
-            foreach (CalendarService.DTO.ContactRefDTO @do in contactComboBox.ItemsSource)
+            contactComboBox.ItemsSource = contacts;
+            foreach (CalendarService.DTO.ContactRefDTO contact in contactComboBox.ItemsSource)
             {
-                if (Transaction.Contact != null && @do.Id == Transaction.Contact.Id)
+                if (Transaction.Contact != null && contact.Id == Transaction.Contact.Id)
                 {
-                    contactComboBox.SelectedItem = @do;
+                    contactComboBox.SelectedItem = contact;
                 }
             }
             Log.Info(ResourceStrings.rd(2130889822));
         }
 
-        private void LoadAgents(ContactRefDTO x)
+        private void LoadAgents(ContactRefDTO currentAgent)
         {
             Log.Info(ResourceStrings.rd(2130889736));
-            System.Collections.Generic.List<ContactRefDTO> by = new System.Collections.Generic.List<ContactRefDTO>();
-            foreach (ContactRefDTO @if in ContactService.GetInstance().GetContactRefs())
+            System.Collections.Generic.List<ContactRefDTO> agents = new System.Collections.Generic.List<ContactRefDTO>();
+            foreach (ContactRefDTO agent in ContactService.GetInstance().GetContactRefs())
             {
-                by.Add(@if);
+                agents.Add(agent);
             }
-            agentComboBox.ItemsSource = by;
-            foreach (CalendarService.DTO.ContactRefDTO @do in agentComboBox.ItemsSource)
+            agentComboBox.ItemsSource = agents;
+            foreach (CalendarService.DTO.ContactRefDTO agent in agentComboBox.ItemsSource)
             {
-                if (Transaction.Agent != null && @do.Id == Transaction.Agent.Id)
+                if (Transaction.Agent != null && agent.Id == Transaction.Agent.Id)
                 {
-                    agentComboBox.SelectedItem = @do;
+                    agentComboBox.SelectedItem = agent;
                 }
             }
             Log.Info(ResourceStrings.rd(2130889969));
         }
 
-        private void OnPaymentDeleteMouseDown(object x, MouseButtonEventArgs y)
+        private void OnPaymentDeleteMouseDown(object sender, MouseButtonEventArgs e)
         {
-            PaymentDetailDTO @as = (x as DataGridCell).DataContext as PaymentDetailDTO;
+            PaymentDetailDTO payment = (sender as DataGridCell).DataContext as PaymentDetailDTO;
             // Cancelling the confirmation keeps the payment. A cell without a payment skips the
             // prompt and goes straight to removal.
-            if (@as != null && MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+            if (payment != null && MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo) != MessageBoxResult.Yes)
             {
-                y.Handled = true;
+                e.Handled = true;
                 return;
             }
-            PaymentDetails.Remove(@as);
+            PaymentDetails.Remove(payment);
             // One empty payment row dated today is kept, so the grid never becomes empty.
             if (PaymentDetails.Count == 0)
             {
-                PaymentDetailDTO by = new PaymentDetailDTO();
-                by.PaymentDate = DateTime.Today;
-                PaymentDetails.Add(by);
+                PaymentDetailDTO emptyPayment = new PaymentDetailDTO();
+                emptyPayment.PaymentDate = DateTime.Today;
+                PaymentDetails.Add(emptyPayment);
             }
-            y.Handled = true;
+            e.Handled = true;
         }
 
-        private void OnLineItemDeleteMouseDown(object x, MouseButtonEventArgs y)
+        private void OnLineItemDeleteMouseDown(object sender, MouseButtonEventArgs e)
         {
-            LineItemDTO @as = (x as DataGridCell).DataContext as LineItemDTO;
+            LineItemDTO lineItem = (sender as DataGridCell).DataContext as LineItemDTO;
             // As for payments, cancelling keeps the line; the totals follow the removal.
-            if (@as != null && MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+            if (lineItem != null && MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo) != MessageBoxResult.Yes)
             {
-                y.Handled = true;
+                e.Handled = true;
                 return;
             }
-            LineItems.Remove(@as);
+            LineItems.Remove(lineItem);
             UpdateTotals(true);
-            y.Handled = true;
+            e.Handled = true;
         }
 
-        private void OnLineItemsGridSizeChanged(object x, SizeChangedEventArgs y)
+        private void OnLineItemsGridSizeChanged(object sender, SizeChangedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130889945));
-            DataGrid @as = x as DataGrid;
-            if (y.WidthChanged && @as != null)
+            DataGrid grid = sender as DataGrid;
+            if (e.WidthChanged && grid != null)
             {
                 // 45 px are reserved before the ratios are applied, and the last column is then
                 // fixed at 20 px. The line-item loop indexes lineItemColumnWidths by column count,
                 // so it needs one ratio per column (nine).
-                double by = y.NewSize.Width - 45;
-                for (int @do = 0; @do < @as.Columns.Count; @do++)
+                double availableWidth = e.NewSize.Width - 45;
+                for (int i = 0; i < grid.Columns.Count; i++)
                 {
-                    @as.Columns[@do].Width = by * lineItemColumnWidths[@do];
+                    grid.Columns[i].Width = availableWidth * lineItemColumnWidths[i];
                 }
-                @as.Columns[@as.Columns.Count - 1].Width = 20;
-                y.Handled = true;
+                grid.Columns[grid.Columns.Count - 1].Width = 20;
+                e.Handled = true;
             }
             Log.Info(ResourceStrings.rd(2130889860));
         }
 
-        private void OnPaymentsGridSizeChanged(object x, SizeChangedEventArgs y)
+        private void OnPaymentsGridSizeChanged(object sender, SizeChangedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130890094));
-            DataGrid @as = x as DataGrid;
-            if (y.WidthChanged && @as != null)
+            DataGrid grid = sender as DataGrid;
+            if (e.WidthChanged && grid != null)
             {
-                double by = y.NewSize.Width - 45;
+                double availableWidth = e.NewSize.Width - 45;
                 // Math.Min keeps the payment loop within both the ratio array and the actual
                 // columns.
-                for (int @do = 0; @do < Math.Min(paymentColumnWidths.Length, @as.Columns.Count); @do++)
+                for (int i = 0; i < Math.Min(paymentColumnWidths.Length, grid.Columns.Count); i++)
                 {
-                    @as.Columns[@do].Width = by * paymentColumnWidths[@do];
+                    grid.Columns[i].Width = availableWidth * paymentColumnWidths[i];
                 }
-                @as.Columns[@as.Columns.Count - 1].Width = 20;
-                y.Handled = true;
+                grid.Columns[grid.Columns.Count - 1].Width = 20;
+                e.Handled = true;
             }
             Log.Info(ResourceStrings.rd(2130890076));
         }
