@@ -708,49 +708,49 @@ namespace App
             Log.Info(ResourceStrings.rd(2130890076));
         }
 
-        private void OnCellPreviewMouseDown(object x, MouseButtonEventArgs y)
+        private void OnCellPreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            DataGridCell @as = x as DataGridCell;
-            CellEventHelper.BeginCellEdit(@as, y);
+            DataGridCell cell = sender as DataGridCell;
+            CellEventHelper.BeginCellEdit(cell, e);
         }
 
-        private void OnCellPreviewTextInput(object x, TextCompositionEventArgs y)
+        private void OnCellPreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            DataGridCell @as = x as DataGridCell;
-            CellEventHelper.BeginCellEdit(@as, y);
+            DataGridCell cell = sender as DataGridCell;
+            CellEventHelper.BeginCellEdit(cell, e);
         }
 
-        private void OnItemSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnItemSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130889993));
-            if (x != null)
+            if (sender != null)
             {
-                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
-                if (@as != null)
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(sender as ComboBox);
+                if (cell != null)
                 {
-                    CalendarService.LineItemDTO by = @as.DataContext as CalendarService.LineItemDTO;
-                    if (by != null)
+                    CalendarService.LineItemDTO lineItem = cell.DataContext as CalendarService.LineItemDTO;
+                    if (lineItem != null)
                     {
-                        CalendarService.DTO.ItemDTO @do = (x as ComboBox).SelectedItem as CalendarService.DTO.ItemDTO;
+                        CalendarService.DTO.ItemDTO item = (sender as ComboBox).SelectedItem as CalendarService.DTO.ItemDTO;
                         // Changing the item marks the line as new again (Line_Number −1), so
                         // ApplyItemDefaults and CalculateLineItem reload the rate, tax and
                         // discount from the new item.
-                        if (by.Item != null && @do.Id != by.Item.Id)
+                        if (lineItem.Item != null && item.Id != lineItem.Item.Id)
                         {
-                            by.Item = @do;
-                            by.Line_Number = -1;
+                            lineItem.Item = item;
+                            lineItem.Line_Number = -1;
                         }
                         // A new line defaults to quantity 1. A zero-rate item gets quantity 0
                         // instead, and the save filter drops zero-quantity lines. An existing
                         // non-zero quantity is kept.
-                        double id = 1;
-                        if (by.Item != null && by.Item.Rate == 0 && by.Line_Number <= 0)
+                        double defaultQuantity = 1;
+                        if (lineItem.Item != null && lineItem.Item.Rate == 0 && lineItem.Line_Number <= 0)
                         {
-                            id = 0;
+                            defaultQuantity = 0;
                         }
-                        ApplyItemDefaults(by, by.Quantity == 0 ? id : by.Quantity);
-                        DataGridRow @if = CellEventHelper.FindAncestor<DataGridRow>(x as ComboBox);
-                        RefreshLineItemRow(@if);
+                        ApplyItemDefaults(lineItem, lineItem.Quantity == 0 ? defaultQuantity : lineItem.Quantity);
+                        DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(sender as ComboBox);
+                        RefreshLineItemRow(row);
                     }
                     else
                     {
@@ -758,240 +758,240 @@ namespace App
                         // item is parked in pendingItem and consumed by OnLineItemInitializing
                         // when the grid creates the row. That is triggered here by focusing column
                         // 1 and beginning an edit. The placeholder (Id <= 0) does not start a row.
-                        pendingItem = (x as ComboBox).SelectedItem as CalendarService.DTO.ItemDTO;
-                        DataGridRow @in = CellEventHelper.FindAncestor<DataGridRow>(@as);
-                        if (@in != null && pendingItem != null && pendingItem.Id > 0)
+                        pendingItem = (sender as ComboBox).SelectedItem as CalendarService.DTO.ItemDTO;
+                        DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(cell);
+                        if (row != null && pendingItem != null && pendingItem.Id > 0)
                         {
-                            DataGridCell @is = CellEventHelper.GetCell(lineItemsGrid, @in, 1);
-                            if (@is != null)
+                            DataGridCell targetCell = CellEventHelper.GetCell(lineItemsGrid, row, 1);
+                            if (targetCell != null)
                             {
-                                @is.Focus();
+                                targetCell.Focus();
                                 lineItemsGrid.BeginEdit();
                             }
                         }
                     }
                 }
             }
-            y.Handled = true;
+            e.Handled = true;
             Log.Info(ResourceStrings.rd(2130890229));
         }
 
-        private void OnItemComboLoaded(object x, RoutedEventArgs y)
+        private void OnItemComboLoaded(object sender, RoutedEventArgs e)
         {
             // With no items or methods the cell combo is disabled. Selection is then restored by
             // Id, because the list holds other instances than the line's own.
             if (this.ItemList.Count == 0)
             {
-                (x as ComboBox).IsEnabled = false;
+                (sender as ComboBox).IsEnabled = false;
             }
-            if (x != null)
+            if (sender != null)
             {
-                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
-                if (@as != null)
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(sender as ComboBox);
+                if (cell != null)
                 {
-                    CalendarService.LineItemDTO by = @as.DataContext as CalendarService.LineItemDTO;
-                    if (by != null)
+                    CalendarService.LineItemDTO lineItem = cell.DataContext as CalendarService.LineItemDTO;
+                    if (lineItem != null)
                     {
-                        foreach (CalendarService.DTO.ItemDTO @do in this.ItemList)
+                        foreach (CalendarService.DTO.ItemDTO item in this.ItemList)
                         {
-                            if (by.Item != null && @do.Id == by.Item.Id)
+                            if (lineItem.Item != null && item.Id == lineItem.Item.Id)
                             {
-                                (x as ComboBox).SelectedItem = @do;
+                                (sender as ComboBox).SelectedItem = item;
                                 break;
                             }
                         }
                     }
                     else
                     {
-                        (x as ComboBox).SelectedIndex = 0;
+                        (sender as ComboBox).SelectedIndex = 0;
                     }
                 }
             }
-            y.Handled = true;
+            e.Handled = true;
         }
 
-        private void OnPaymentMethodComboLoaded(object x, RoutedEventArgs y)
+        private void OnPaymentMethodComboLoaded(object sender, RoutedEventArgs e)
         {
             if (PaymentMethodList.Count == 0)
             {
-                (x as ComboBox).IsEnabled = false;
+                (sender as ComboBox).IsEnabled = false;
             }
-            if (x != null)
+            if (sender != null)
             {
-                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
-                if (@as != null)
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(sender as ComboBox);
+                if (cell != null)
                 {
-                    CalendarService.PaymentDetailDTO by = @as.DataContext as CalendarService.PaymentDetailDTO;
-                    if (by != null)
+                    CalendarService.PaymentDetailDTO payment = cell.DataContext as CalendarService.PaymentDetailDTO;
+                    if (payment != null)
                     {
-                        foreach (CalendarService.PaymentMethod @do in this.PaymentMethodList)
+                        foreach (CalendarService.PaymentMethod paymentMethod in this.PaymentMethodList)
                         {
-                            if (by.PaymentMethod != null && by.PaymentMethod.PaymentMethodId == @do.PaymentMethodId)
+                            if (payment.PaymentMethod != null && payment.PaymentMethod.PaymentMethodId == paymentMethod.PaymentMethodId)
                             {
-                                (x as ComboBox).SelectedItem = @do;
+                                (sender as ComboBox).SelectedItem = paymentMethod;
                                 break;
                             }
                         }
                     }
                 }
             }
-            y.Handled = true;
+            e.Handled = true;
         }
 
-        private void OnPaymentMethodSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnPaymentMethodSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130890144));
-            if (x != null)
+            if (sender != null)
             {
-                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
-                if (@as != null)
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(sender as ComboBox);
+                if (cell != null)
                 {
-                    CalendarService.PaymentDetailDTO by = @as.DataContext as CalendarService.PaymentDetailDTO;
-                    if (by != null)
+                    CalendarService.PaymentDetailDTO payment = cell.DataContext as CalendarService.PaymentDetailDTO;
+                    if (payment != null)
                     {
-                        by.PaymentMethod = (x as ComboBox).SelectedItem as CalendarService.PaymentMethod;
+                        payment.PaymentMethod = (sender as ComboBox).SelectedItem as CalendarService.PaymentMethod;
                     }
                     else
                     {
                         // As with items, a method chosen on the placeholder row is parked and
                         // applied by OnPaymentInitializing. Column 2 is focused to start the new
                         // row.
-                        pendingPaymentMethod = (x as ComboBox).SelectedItem as CalendarService.PaymentMethod;
-                        DataGridRow @do = CellEventHelper.FindAncestor<DataGridRow>(@as);
-                        if (@do != null)
+                        pendingPaymentMethod = (sender as ComboBox).SelectedItem as CalendarService.PaymentMethod;
+                        DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(cell);
+                        if (row != null)
                         {
-                            DataGridCell id = CellEventHelper.GetCell(paymentsGrid, @do, 2);
-                            if (id != null)
+                            DataGridCell targetCell = CellEventHelper.GetCell(paymentsGrid, row, 2);
+                            if (targetCell != null)
                             {
-                                id.Focus();
+                                targetCell.Focus();
                                 paymentsGrid.BeginEdit();
                             }
                         }
                     }
                 }
             }
-            y.Handled = true;
+            e.Handled = true;
             Log.Info(ResourceStrings.rd(2130890133));
         }
 
-        private void OnComboPreviewMouseDown(object x, MouseButtonEventArgs y)
+        private void OnComboPreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130864044));
-            ComboBox @as = x as ComboBox;
-            if (@as != null && !@as.IsDropDownOpen)
+            ComboBox comboBox = sender as ComboBox;
+            if (comboBox != null && !comboBox.IsDropDownOpen)
             {
-                @as.Focus();
-                @as.IsDropDownOpen = true;
-                y.Handled = true;
+                comboBox.Focus();
+                comboBox.IsDropDownOpen = true;
+                e.Handled = true;
             }
             Log.Info(ResourceStrings.rd(2130863203));
         }
 
-        private void OnDiscountTextChanged(object x, RoutedEventArgs y)
+        private void OnDiscountTextChanged(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887241));
-            TextBox @as = x as TextBox;
-            if (@as != null)
+            TextBox textBox = sender as TextBox;
+            if (textBox != null)
             {
-                DataGridRow by = CellEventHelper.FindAncestor<DataGridRow>(@as);
-                if (by != null)
+                DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(textBox);
+                if (row != null)
                 {
-                    CalendarService.LineItemDTO @do = by.DataContext as CalendarService.LineItemDTO;
-                    if (@do != null)
+                    CalendarService.LineItemDTO lineItem = row.DataContext as CalendarService.LineItemDTO;
+                    if (lineItem != null)
                     {
-                        double id = 0;
-                        if (double.TryParse(@as.Text, out id))
+                        double discount = 0;
+                        if (double.TryParse(textBox.Text, out discount))
                         {
                             // Typing a discount that differs from the current one detaches the
                             // discount code, so CalculateLineItem stops replacing the typed value
                             // with the code's percentage.
-                            if (@do.Discount != id)
+                            if (lineItem.Discount != discount)
                             {
-                                @do.Discount = id;
-                                @do.DiscountCode = null;
-                                @do.DiscountRate = 0;
+                                lineItem.Discount = discount;
+                                lineItem.DiscountCode = null;
+                                lineItem.DiscountRate = 0;
                             }
                         }
-                        RefreshLineItemRow(by);
+                        RefreshLineItemRow(row);
                     }
                 }
             }
-            y.Handled = true;
+            e.Handled = true;
             Log.Info(ResourceStrings.rd(2130887216));
         }
 
-        private void OnLineValueTextChanged(object x, RoutedEventArgs y)
+        private void OnLineValueTextChanged(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887190));
-            TextBox @as = x as TextBox;
-            if (@as != null)
+            TextBox textBox = sender as TextBox;
+            if (textBox != null)
             {
-                DataGridRow by = CellEventHelper.FindAncestor<DataGridRow>(@as);
-                RefreshLineItemRow(by);
+                DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(textBox);
+                RefreshLineItemRow(row);
             }
-            y.Handled = true;
+            e.Handled = true;
             Log.Info(ResourceStrings.rd(2130887421));
         }
 
-        private void OnRoundOffTextChanged(object x, RoutedEventArgs y)
+        private void OnRoundOffTextChanged(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887190));
-            double @as = Transaction.RoundOff;
-            if (double.TryParse(roundOffBox.Text, out @as))
+            double roundOff = Transaction.RoundOff;
+            if (double.TryParse(roundOffBox.Text, out roundOff))
             {
-                Transaction.RoundOff = @as;
+                Transaction.RoundOff = roundOff;
                 UpdateTotals(false);
             }
             Log.Info(ResourceStrings.rd(2130887421));
         }
 
-        private void UpdateTotals(bool x)
+        private void UpdateTotals(bool recalculateRoundOff)
         {
             Log.Info(ResourceStrings.rd(2130887331));
-            double y = 0;
+            double linesTotal = 0;
             discountTotal = 0;
-            foreach (CalendarService.LineItemDTO id in this.LineItems)
+            foreach (CalendarService.LineItemDTO lineItem in this.LineItems)
             {
-                y += id.TotalAmount;
-                discountTotal += id.Discount;
+                linesTotal += lineItem.TotalAmount;
+                discountTotal += lineItem.Discount;
             }
             // TotalAmount is already net of each line's discount, so adding the discounts back
             // gives the pre-discount subtotal. For lines with totals 90 and 45 and discounts 10
             // and 5, SubTotal is 150 and discountTotal is 15.
-            Transaction.SubTotal = y + discountTotal;
+            Transaction.SubTotal = linesTotal + discountTotal;
             if (Transaction.AdditionalTaxCode != null)
             {
                 // The additional tax is charged on the post-discount line totals, which already
                 // include line tax. For totals of 135 and a 2% code it is 2.7. When no code is
                 // selected, the previous AdditionalTaxes value stays in the total.
-                Transaction.AdditionalTaxes = y * (Transaction.AdditionalTaxCode.TaxRate / 100);
+                Transaction.AdditionalTaxes = linesTotal * (Transaction.AdditionalTaxCode.TaxRate / 100);
             }
             // The flag is true only when the caller asks for it, round-off is enabled, and the
             // grand total stored on the record no longer equals the sum of the parts plus the
             // current round-off. That means an input has changed since the round-off was last set.
             // A matching total leaves a saved record's round-off as it is.
-            if (x && roundOffEnabled)
+            if (recalculateRoundOff && roundOffEnabled)
             {
-                double @do = y + Transaction.AdditionalTaxes + Transaction.AdditionalCharges1 + Transaction.AdditionalCharges2 + Transaction.RoundOff;
-                if (Transaction.GrandTotal != @do)
+                double expectedGrandTotal = linesTotal + Transaction.AdditionalTaxes + Transaction.AdditionalCharges1 + Transaction.AdditionalCharges2 + Transaction.RoundOff;
+                if (Transaction.GrandTotal != expectedGrandTotal)
                 {
-                    x = true;
+                    recalculateRoundOff = true;
                 }
                 else
                 {
-                    x = false;
+                    recalculateRoundOff = false;
                 }
             }
             else
             {
-                x = false;
+                recalculateRoundOff = false;
             }
             // The grand total is built first without round-off, so the round-off can be derived
             // from it. The round-off is added only after that.
-            Transaction.GrandTotal = y + Transaction.AdditionalTaxes + Transaction.AdditionalCharges1 + Transaction.AdditionalCharges2;
+            Transaction.GrandTotal = linesTotal + Transaction.AdditionalTaxes + Transaction.AdditionalCharges1 + Transaction.AdditionalCharges2;
             if (roundOffEnabled || Transaction.RoundOff != 0)
             {
-                if (Transaction.Id == Guid.Empty || x)
+                if (Transaction.Id == Guid.Empty || recalculateRoundOff)
                 {
                     // The round-off is the amount that brings the grand total to a whole number.
                     // For 123.46 it is 123 − 123.46 = −0.46. Math.Round rounds halves to even by
@@ -1016,14 +1016,14 @@ namespace App
             commissionAmountBox.Text = Transaction.CommissionAmount.ToString(ResourceStrings.rd(2130887305));
             discountTotalBox.Text = discountTotal.ToString(ResourceStrings.rd(2130887305));
             amountWordsLabel.Content = CurrencyFormatter.ToWords(Transaction.GrandTotal, settings.HomeCurrency);
-            double @as = 0;
-            foreach (CalendarService.PaymentDetailDTO @if in this.PaymentDetails)
+            double paidTotal = 0;
+            foreach (CalendarService.PaymentDetailDTO payment in this.PaymentDetails)
             {
-                @as += @if.Amount;
+                paidTotal += payment.Amount;
             }
             // Full payment is unchecked once the payments stop matching the grand total exactly.
             // The check is never set again here.
-            if (@as != Transaction.GrandTotal)
+            if (paidTotal != Transaction.GrandTotal)
             {
                 fullPaymentCheckBox.IsChecked = false;
             }
