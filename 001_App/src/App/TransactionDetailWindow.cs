@@ -1034,63 +1034,63 @@ namespace App
             Log.Info(ResourceStrings.rd(2130887323));
         }
 
-        private void CalculateLineItem(LineItemDTO x)
+        private void CalculateLineItem(LineItemDTO lineItem)
         {
             Log.Info(ResourceStrings.rd(2130887488));
-            if (x.Item != null)
+            if (lineItem.Item != null)
             {
-                if (x.Item.TaxCode != null)
+                if (lineItem.Item.TaxCode != null)
                 {
-                    x.TaxCodeName = x.Item.TaxCode.CodeName;
+                    lineItem.TaxCodeName = lineItem.Item.TaxCode.CodeName;
                 }
-                if (x.Item.UnitOfMeasure != null)
+                if (lineItem.Item.UnitOfMeasure != null)
                 {
-                    x.UnitOfMeasure = x.Item.UnitOfMeasure.Unit;
+                    lineItem.UnitOfMeasure = lineItem.Item.UnitOfMeasure.Unit;
                 }
-                double y = 0;
-                bool @as = false;
+                double taxRate = 0;
+                bool rateIncludesTax = false;
                 // A line that is new or has just had its item changed (Line_Number <= 0) takes its
                 // tax rate and inclusive flag from the item. A saved line keeps its own stored
                 // TaxRate and RateIncludesTax, so later changes to the item's tax code do not
                 // alter it.
-                if (x.Line_Number <= 0 && x.Item.TaxCode != null)
+                if (lineItem.Line_Number <= 0 && lineItem.Item.TaxCode != null)
                 {
-                    y = x.Item.TaxCode.TaxRate;
-                    @as = x.Item.RateIncludesTax;
+                    taxRate = lineItem.Item.TaxCode.TaxRate;
+                    rateIncludesTax = lineItem.Item.RateIncludesTax;
                 }
                 else
                 {
-                    if (x.Item.TaxCode != null)
+                    if (lineItem.Item.TaxCode != null)
                     {
-                        y = x.TaxRate;
-                        @as = x.RateIncludesTax;
+                        taxRate = lineItem.TaxRate;
+                        rateIncludesTax = lineItem.RateIncludesTax;
                     }
                 }
-                if (x.DiscountCode != null)
+                if (lineItem.DiscountCode != null)
                 {
                     // A discount code recomputes the discount from its percentage of the rate, so
                     // a manual discount is overwritten while a code is set. For quantity 3, rate
                     // 50 and a 10% code: 3 × (10 × 50 / 100) = 15.
-                    x.Discount = x.Quantity * (x.DiscountRate * x.Rate / 100);
+                    lineItem.Discount = lineItem.Quantity * (lineItem.DiscountRate * lineItem.Rate / 100);
                 }
-                if (@as)
+                if (rateIncludesTax)
                 {
                     // With a tax-inclusive rate the entered price already holds the tax, so the
                     // tax is taken back out of the discounted gross. For quantity 2, rate 110,
                     // discount 0 and a 10% tax: gross 220, tax = 220 − 220 / 1.1 = 20, Amount 200,
                     // TotalAmount 220.
-                    x.Tax = (x.Quantity * x.Rate) - x.Discount - (x.Quantity * x.Rate - x.Discount) / (1 + y / 100);
-                    x.Amount = (x.Quantity * x.Rate) - x.Discount - x.Tax;
-                    x.TotalAmount = (x.Quantity * x.Rate) - x.Discount;
+                    lineItem.Tax = (lineItem.Quantity * lineItem.Rate) - lineItem.Discount - (lineItem.Quantity * lineItem.Rate - lineItem.Discount) / (1 + taxRate / 100);
+                    lineItem.Amount = (lineItem.Quantity * lineItem.Rate) - lineItem.Discount - lineItem.Tax;
+                    lineItem.TotalAmount = (lineItem.Quantity * lineItem.Rate) - lineItem.Discount;
                 }
                 else
                 {
                     // With a tax-exclusive rate the tax is added on top of the discounted amount.
                     // For rate 100, quantity 2, discount 20 and a 10% tax: Amount 180, Tax 18,
                     // TotalAmount 198.
-                    x.Amount = x.Rate * x.Quantity - x.Discount;
-                    x.Tax = x.Amount * y / 100;
-                    x.TotalAmount = x.Amount + x.Tax;
+                    lineItem.Amount = lineItem.Rate * lineItem.Quantity - lineItem.Discount;
+                    lineItem.Tax = lineItem.Amount * taxRate / 100;
+                    lineItem.TotalAmount = lineItem.Amount + lineItem.Tax;
                 }
                 // UpdateTotals writes roundOffBox.Text. Detaching the handler keeps that write
                 // from re-entering OnRoundOffTextChanged. Removing a handler that is not attached
@@ -1103,11 +1103,11 @@ namespace App
             Log.Info(ResourceStrings.rd(2130887465));
         }
 
-        private void OnLineItemInitializing(object x, InitializingNewItemEventArgs y)
+        private void OnLineItemInitializing(object sender, InitializingNewItemEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887441));
-            LineItemDTO @as = y.NewItem as LineItemDTO;
-            if (@as != null)
+            LineItemDTO lineItem = e.NewItem as LineItemDTO;
+            if (lineItem != null)
             {
                 if (pendingItem == null)
                 {
@@ -1115,25 +1115,25 @@ namespace App
                     // first. A row created without a pending choice therefore starts empty.
                     pendingItem = ItemList[0];
                 }
-                if (@as.Item == null)
+                if (lineItem.Item == null)
                 {
-                    @as.Item = pendingItem;
+                    lineItem.Item = pendingItem;
                     // Quantity defaults to 1 only for a new line whose item has a non-zero rate.
                     // Otherwise the row's own quantity, normally 0, is kept.
-                    ApplyItemDefaults(@as, @as.Quantity == 0 && @as.Item.Rate != 0 && @as.Line_Number <= 0 ? 1 : @as.Quantity);
+                    ApplyItemDefaults(lineItem, lineItem.Quantity == 0 && lineItem.Item.Rate != 0 && lineItem.Line_Number <= 0 ? 1 : lineItem.Quantity);
                     pendingItem = null;
                 }
             }
             Log.Info(ResourceStrings.rd(2130887622));
         }
 
-        private void OnPaymentInitializing(object x, InitializingNewItemEventArgs y)
+        private void OnPaymentInitializing(object sender, InitializingNewItemEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887610));
-            PaymentDetailDTO @as = y.NewItem as PaymentDetailDTO;
-            if (@as != null)
+            PaymentDetailDTO payment = e.NewItem as PaymentDetailDTO;
+            if (payment != null)
             {
-                @as.PaymentDate = DateTime.Today;
+                payment.PaymentDate = DateTime.Today;
                 if (pendingPaymentMethod == null)
                 {
                     // With no pending method the first payment method is used. This indexes the
@@ -1141,16 +1141,16 @@ namespace App
                     // OnFullPaymentClick.
                     pendingPaymentMethod = PaymentMethodList[0];
                 }
-                if (@as.PaymentMethod == null)
+                if (payment.PaymentMethod == null)
                 {
-                    @as.PaymentMethod = pendingPaymentMethod;
+                    payment.PaymentMethod = pendingPaymentMethod;
                     pendingPaymentMethod = null;
                 }
             }
             Log.Info(ResourceStrings.rd(2130886761));
         }
 
-        private void OnAdditionalTaxSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnAdditionalTaxSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130886743));
             Transaction.AdditionalTaxCode = additionalTaxComboBox.SelectedItem as CalendarService.TaxCode;
@@ -1158,127 +1158,127 @@ namespace App
             Log.Info(ResourceStrings.rd(2130886674));
         }
 
-        private void RefreshLineItemRow(DataGridRow x)
+        private void RefreshLineItemRow(DataGridRow row)
         {
             Log.Info(ResourceStrings.rd(2130886860));
-            if (x != null)
+            if (row != null)
             {
-                LineItemDTO y = x.DataContext as LineItemDTO;
-                if (y != null)
+                LineItemDTO lineItem = row.DataContext as LineItemDTO;
+                if (lineItem != null)
                 {
-                    CalculateLineItem(y);
-                    DataGridCell @as = CellEventHelper.GetCell(lineItemsGrid, x, 1);
-                    if (@as != null)
+                    CalculateLineItem(lineItem);
+                    DataGridCell descriptionCell = CellEventHelper.GetCell(lineItemsGrid, row, 1);
+                    if (descriptionCell != null)
                     {
-                        CellWriter.ml(@as.Content, y.Description);
+                        CellWriter.ml(descriptionCell.Content, lineItem.Description);
                     }
-                    DataGridCell by = CellEventHelper.GetCell(lineItemsGrid, x, 2);
-                    if (by != null)
+                    DataGridCell quantityCell = CellEventHelper.GetCell(lineItemsGrid, row, 2);
+                    if (quantityCell != null)
                     {
-                        CellWriter.ml(by.Content, y.Quantity);
+                        CellWriter.ml(quantityCell.Content, lineItem.Quantity);
                     }
-                    DataGridCell @do = CellEventHelper.GetCell(lineItemsGrid, x, 3);
-                    if (@do != null)
+                    DataGridCell unitCell = CellEventHelper.GetCell(lineItemsGrid, row, 3);
+                    if (unitCell != null)
                     {
-                        CellWriter.ml(@do.Content, y.UnitOfMeasure);
+                        CellWriter.ml(unitCell.Content, lineItem.UnitOfMeasure);
                     }
-                    DataGridCell id = CellEventHelper.GetCell(lineItemsGrid, x, 4);
-                    if (id != null)
+                    DataGridCell rateCell = CellEventHelper.GetCell(lineItemsGrid, row, 4);
+                    if (rateCell != null)
                     {
-                        CellWriter.ml(id.Content, y.Rate);
+                        CellWriter.ml(rateCell.Content, lineItem.Rate);
                     }
                     // The discount cell is rewritten only when a code produced the value or the
                     // value is zero. This way a discount the user is typing is not overwritten
                     // mid-edit.
-                    if (y.DiscountCode != null || y.Discount == 0)
+                    if (lineItem.DiscountCode != null || lineItem.Discount == 0)
                     {
-                        DataGridCell @if = CellEventHelper.GetCell(lineItemsGrid, x, 5);
-                        if (@if != null)
+                        DataGridCell discountCell = CellEventHelper.GetCell(lineItemsGrid, row, 5);
+                        if (discountCell != null)
                         {
-                            CellWriter.ml(@if.Content, y.Discount);
+                            CellWriter.ml(discountCell.Content, lineItem.Discount);
                         }
                     }
-                    DataGridCell @in = CellEventHelper.GetCell(lineItemsGrid, x, 6);
-                    if (@in != null)
+                    DataGridCell taxCell = CellEventHelper.GetCell(lineItemsGrid, row, 6);
+                    if (taxCell != null)
                     {
-                        CellWriter.ml(@in.Content, y.Tax);
+                        CellWriter.ml(taxCell.Content, lineItem.Tax);
                     }
-                    DataGridCell @is = CellEventHelper.GetCell(lineItemsGrid, x, 7);
-                    if (@is != null)
+                    DataGridCell totalCell = CellEventHelper.GetCell(lineItemsGrid, row, 7);
+                    if (totalCell != null)
                     {
-                        CellWriter.ml(@is.Content, y.TotalAmount);
+                        CellWriter.ml(totalCell.Content, lineItem.TotalAmount);
                     }
                 }
             }
             Log.Info(ResourceStrings.rd(2130886844));
         }
 
-        private void OnAdditionalChargeTextChanged(object x, TextChangedEventArgs y)
+        private void OnAdditionalChargeTextChanged(object sender, TextChangedEventArgs e)
         {
             UpdateTotals(true);
         }
 
-        private void OnGridPreviewKeyDown(object x, KeyEventArgs y)
+        private void OnGridPreviewKeyDown(object sender, KeyEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130859189));
-            DataGrid @as = x as DataGrid;
-            if (y.Key == Key.Return || y.Key == Key.Tab)
+            DataGrid grid = sender as DataGrid;
+            if (e.Key == Key.Return || e.Key == Key.Tab)
             {
-                DataGridCell by = CellEventHelper.FindAncestor<DataGridCell>(y.OriginalSource as FrameworkElement);
-                DataGridRow @do = CellEventHelper.FindAncestor<DataGridRow>(by);
-                if (by != null && by.Column.DisplayIndex == @as.Columns.Count - 1)
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(e.OriginalSource as FrameworkElement);
+                DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(cell);
+                if (cell != null && cell.Column.DisplayIndex == grid.Columns.Count - 1)
                 {
-                    @as.UpdateLayout();
-                    @as.ItemContainerGenerator.IndexFromContainer(@do);
+                    grid.UpdateLayout();
+                    grid.ItemContainerGenerator.IndexFromContainer(row);
                     // Enter or Tab on the last cell of a row moves to the first cell of the next
                     // row. A next row that is not yet visible commits the edit and moves the
                     // selection; a visible one begins the edit.
-                    DataGridRow id = CellEventHelper.GetRow(@as, @do.GetIndex() + 1);
-                    if (id != null)
+                    DataGridRow nextRow = CellEventHelper.GetRow(grid, row.GetIndex() + 1);
+                    if (nextRow != null)
                     {
-                        y.Handled = true;
-                        if (!id.IsVisible)
+                        e.Handled = true;
+                        if (!nextRow.IsVisible)
                         {
-                            @as.CommitEdit();
-                            @do.IsSelected = false;
-                            id.IsSelected = true;
+                            grid.CommitEdit();
+                            row.IsSelected = false;
+                            nextRow.IsSelected = true;
                         }
                         else
                         {
-                            y.Handled = true;
-                            @as.BeginEdit();
+                            e.Handled = true;
+                            grid.BeginEdit();
                         }
-                        DataGridCell @if = CellEventHelper.GetCell(@as, id, 0);
-                        @if.Focus();
-                        @if.IsEditing = true;
+                        DataGridCell firstCell = CellEventHelper.GetCell(grid, nextRow, 0);
+                        firstCell.Focus();
+                        firstCell.IsEditing = true;
                     }
                 }
             }
             Log.Info(ResourceStrings.rd(2130859167));
         }
 
-        private void OnItemComboKeyDown(object x, KeyEventArgs y)
+        private void OnItemComboKeyDown(object sender, KeyEventArgs e)
         {
-            CellEventHelper.HandleTabInComboBox(lineItemsGrid, x, y);
+            CellEventHelper.HandleTabInComboBox(lineItemsGrid, sender, e);
         }
 
-        private void OnComboGotFocus(object x, RoutedEventArgs y)
+        private void OnComboGotFocus(object sender, RoutedEventArgs e)
         {
-            ComboBox @as = x as ComboBox;
+            ComboBox comboBox = sender as ComboBox;
             // The drop-down opens only when the combo itself has focus, not when focus lands on
             // one of its parts.
-            if (@as != null && @as.IsFocused)
+            if (comboBox != null && comboBox.IsFocused)
             {
-                @as.IsDropDownOpen = true;
+                comboBox.IsDropDownOpen = true;
             }
         }
 
-        private void OnPaymentMethodComboKeyDown(object x, KeyEventArgs y)
+        private void OnPaymentMethodComboKeyDown(object sender, KeyEventArgs e)
         {
-            CellEventHelper.HandleTabInComboBox(paymentsGrid, x, y);
+            CellEventHelper.HandleTabInComboBox(paymentsGrid, sender, e);
         }
 
-        private void OnCommissionPercentTextChanged(object x, TextChangedEventArgs y)
+        private void OnCommissionPercentTextChanged(object sender, TextChangedEventArgs e)
         {
             if (Transaction.IsCommissionPercentage)
             {
@@ -1287,31 +1287,31 @@ namespace App
             }
         }
 
-        private void OnAdditionalCharge1Loaded(object x, RoutedEventArgs y)
+        private void OnAdditionalCharge1Loaded(object sender, RoutedEventArgs e)
         {
             // Saved charge labels are other instances than those in the list, so they are matched
             // by AdditionalChargesId.
             if (Transaction.AdditionalChargesLabel1 != null && additionalCharge1ComboBox != null && additionalCharge1ComboBox.ItemsSource != null)
             {
-                foreach (CalendarService.AdditionalChargesLabel @as in additionalCharge1ComboBox.ItemsSource)
+                foreach (CalendarService.AdditionalChargesLabel chargeLabel in additionalCharge1ComboBox.ItemsSource)
                 {
-                    if (@as.AdditionalChargesId == Transaction.AdditionalChargesLabel1.AdditionalChargesId)
+                    if (chargeLabel.AdditionalChargesId == Transaction.AdditionalChargesLabel1.AdditionalChargesId)
                     {
-                        additionalCharge1ComboBox.SelectedItem = @as;
+                        additionalCharge1ComboBox.SelectedItem = chargeLabel;
                     }
                 }
             }
         }
 
-        private void OnAdditionalCharge2Loaded(object x, RoutedEventArgs y)
+        private void OnAdditionalCharge2Loaded(object sender, RoutedEventArgs e)
         {
             if (Transaction.AdditionalChargesLabel2 != null && additionalCharge2ComboBox != null && additionalCharge2ComboBox.ItemsSource != null)
             {
-                foreach (CalendarService.AdditionalChargesLabel @as in additionalCharge2ComboBox.ItemsSource)
+                foreach (CalendarService.AdditionalChargesLabel chargeLabel in additionalCharge2ComboBox.ItemsSource)
                 {
-                    if (@as.AdditionalChargesId == Transaction.AdditionalChargesLabel2.AdditionalChargesId)
+                    if (chargeLabel.AdditionalChargesId == Transaction.AdditionalChargesLabel2.AdditionalChargesId)
                     {
-                        additionalCharge2ComboBox.SelectedItem = @as;
+                        additionalCharge2ComboBox.SelectedItem = chargeLabel;
                     }
                 }
             }
