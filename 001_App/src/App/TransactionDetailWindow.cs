@@ -1317,7 +1317,7 @@ namespace App
             }
         }
 
-        private void OnCommissionTypeSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnCommissionTypeSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Index 0 means percentage: the amount becomes read-only and is derived, and the
             // percent box is editable. Index 1 reverses this.
@@ -1338,7 +1338,7 @@ namespace App
             }
         }
 
-        private void OnCopyClick(object x, RoutedEventArgs y)
+        private void OnCopyClick(object sender, RoutedEventArgs e)
         {
             // The current window closes first. Its record is then turned into a new one: empty Id,
             // receipt number 0, child Ids 0, active, and a prefixed title. It opens modally in a
@@ -1347,84 +1347,84 @@ namespace App
             Transaction.Id = Guid.Empty;
             Transaction.ReceiptNo = 0;
             Transaction.Title = LocalizedStrings.GetText2130853729() + Transaction.Title;
-            foreach (CalendarService.LineItemDTO @do in Transaction.LineItems)
+            foreach (CalendarService.LineItemDTO lineItem in Transaction.LineItems)
             {
-                @do.Id = 0;
+                lineItem.Id = 0;
             }
-            foreach (CalendarService.PaymentDetailDTO id in Transaction.PaymentDetails)
+            foreach (CalendarService.PaymentDetailDTO payment in Transaction.PaymentDetails)
             {
-                id.Id = 0;
+                payment.Id = 0;
             }
             Transaction.IsActive = true;
-            TransactionDetailWindow @if = new TransactionDetailWindow(CurrentApp.GetInstance(), Transaction);
-            @if.ShowInTaskbar = false;
-            @if.ShowDialog();
+            TransactionDetailWindow copyWindow = new TransactionDetailWindow(CurrentApp.GetInstance(), Transaction);
+            copyWindow.ShowInTaskbar = false;
+            copyWindow.ShowDialog();
         }
 
-        private void OnFullPaymentClick(object x, RoutedEventArgs y)
+        private void OnFullPaymentClick(object sender, RoutedEventArgs e)
         {
-            bool? @as = fullPaymentCheckBox.IsChecked;
+            bool? isChecked = fullPaymentCheckBox.IsChecked;
             // Only a checked box adds a row. The new row is for the shortfall, for example 300
             // when 700 of 1000 is already paid. An overpayment adds a negative row, which the save
             // filter later drops.
-            if (@as.GetValueOrDefault() && @as.HasValue)
+            if (isChecked.GetValueOrDefault() && isChecked.HasValue)
             {
-                double by = 0;
-                foreach (CalendarService.PaymentDetailDTO @do in this.PaymentDetails)
+                double paidTotal = 0;
+                foreach (CalendarService.PaymentDetailDTO payment in this.PaymentDetails)
                 {
-                    by += @do.Amount;
+                    paidTotal += payment.Amount;
                 }
-                if (by != Transaction.GrandTotal)
+                if (paidTotal != Transaction.GrandTotal)
                 {
-                    PaymentDetailDTO id = new PaymentDetailDTO();
-                    id.Amount = Transaction.GrandTotal - by;
-                    id.PaymentDate = DateTime.Today;
-                    id.PaymentMethod = PaymentMethodList[0];
-                    this.PaymentDetails.Add(id);
+                    PaymentDetailDTO shortfallPayment = new PaymentDetailDTO();
+                    shortfallPayment.Amount = Transaction.GrandTotal - paidTotal;
+                    shortfallPayment.PaymentDate = DateTime.Today;
+                    shortfallPayment.PaymentMethod = PaymentMethodList[0];
+                    this.PaymentDetails.Add(shortfallPayment);
                 }
             }
         }
 
-        private void OnCategorySelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnCategorySelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            TransactionCategory @as;
-            ComboBox by = x as ComboBox;
-            if (by != null)
+            TransactionCategory selectedCategory;
+            ComboBox comboBox = sender as ComboBox;
+            if (comboBox != null)
             {
-                string @do = string.Empty;
+                string previousTemplate = string.Empty;
                 // The notes are replaced by the new category's template only if they are empty or
                 // still equal the previous category's template. Notes the user has edited are
                 // kept.
-                if (y.RemovedItems.Count > 0)
+                if (e.RemovedItems.Count > 0)
                 {
-                    TransactionCategory id = y.RemovedItems[0] as TransactionCategory;
-                    if (id != null)
+                    TransactionCategory previousCategory = e.RemovedItems[0] as TransactionCategory;
+                    if (previousCategory != null)
                     {
-                        foreach (CalendarService.NotesTemplate @if in DataService.ckx(false))
+                        foreach (CalendarService.NotesTemplate template in DataService.ckx(false))
                         {
-                            if (id.TransactionCategoryId == @if.EntityId)
+                            if (previousCategory.TransactionCategoryId == template.EntityId)
                             {
-                                @do = @if.TemplateText;
+                                previousTemplate = template.TemplateText;
                             }
                         }
                     }
                 }
-                @as = by.SelectedItem as TransactionCategory;
-                if (string.IsNullOrWhiteSpace(Transaction.Notes) || string.CompareOrdinal(Transaction.Notes, @do) == 0)
+                selectedCategory = comboBox.SelectedItem as TransactionCategory;
+                if (string.IsNullOrWhiteSpace(Transaction.Notes) || string.CompareOrdinal(Transaction.Notes, previousTemplate) == 0)
                 {
-                    foreach (CalendarService.NotesTemplate @in in DataService.ckx(false))
+                    foreach (CalendarService.NotesTemplate template in DataService.ckx(false))
                     {
-                        if (@as != null && @as.TransactionCategoryId == @in.EntityId)
+                        if (selectedCategory != null && selectedCategory.TransactionCategoryId == template.EntityId)
                         {
-                            notesTextBox.Text = @in.TemplateText;
+                            notesTextBox.Text = template.TemplateText;
                         }
                     }
                 }
-                foreach (CalendarService.TransactionCategory @is in DataService.ckp(false))
+                foreach (CalendarService.TransactionCategory category in DataService.ckp(false))
                 {
-                    if (@as != null && @as.TransactionCategoryId == @is.TransactionCategoryId)
+                    if (selectedCategory != null && selectedCategory.TransactionCategoryId == category.TransactionCategoryId)
                     {
-                        dueDateGracePeriod = @is.DueDateGracePeriod;
+                        dueDateGracePeriod = category.DueDateGracePeriod;
                         // The due date is the transaction date plus the category's grace period.
                         // For a transaction on the 10th with a 30-day period, it falls 30 days
                         // later.
@@ -1432,20 +1432,20 @@ namespace App
                         dueDatePicker.SelectedDate = Transaction.DueDate;
                     }
                 }
-                UpdateInternalTaxPanel(@as);
+                UpdateInternalTaxPanel(selectedCategory);
             }
         }
 
-        private void UpdateInternalTaxPanel(TransactionCategory x)
+        private void UpdateInternalTaxPanel(TransactionCategory category)
         {
             // The internal tax panel appears only for balance-sheet-relevant categories that have
             // an internal tax code. The code is selected only once the combo has its items.
-            if (x != null && x.InternalTaxCode != null && x.IsBalanceSheetRelevant)
+            if (category != null && category.InternalTaxCode != null && category.IsBalanceSheetRelevant)
             {
                 internalTaxPanel.Visibility = System.Windows.Visibility.Visible;
                 if (internalTaxComboBox.ItemsSource != null)
                 {
-                    SelectInternalTaxCode(x.InternalTaxCode);
+                    SelectInternalTaxCode(category.InternalTaxCode);
                 }
             }
             else
@@ -1454,62 +1454,62 @@ namespace App
             }
         }
 
-        private void SelectInternalTaxCode(TaxCode x)
+        private void SelectInternalTaxCode(TaxCode taxCode)
         {
-            if (x == null)
+            if (taxCode == null)
             {
                 return;
             }
-            foreach (CalendarService.TaxCode y in internalTaxComboBox.ItemsSource)
+            foreach (CalendarService.TaxCode listedTaxCode in internalTaxComboBox.ItemsSource)
             {
-                if (y.TaxCodeId == x.TaxCodeId)
+                if (listedTaxCode.TaxCodeId == taxCode.TaxCodeId)
                 {
-                    internalTaxComboBox.SelectedItem = y;
+                    internalTaxComboBox.SelectedItem = listedTaxCode;
                     break;
                 }
             }
         }
 
-        private void OnNotesDoubleClick(object x, MouseButtonEventArgs y)
+        private void OnNotesDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            DependencyObject @as = (DependencyObject)y.OriginalSource;
-            while (@as != null && !(@as is Control))
+            DependencyObject element = (DependencyObject)e.OriginalSource;
+            while (element != null && !(element is Control))
             {
-                @as = System.Windows.Media.VisualTreeHelper.GetParent(@as);
+                element = System.Windows.Media.VisualTreeHelper.GetParent(element);
             }
             // Only double-clicks inside the text box or its scroll viewer open the editor. The
             // climb up the visual tree stops at the first Control.
-            if (@as.GetType() == typeof(TextBox) || @as.GetType() == typeof(ScrollViewer))
+            if (element.GetType() == typeof(TextBox) || element.GetType() == typeof(ScrollViewer))
             {
-                NoteEditorWindow by = new NoteEditorWindow(this, notesTextBox.Text);
-                by.ShowInTaskbar = false;
-                by.ShowDialog();
-                notesTextBox.Text = by.cbh();
+                NoteEditorWindow editor = new NoteEditorWindow(this, notesTextBox.Text);
+                editor.ShowInTaskbar = false;
+                editor.ShowDialog();
+                notesTextBox.Text = editor.cbh();
             }
         }
 
-        private void OnNotesEditorMouseDown(object x, MouseButtonEventArgs y)
+        private void OnNotesEditorMouseDown(object sender, MouseButtonEventArgs e)
         {
-            NoteEditorWindow @as = new NoteEditorWindow(this, notesTextBox.Text);
-            @as.ShowInTaskbar = false;
-            @as.ShowDialog();
-            notesTextBox.Text = @as.cbh();
+            NoteEditorWindow editor = new NoteEditorWindow(this, notesTextBox.Text);
+            editor.ShowInTaskbar = false;
+            editor.ShowDialog();
+            notesTextBox.Text = editor.cbh();
         }
 
-        private void OnInternalTaxSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnInternalTaxSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (internalTaxComboBox.SelectedItem != null)
             {
-                CalendarService.TaxCode @as = internalTaxComboBox.SelectedItem as CalendarService.TaxCode;
+                CalendarService.TaxCode taxCode = internalTaxComboBox.SelectedItem as CalendarService.TaxCode;
                 // A tax code with Id <= 0 clears the internal tax. Re-selecting the current code
                 // keeps the stored rate, so the saved rate is not replaced by the code's current
                 // rate.
-                if (@as != null && @as.TaxCodeId > 0)
+                if (taxCode != null && taxCode.TaxCodeId > 0)
                 {
-                    if (Transaction.InternalTaxCode == null || Transaction.InternalTaxCode.TaxCodeId != @as.TaxCodeId)
+                    if (Transaction.InternalTaxCode == null || Transaction.InternalTaxCode.TaxCodeId != taxCode.TaxCodeId)
                     {
-                        Transaction.InternalTaxCode = @as;
-                        Transaction.InternalTaxRate = @as.TaxRate;
+                        Transaction.InternalTaxCode = taxCode;
+                        Transaction.InternalTaxRate = taxCode.TaxRate;
                     }
                 }
                 else
@@ -1521,18 +1521,18 @@ namespace App
             }
         }
 
-        private void OnTransactionDateChanged(object x, SelectionChangedEventArgs y)
+        private void OnTransactionDateChanged(object sender, SelectionChangedEventArgs e)
         {
             // The due date is recomputed only when a previous date was replaced. The first
             // assignment, with nothing removed, leaves a loaded due date alone.
-            if (y.RemovedItems != null && y.RemovedItems.Count > 0)
+            if (e.RemovedItems != null && e.RemovedItems.Count > 0)
             {
-                CalendarService.TransactionCategory @as = categoryComboBox.SelectedItem as CalendarService.TransactionCategory;
-                foreach (CalendarService.TransactionCategory by in DataService.ckp(false))
+                CalendarService.TransactionCategory selectedCategory = categoryComboBox.SelectedItem as CalendarService.TransactionCategory;
+                foreach (CalendarService.TransactionCategory category in DataService.ckp(false))
                 {
-                    if (@as != null && @as.TransactionCategoryId == by.TransactionCategoryId)
+                    if (selectedCategory != null && selectedCategory.TransactionCategoryId == category.TransactionCategoryId)
                     {
-                        dueDateGracePeriod = by.DueDateGracePeriod;
+                        dueDateGracePeriod = category.DueDateGracePeriod;
                         Transaction.DueDate = Transaction.TransactionDate.AddDays((double)dueDateGracePeriod);
                         dueDatePicker.SelectedDate = Transaction.DueDate;
                     }
@@ -1540,44 +1540,44 @@ namespace App
             }
         }
 
-        private void OnTextBoxGotFocus(object x, RoutedEventArgs y)
+        private void OnTextBoxGotFocus(object sender, RoutedEventArgs e)
         {
-            TextBox @as = x as TextBox;
-            if (@as != null)
+            TextBox textBox = sender as TextBox;
+            if (textBox != null)
             {
-                @as.SelectAll();
+                textBox.SelectAll();
             }
         }
 
-        private void OnTextBoxLostFocus(object x, RoutedEventArgs y)
+        private void OnTextBoxLostFocus(object sender, RoutedEventArgs e)
         {
-            TextBox @as = x as TextBox;
-            if (@as != null)
+            TextBox textBox = sender as TextBox;
+            if (textBox != null)
             {
-                @as.Select(0, 0);
+                textBox.Select(0, 0);
             }
         }
 
-        private void OnSaveClick(object x, RoutedEventArgs y)
+        private void OnSaveClick(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887019));
             if (!SaveTransaction())
             {
-                y.Handled = true;
+                e.Handled = true;
                 return;
             }
             // The wait cursor is set before the short background delay. RunWorkerCompleted runs
             // back on the UI thread, where printing and preview need lineItemsGrid. The finally
             // clears the cursor even if printing throws.
             Mouse.OverrideCursor = Cursors.Wait;
-            BackgroundWorker @as = new BackgroundWorker();
-            @as.DoWork += OnPrintWork;
-            @as.RunWorkerCompleted += OnPrintCompleted;
-            @as.RunWorkerAsync();
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += OnPrintWork;
+            worker.RunWorkerCompleted += OnPrintCompleted;
+            worker.RunWorkerAsync();
             Log.Info(ResourceStrings.rd(2130886986));
         }
 
-        private void OnPrintCompleted(object x, RunWorkerCompletedEventArgs y)
+        private void OnPrintCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
             {
@@ -1589,32 +1589,32 @@ namespace App
             }
         }
 
-        private void OnSaveAndPrintClick(object x, RoutedEventArgs y)
+        private void OnSaveAndPrintClick(object sender, RoutedEventArgs e)
         {
             if (!SaveTransaction())
             {
-                y.Handled = true;
+                e.Handled = true;
                 return;
             }
             Mouse.OverrideCursor = Cursors.Wait;
-            BackgroundWorker @as = new BackgroundWorker();
-            @as.DoWork += OnPrintWork;
-            @as.RunWorkerCompleted += OnPreviewCompleted;
-            @as.RunWorkerAsync();
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += OnPrintWork;
+            worker.RunWorkerCompleted += OnPreviewCompleted;
+            worker.RunWorkerAsync();
         }
 
-        private void OnPrintWork(object x, DoWorkEventArgs y)
+        private void OnPrintWork(object sender, DoWorkEventArgs e)
         {
             System.Threading.Thread.Sleep(20);
         }
 
-        private void OnPreviewCompleted(object x, RunWorkerCompletedEventArgs y)
+        private void OnPreviewCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
             {
                 // 816 × 1056 is a page of 8.5 × 11 inches at WPF's 96 units per inch.
-                FlowDocument @as = InvoicePrinter.BuildDocument(Transaction, lineItemsGrid, discountTotal, 816, 1056, settings);
-                DocumentViewWindow viewdocument = new DocumentViewWindow(this, LocalizedStrings.Text2130847490, @as);
+                FlowDocument document = InvoicePrinter.BuildDocument(Transaction, lineItemsGrid, discountTotal, 816, 1056, settings);
+                DocumentViewWindow viewdocument = new DocumentViewWindow(this, LocalizedStrings.Text2130847490, document);
                 viewdocument.ShowInTaskbar = false;
                 viewdocument.ShowDialog();
             }
