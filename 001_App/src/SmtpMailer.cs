@@ -77,14 +77,14 @@ using log4net;
             int index = email.IndexOf(ResourceStrings.rd(2130843868));           
             string domain = email.Substring(index + 1);           
             SmtpHost = null;
-            foreach (CalendarService.DTO.DomainInfoDTO x in GetDomainInfos())
+            foreach (CalendarService.DTO.DomainInfoDTO domainInfo in GetDomainInfos())
             {
-                if (string.Compare(x.EmailDomain, domain, true) == 0)
+                if (string.Compare(domainInfo.EmailDomain, domain, true) == 0)
                 {
                     CurrentDomain = domain;
-                    SmtpHost = x.SMTPServer;
-                    SmtpPort = x.SMTPPort;
-                    UseSsl = x.SSL;
+                    SmtpHost = domainInfo.SMTPServer;
+                    SmtpPort = domainInfo.SMTPPort;
+                    UseSsl = domainInfo.SSL;
                     return;
                 }
             }
