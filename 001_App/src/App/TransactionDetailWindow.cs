@@ -38,14 +38,14 @@ namespace App
         }
 
         public TransactionDetailDTO Transaction;
-        public TransactionDetailWindow(Window x, TransactionDetailDTO y)
+        public TransactionDetailWindow(Window owner, TransactionDetailDTO transactionDetail)
         {
             Log.Info(ResourceStrings.rd(2130888976));
             ItemCache.GetInstance().Refresh(false);
             IsLoading(false);
-            Owner = x;
+            Owner = owner;
             InitializeComponent();
-            if (string.Compare(y.TransactionType.TypeName, ResourceStrings.rd(2130857827), true) == 0)
+            if (string.Compare(transactionDetail.TransactionType.TypeName, ResourceStrings.rd(2130857827), true) == 0)
             {
                 LoadIncomeItems();
             }
@@ -54,7 +54,7 @@ namespace App
                 LoadExpenseItems();
             }
             DataService.GetNotesTemplates(false);
-            LoadTransaction(y);
+            LoadTransaction(transactionDetail);
             Log.Info(ResourceStrings.rd(2130889203));
         }
         private CalendarService.PaymentMethod pendingPaymentMethod;
@@ -76,9 +76,9 @@ namespace App
             return loading;
         }
 
-        internal void IsLoading(bool x)
+        internal void IsLoading(bool value)
         {
-            loading = x;
+            loading = value;
         }
 
         /// <summary>
@@ -94,16 +94,16 @@ namespace App
         private void LoadIncomeItems()
         {
             Log.Info(ResourceStrings.rd(2130889127));
-            CalendarService.DTO.ItemDTO x = CreateEmptyItem();
-            this.ItemList.Add(x);
-            CalendarService.ItemType y = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130889111));
+            CalendarService.DTO.ItemDTO emptyItem = CreateEmptyItem();
+            this.ItemList.Add(emptyItem);
+            CalendarService.ItemType excludedItemType = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130889111));
             // Income shows every cached item except one item type; expense shows only two item
             // types. Both lists start with the blank placeholder.
-            foreach (CalendarService.DTO.ItemDTO @as in ItemCache.GetInstance().Items())
+            foreach (CalendarService.DTO.ItemDTO item in ItemCache.GetInstance().Items())
             {
-                if (@as.ItemType.ItemTypeId != y.ItemTypeId)
+                if (item.ItemType.ItemTypeId != excludedItemType.ItemTypeId)
                 {
-                    itemList.Add(@as);
+                    itemList.Add(item);
                 }
             }
             Log.Info(ResourceStrings.rd(2130890341));
@@ -112,15 +112,15 @@ namespace App
         private void LoadExpenseItems()
         {
             Log.Info(ResourceStrings.rd(2130890324));
-            CalendarService.DTO.ItemDTO @as = CreateEmptyItem();
-            this.ItemList.Add(@as);
-            CalendarService.ItemType by = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130889111));
-            CalendarService.ItemType @do = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130890245));
-            foreach (CalendarService.DTO.ItemDTO y in ItemCache.GetInstance().Items())
+            CalendarService.DTO.ItemDTO emptyItem = CreateEmptyItem();
+            this.ItemList.Add(emptyItem);
+            CalendarService.ItemType firstIncludedType = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130889111));
+            CalendarService.ItemType secondIncludedType = TransactionCache.GetInstance().FindItemType(ResourceStrings.rd(2130890245));
+            foreach (CalendarService.DTO.ItemDTO item in ItemCache.GetInstance().Items())
             {
-                if (y.ItemType.ItemTypeId == by.ItemTypeId || y.ItemType.ItemTypeId == @do.ItemTypeId)
+                if (item.ItemType.ItemTypeId == firstIncludedType.ItemTypeId || item.ItemType.ItemTypeId == secondIncludedType.ItemTypeId)
                 {
-                    itemList.Add(y);
+                    itemList.Add(item);
                 }
             }
             Log.Info(ResourceStrings.rd(2130890259));
@@ -128,61 +128,61 @@ namespace App
 
         private static CalendarService.DTO.ItemDTO CreateEmptyItem()
         {
-            CalendarService.DTO.ItemDTO x = new CalendarService.DTO.ItemDTO();
-            x.Id = -1;
-            x.Name = LocalizedStrings.GetText2130892861();
-            x.ShortName = LocalizedStrings.GetText2130892861();
-            return x;
+            CalendarService.DTO.ItemDTO item = new CalendarService.DTO.ItemDTO();
+            item.Id = -1;
+            item.Name = LocalizedStrings.GetText2130892861();
+            item.ShortName = LocalizedStrings.GetText2130892861();
+            return item;
         }
 
-        private void ApplyItemDefaults(CalendarService.LineItemDTO x, double y)
+        private void ApplyItemDefaults(CalendarService.LineItemDTO lineItem, double quantity)
         {
             Log.Info(ResourceStrings.rd(2130890435));
             // An item with a negative Id is the blank placeholder from CreateEmptyItem. Choosing
             // it clears every computed and copied field of the line. Quantity is left as it was.
-            if (x.Item != null && x.Item.Id < 0)
+            if (lineItem.Item != null && lineItem.Item.Id < 0)
             {
-                x.Id = -1;
-                x.Amount = 0;
-                x.Description = string.Empty;
-                x.Discount = 0;
-                x.DiscountCode = null;
-                x.DiscountRate = 0;
-                x.Rate = 0;
-                x.Tax = 0;
-                x.TaxCodeName = string.Empty;
-                x.TaxRate = 0;
-                x.UnitOfMeasure = string.Empty;
-                x.TotalAmount = 0;
+                lineItem.Id = -1;
+                lineItem.Amount = 0;
+                lineItem.Description = string.Empty;
+                lineItem.Discount = 0;
+                lineItem.DiscountCode = null;
+                lineItem.DiscountRate = 0;
+                lineItem.Rate = 0;
+                lineItem.Tax = 0;
+                lineItem.TaxCodeName = string.Empty;
+                lineItem.TaxRate = 0;
+                lineItem.UnitOfMeasure = string.Empty;
+                lineItem.TotalAmount = 0;
             }
             else
             {
                 // Defaults are copied from the item only for a new line or one whose item was just
                 // changed (Line_Number <= 0). A saved line keeps its own rate, description and
                 // discount.
-                if (x.Item != null && x.Line_Number <= 0)
+                if (lineItem.Item != null && lineItem.Line_Number <= 0)
                 {
-                    x.Rate = x.Item.Rate;
-                    x.Description = x.Item.Description;
-                    x.Quantity = y;
-                    x.TaxCodeName = x.Item.TaxCode.CodeName;
-                    if (x.Item.DiscountCode != null)
+                    lineItem.Rate = lineItem.Item.Rate;
+                    lineItem.Description = lineItem.Item.Description;
+                    lineItem.Quantity = quantity;
+                    lineItem.TaxCodeName = lineItem.Item.TaxCode.CodeName;
+                    if (lineItem.Item.DiscountCode != null)
                     {
-                        x.DiscountCode = x.Item.DiscountCode;
-                        x.DiscountRate = x.Item.DiscountCode.DiscountRate;
+                        lineItem.DiscountCode = lineItem.Item.DiscountCode;
+                        lineItem.DiscountRate = lineItem.Item.DiscountCode.DiscountRate;
                     }
                     else
                     {
-                        x.DiscountCode = null;
-                        x.DiscountRate = 0;
-                        x.Discount = 0;
+                        lineItem.DiscountCode = null;
+                        lineItem.DiscountRate = 0;
+                        lineItem.Discount = 0;
                     }
                 }
             }
             Log.Info(ResourceStrings.rd(2130890426));
         }
 
-        private void OnCloseIndicatorMouseUp(object x, MouseButtonEventArgs y)
+        private void OnCloseIndicatorMouseUp(object sender, MouseButtonEventArgs e)
         {
             Close();
         }
@@ -197,17 +197,17 @@ namespace App
                 categoryComboBox.IsDropDownOpen = true;
                 return false;
             }
-            double @if = 0;
+            double parsedCharge = 0;
             // Blank charge boxes pass validation. Only non-empty text that does not parse as a
             // number is rejected. The parsed value is discarded, because the boxes are bound to
             // AdditionalCharges1 and AdditionalCharges2.
-            if (!string.IsNullOrWhiteSpace(additionalCharge1Box.Text) && !double.TryParse(additionalCharge1Box.Text, out @if))
+            if (!string.IsNullOrWhiteSpace(additionalCharge1Box.Text) && !double.TryParse(additionalCharge1Box.Text, out parsedCharge))
             {
                 MessageBox.Show(LocalizedStrings.GetText2130837840(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
                 additionalCharge1Box.Focus();
                 return false;
             }
-            if (!string.IsNullOrWhiteSpace(additionalCharge2Box.Text) && !double.TryParse(additionalCharge2Box.Text, out @if))
+            if (!string.IsNullOrWhiteSpace(additionalCharge2Box.Text) && !double.TryParse(additionalCharge2Box.Text, out parsedCharge))
             {
                 MessageBox.Show(LocalizedStrings.GetText2130837840(), LocalizedStrings.GetText2130850827(), MessageBoxButton.OK, MessageBoxImage.Hand);
                 additionalCharge2Box.Focus();
@@ -235,28 +235,28 @@ namespace App
             }
             Transaction.TransactionCategory = categoryComboBox.SelectedItem as TransactionCategory;
             Transaction.Contact = contactComboBox.SelectedItem as ContactRefDTO;
-            System.Collections.Generic.List<CalendarService.LineItemDTO> @do = new System.Collections.Generic.List<CalendarService.LineItemDTO>();
-            foreach (CalendarService.LineItemDTO x in this.LineItems)
+            System.Collections.Generic.List<CalendarService.LineItemDTO> linesToSave = new System.Collections.Generic.List<CalendarService.LineItemDTO>();
+            foreach (CalendarService.LineItemDTO lineItem in this.LineItems)
             {
                 // Only lines with a real item (Id > 0) and a non-zero quantity are saved.
                 // Placeholder and empty rows are discarded. Negative quantities are kept.
-                if (x.Item != null && x.Item.Id > 0 && x.Quantity != 0)
+                if (lineItem.Item != null && lineItem.Item.Id > 0 && lineItem.Quantity != 0)
                 {
-                    @do.Add(x);
+                    linesToSave.Add(lineItem);
                 }
             }
-            Transaction.LineItems = @do;
-            System.Collections.Generic.List<PaymentDetailDTO> id = new System.Collections.Generic.List<CalendarService.PaymentDetailDTO>();
-            foreach (CalendarService.PaymentDetailDTO by in PaymentDetails)
+            Transaction.LineItems = linesToSave;
+            System.Collections.Generic.List<PaymentDetailDTO> paymentsToSave = new System.Collections.Generic.List<CalendarService.PaymentDetailDTO>();
+            foreach (CalendarService.PaymentDetailDTO payment in PaymentDetails)
             {
                 // Only payments with a method and a positive amount are saved. Zero or negative
                 // amounts are dropped.
-                if (by.PaymentMethod != null && by.Amount > 0)
+                if (payment.PaymentMethod != null && payment.Amount > 0)
                 {
-                    id.Add(by);
+                    paymentsToSave.Add(payment);
                 }
             }
-            Transaction.PaymentDetails = id;
+            Transaction.PaymentDetails = paymentsToSave;
             if (additionalCharge1ComboBox.SelectedItem != null)
             {
                 Transaction.AdditionalChargesLabel1 = additionalCharge1ComboBox.SelectedItem as AdditionalChargesLabel;
@@ -300,44 +300,44 @@ namespace App
             return true;
         }
 
-        private void OnSaveAndCloseClick(object x, RoutedEventArgs y)
+        private void OnSaveAndCloseClick(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130860998));
             if (SaveTransaction())
                 Close();
             else
-                y.Handled = true;
+                e.Handled = true;
 
             Log.Info(ResourceStrings.rd(2130860968));
         }
 
-        private void OnSaveAndNewClick(object x, RoutedEventArgs y)
+        private void OnSaveAndNewClick(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130860118));
             if (SaveTransaction())
             {
-                TransactionDetailDTO @as = new TransactionDetailDTO();
-                @as.Id = Guid.Empty;
-                @as.TransactionType = Transaction.TransactionType;
-                @as.Contact = Transaction.Contact;
+                TransactionDetailDTO newTransaction = new TransactionDetailDTO();
+                newTransaction.Id = Guid.Empty;
+                newTransaction.TransactionType = Transaction.TransactionType;
+                newTransaction.Contact = Transaction.Contact;
                 LineItems.Clear();
                 PaymentDetails.Clear();
-                LoadTransaction(@as);
+                LoadTransaction(newTransaction);
             }
             else
             {
-                y.Handled = true;
+                e.Handled = true;
             }
             Log.Info(ResourceStrings.rd(2130860091));
         }
 
-        private void LoadTransaction(TransactionDetailDTO x)
+        private void LoadTransaction(TransactionDetailDTO transactionDetail)
         {
             Log.Info(ResourceStrings.rd(2130890557));
-            Transaction = x;
+            Transaction = transactionDetail;
             // The due date is captured before a new record's due date is defaulted below. For a
             // new record it holds the DTO's incoming value.
-            originalDueDate = new DateTime?(x.DueDate);
+            originalDueDate = new DateTime?(transactionDetail.DueDate);
             if (Transaction.LineItems != null)
             {
                 this.LineItems.AddRange(Transaction.LineItems.ToArray<LineItemDTO>());
@@ -381,11 +381,11 @@ namespace App
                 Transaction.DueDate = DateTime.Today.AddDays((double)dueDateGracePeriod);
                 Transaction.TransactionDate = DateTime.Today;
             }
-            string y = settings.HomeCurrency.CurrencyName;
+            string currencyName = settings.HomeCurrency.CurrencyName;
             
-            if (!string.IsNullOrEmpty(y))
+            if (!string.IsNullOrEmpty(currencyName))
             {
-                grandTotalLabel.Content = LocalizedStrings.GrandTotal + ResourceStrings.rd(2130890729) + y + ResourceStrings.rd(2130890739);
+                grandTotalLabel.Content = LocalizedStrings.GrandTotal + ResourceStrings.rd(2130890729) + currencyName + ResourceStrings.rd(2130890739);
             }
             DataContext = Transaction;
             // An inactive saved record is read-only: every save, copy and cancel button and the
@@ -501,7 +501,7 @@ namespace App
             }
         }
 
-        private void OnDeleteClick(object x, RoutedEventArgs y)
+        private void OnDeleteClick(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130861668));
             if (Transaction.Id == Guid.Empty)
@@ -510,8 +510,8 @@ namespace App
             }
             else
             {
-                MessageBoxResult @as = MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
-                if (@as == MessageBoxResult.Yes)
+                MessageBoxResult result = MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
+                if (result == MessageBoxResult.Yes)
                 {
                     try
                     {
@@ -530,7 +530,7 @@ namespace App
             Log.Info(ResourceStrings.rd(2130861634));
         }
 
-        private void OnWindowLoaded(object x, RoutedEventArgs y)
+        private void OnWindowLoaded(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130861814));
             LoadCategories(Transaction.TransactionCategory);
@@ -560,197 +560,197 @@ namespace App
 
         private void SelectAdditionalTaxCode()
         {
-            foreach (CalendarService.TaxCode x in TaxCodeList)
+            foreach (CalendarService.TaxCode taxCode in TaxCodeList)
             {
-                if (Transaction.AdditionalTaxCode != null && Transaction.AdditionalTaxCode.TaxCodeId == x.TaxCodeId)
+                if (Transaction.AdditionalTaxCode != null && Transaction.AdditionalTaxCode.TaxCodeId == taxCode.TaxCodeId)
                 {
-                    additionalTaxComboBox.SelectedItem = x;
+                    additionalTaxComboBox.SelectedItem = taxCode;
                 }
             }
         }
 
-        private void LoadCategories(TransactionCategory x)
+        private void LoadCategories(TransactionCategory currentCategory)
         {
             Log.Info(ResourceStrings.rd(2130890664));
-            System.Collections.Generic.List<TransactionCategory> y = new System.Collections.Generic.List<TransactionCategory>();
-            System.Collections.Generic.List<TransactionCategory> @as = DataService.GetTransactionCategories(false);
-            TransactionCategory by = null;
-            foreach (CalendarService.TransactionCategory @do in @as)
+            System.Collections.Generic.List<TransactionCategory> categories = new System.Collections.Generic.List<TransactionCategory>();
+            System.Collections.Generic.List<TransactionCategory> allCategories = DataService.GetTransactionCategories(false);
+            TransactionCategory selectedCategory = null;
+            foreach (CalendarService.TransactionCategory category in allCategories)
             {
-                if (@do.TransactionType.TransactionTypeId == Transaction.TransactionType.TransactionTypeId)
+                if (category.TransactionType.TransactionTypeId == Transaction.TransactionType.TransactionTypeId)
                 {
-                    y.Add(@do);
-                    if (Transaction.TransactionCategory != null && @do.TransactionCategoryId == Transaction.TransactionCategory.TransactionCategoryId)
+                    categories.Add(category);
+                    if (Transaction.TransactionCategory != null && category.TransactionCategoryId == Transaction.TransactionCategory.TransactionCategoryId)
                     {
-                        by = @do;
+                        selectedCategory = category;
                     }
                 }
             }
-            categoryComboBox.ItemsSource = y;
-            categoryComboBox.SelectedItem = by;
+            categoryComboBox.ItemsSource = categories;
+            categoryComboBox.SelectedItem = selectedCategory;
             Log.Info(ResourceStrings.rd(2130890638));
         }
 
-        private void OnContactSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnContactSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             LoadContacts(Transaction.Contact);
         }
 
-        private void LoadContacts(ContactRefDTO x)
+        private void LoadContacts(ContactRefDTO currentContact)
         {
             Log.Info(ResourceStrings.rd(2130889843));
-            System.Collections.Generic.List<ContactRefDTO> by = new System.Collections.Generic.List<ContactRefDTO>();
-            foreach (ContactRefDTO @if in ContactService.GetInstance().GetContactRefs())
+            System.Collections.Generic.List<ContactRefDTO> contacts = new System.Collections.Generic.List<ContactRefDTO>();
+            foreach (ContactRefDTO contact in ContactService.GetInstance().GetContactRefs())
             {
-                by.Add(@if);
+                contacts.Add(contact);
             }
-            contactComboBox.ItemsSource = by;
-            foreach (CalendarService.DTO.ContactRefDTO @do in contactComboBox.ItemsSource)
+            contactComboBox.ItemsSource = contacts;
+            foreach (CalendarService.DTO.ContactRefDTO contact in contactComboBox.ItemsSource)
             {
-                if (Transaction.Contact != null && @do.Id == Transaction.Contact.Id)
+                if (Transaction.Contact != null && contact.Id == Transaction.Contact.Id)
                 {
-                    contactComboBox.SelectedItem = @do;
+                    contactComboBox.SelectedItem = contact;
                 }
             }
             Log.Info(ResourceStrings.rd(2130889822));
         }
 
-        private void LoadAgents(ContactRefDTO x)
+        private void LoadAgents(ContactRefDTO currentAgent)
         {
             Log.Info(ResourceStrings.rd(2130889736));
-            System.Collections.Generic.List<ContactRefDTO> by = new System.Collections.Generic.List<ContactRefDTO>();
-            foreach (ContactRefDTO @if in ContactService.GetInstance().GetContactRefs())
+            System.Collections.Generic.List<ContactRefDTO> agents = new System.Collections.Generic.List<ContactRefDTO>();
+            foreach (ContactRefDTO agent in ContactService.GetInstance().GetContactRefs())
             {
-                by.Add(@if);
+                agents.Add(agent);
             }
-            agentComboBox.ItemsSource = by;
-            foreach (CalendarService.DTO.ContactRefDTO @do in agentComboBox.ItemsSource)
+            agentComboBox.ItemsSource = agents;
+            foreach (CalendarService.DTO.ContactRefDTO agent in agentComboBox.ItemsSource)
             {
-                if (Transaction.Agent != null && @do.Id == Transaction.Agent.Id)
+                if (Transaction.Agent != null && agent.Id == Transaction.Agent.Id)
                 {
-                    agentComboBox.SelectedItem = @do;
+                    agentComboBox.SelectedItem = agent;
                 }
             }
             Log.Info(ResourceStrings.rd(2130889969));
         }
 
-        private void OnPaymentDeleteMouseDown(object x, MouseButtonEventArgs y)
+        private void OnPaymentDeleteMouseDown(object sender, MouseButtonEventArgs e)
         {
-            PaymentDetailDTO @as = (x as DataGridCell).DataContext as PaymentDetailDTO;
+            PaymentDetailDTO payment = (sender as DataGridCell).DataContext as PaymentDetailDTO;
             // Cancelling the confirmation keeps the payment. A cell without a payment skips the
             // prompt and goes straight to removal.
-            if (@as != null && MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+            if (payment != null && MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo) != MessageBoxResult.Yes)
             {
-                y.Handled = true;
+                e.Handled = true;
                 return;
             }
-            PaymentDetails.Remove(@as);
+            PaymentDetails.Remove(payment);
             // One empty payment row dated today is kept, so the grid never becomes empty.
             if (PaymentDetails.Count == 0)
             {
-                PaymentDetailDTO by = new PaymentDetailDTO();
-                by.PaymentDate = DateTime.Today;
-                PaymentDetails.Add(by);
+                PaymentDetailDTO emptyPayment = new PaymentDetailDTO();
+                emptyPayment.PaymentDate = DateTime.Today;
+                PaymentDetails.Add(emptyPayment);
             }
-            y.Handled = true;
+            e.Handled = true;
         }
 
-        private void OnLineItemDeleteMouseDown(object x, MouseButtonEventArgs y)
+        private void OnLineItemDeleteMouseDown(object sender, MouseButtonEventArgs e)
         {
-            LineItemDTO @as = (x as DataGridCell).DataContext as LineItemDTO;
+            LineItemDTO lineItem = (sender as DataGridCell).DataContext as LineItemDTO;
             // As for payments, cancelling keeps the line; the totals follow the removal.
-            if (@as != null && MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+            if (lineItem != null && MessageBox.Show(LocalizedStrings.GetText2130850451(), LocalizedStrings.GetText2130852351(), MessageBoxButton.YesNo) != MessageBoxResult.Yes)
             {
-                y.Handled = true;
+                e.Handled = true;
                 return;
             }
-            LineItems.Remove(@as);
+            LineItems.Remove(lineItem);
             UpdateTotals(true);
-            y.Handled = true;
+            e.Handled = true;
         }
 
-        private void OnLineItemsGridSizeChanged(object x, SizeChangedEventArgs y)
+        private void OnLineItemsGridSizeChanged(object sender, SizeChangedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130889945));
-            DataGrid @as = x as DataGrid;
-            if (y.WidthChanged && @as != null)
+            DataGrid grid = sender as DataGrid;
+            if (e.WidthChanged && grid != null)
             {
                 // 45 px are reserved before the ratios are applied, and the last column is then
                 // fixed at 20 px. The line-item loop indexes lineItemColumnWidths by column count,
                 // so it needs one ratio per column (nine).
-                double by = y.NewSize.Width - 45;
-                for (int @do = 0; @do < @as.Columns.Count; @do++)
+                double availableWidth = e.NewSize.Width - 45;
+                for (int i = 0; i < grid.Columns.Count; i++)
                 {
-                    @as.Columns[@do].Width = by * lineItemColumnWidths[@do];
+                    grid.Columns[i].Width = availableWidth * lineItemColumnWidths[i];
                 }
-                @as.Columns[@as.Columns.Count - 1].Width = 20;
-                y.Handled = true;
+                grid.Columns[grid.Columns.Count - 1].Width = 20;
+                e.Handled = true;
             }
             Log.Info(ResourceStrings.rd(2130889860));
         }
 
-        private void OnPaymentsGridSizeChanged(object x, SizeChangedEventArgs y)
+        private void OnPaymentsGridSizeChanged(object sender, SizeChangedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130890094));
-            DataGrid @as = x as DataGrid;
-            if (y.WidthChanged && @as != null)
+            DataGrid grid = sender as DataGrid;
+            if (e.WidthChanged && grid != null)
             {
-                double by = y.NewSize.Width - 45;
+                double availableWidth = e.NewSize.Width - 45;
                 // Math.Min keeps the payment loop within both the ratio array and the actual
                 // columns.
-                for (int @do = 0; @do < Math.Min(paymentColumnWidths.Length, @as.Columns.Count); @do++)
+                for (int i = 0; i < Math.Min(paymentColumnWidths.Length, grid.Columns.Count); i++)
                 {
-                    @as.Columns[@do].Width = by * paymentColumnWidths[@do];
+                    grid.Columns[i].Width = availableWidth * paymentColumnWidths[i];
                 }
-                @as.Columns[@as.Columns.Count - 1].Width = 20;
-                y.Handled = true;
+                grid.Columns[grid.Columns.Count - 1].Width = 20;
+                e.Handled = true;
             }
             Log.Info(ResourceStrings.rd(2130890076));
         }
 
-        private void OnCellPreviewMouseDown(object x, MouseButtonEventArgs y)
+        private void OnCellPreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            DataGridCell @as = x as DataGridCell;
-            CellEventHelper.BeginCellEdit(@as, y);
+            DataGridCell cell = sender as DataGridCell;
+            CellEventHelper.BeginCellEdit(cell, e);
         }
 
-        private void OnCellPreviewTextInput(object x, TextCompositionEventArgs y)
+        private void OnCellPreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            DataGridCell @as = x as DataGridCell;
-            CellEventHelper.BeginCellEdit(@as, y);
+            DataGridCell cell = sender as DataGridCell;
+            CellEventHelper.BeginCellEdit(cell, e);
         }
 
-        private void OnItemSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnItemSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130889993));
-            if (x != null)
+            if (sender != null)
             {
-                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
-                if (@as != null)
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(sender as ComboBox);
+                if (cell != null)
                 {
-                    CalendarService.LineItemDTO by = @as.DataContext as CalendarService.LineItemDTO;
-                    if (by != null)
+                    CalendarService.LineItemDTO lineItem = cell.DataContext as CalendarService.LineItemDTO;
+                    if (lineItem != null)
                     {
-                        CalendarService.DTO.ItemDTO @do = (x as ComboBox).SelectedItem as CalendarService.DTO.ItemDTO;
+                        CalendarService.DTO.ItemDTO item = (sender as ComboBox).SelectedItem as CalendarService.DTO.ItemDTO;
                         // Changing the item marks the line as new again (Line_Number −1), so
                         // ApplyItemDefaults and CalculateLineItem reload the rate, tax and
                         // discount from the new item.
-                        if (by.Item != null && @do.Id != by.Item.Id)
+                        if (lineItem.Item != null && item.Id != lineItem.Item.Id)
                         {
-                            by.Item = @do;
-                            by.Line_Number = -1;
+                            lineItem.Item = item;
+                            lineItem.Line_Number = -1;
                         }
                         // A new line defaults to quantity 1. A zero-rate item gets quantity 0
                         // instead, and the save filter drops zero-quantity lines. An existing
                         // non-zero quantity is kept.
-                        double id = 1;
-                        if (by.Item != null && by.Item.Rate == 0 && by.Line_Number <= 0)
+                        double defaultQuantity = 1;
+                        if (lineItem.Item != null && lineItem.Item.Rate == 0 && lineItem.Line_Number <= 0)
                         {
-                            id = 0;
+                            defaultQuantity = 0;
                         }
-                        ApplyItemDefaults(by, by.Quantity == 0 ? id : by.Quantity);
-                        DataGridRow @if = CellEventHelper.FindAncestor<DataGridRow>(x as ComboBox);
-                        RefreshLineItemRow(@if);
+                        ApplyItemDefaults(lineItem, lineItem.Quantity == 0 ? defaultQuantity : lineItem.Quantity);
+                        DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(sender as ComboBox);
+                        RefreshLineItemRow(row);
                     }
                     else
                     {
@@ -758,240 +758,240 @@ namespace App
                         // item is parked in pendingItem and consumed by OnLineItemInitializing
                         // when the grid creates the row. That is triggered here by focusing column
                         // 1 and beginning an edit. The placeholder (Id <= 0) does not start a row.
-                        pendingItem = (x as ComboBox).SelectedItem as CalendarService.DTO.ItemDTO;
-                        DataGridRow @in = CellEventHelper.FindAncestor<DataGridRow>(@as);
-                        if (@in != null && pendingItem != null && pendingItem.Id > 0)
+                        pendingItem = (sender as ComboBox).SelectedItem as CalendarService.DTO.ItemDTO;
+                        DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(cell);
+                        if (row != null && pendingItem != null && pendingItem.Id > 0)
                         {
-                            DataGridCell @is = CellEventHelper.GetCell(lineItemsGrid, @in, 1);
-                            if (@is != null)
+                            DataGridCell targetCell = CellEventHelper.GetCell(lineItemsGrid, row, 1);
+                            if (targetCell != null)
                             {
-                                @is.Focus();
+                                targetCell.Focus();
                                 lineItemsGrid.BeginEdit();
                             }
                         }
                     }
                 }
             }
-            y.Handled = true;
+            e.Handled = true;
             Log.Info(ResourceStrings.rd(2130890229));
         }
 
-        private void OnItemComboLoaded(object x, RoutedEventArgs y)
+        private void OnItemComboLoaded(object sender, RoutedEventArgs e)
         {
             // With no items or methods the cell combo is disabled. Selection is then restored by
             // Id, because the list holds other instances than the line's own.
             if (this.ItemList.Count == 0)
             {
-                (x as ComboBox).IsEnabled = false;
+                (sender as ComboBox).IsEnabled = false;
             }
-            if (x != null)
+            if (sender != null)
             {
-                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
-                if (@as != null)
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(sender as ComboBox);
+                if (cell != null)
                 {
-                    CalendarService.LineItemDTO by = @as.DataContext as CalendarService.LineItemDTO;
-                    if (by != null)
+                    CalendarService.LineItemDTO lineItem = cell.DataContext as CalendarService.LineItemDTO;
+                    if (lineItem != null)
                     {
-                        foreach (CalendarService.DTO.ItemDTO @do in this.ItemList)
+                        foreach (CalendarService.DTO.ItemDTO item in this.ItemList)
                         {
-                            if (by.Item != null && @do.Id == by.Item.Id)
+                            if (lineItem.Item != null && item.Id == lineItem.Item.Id)
                             {
-                                (x as ComboBox).SelectedItem = @do;
+                                (sender as ComboBox).SelectedItem = item;
                                 break;
                             }
                         }
                     }
                     else
                     {
-                        (x as ComboBox).SelectedIndex = 0;
+                        (sender as ComboBox).SelectedIndex = 0;
                     }
                 }
             }
-            y.Handled = true;
+            e.Handled = true;
         }
 
-        private void OnPaymentMethodComboLoaded(object x, RoutedEventArgs y)
+        private void OnPaymentMethodComboLoaded(object sender, RoutedEventArgs e)
         {
             if (PaymentMethodList.Count == 0)
             {
-                (x as ComboBox).IsEnabled = false;
+                (sender as ComboBox).IsEnabled = false;
             }
-            if (x != null)
+            if (sender != null)
             {
-                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
-                if (@as != null)
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(sender as ComboBox);
+                if (cell != null)
                 {
-                    CalendarService.PaymentDetailDTO by = @as.DataContext as CalendarService.PaymentDetailDTO;
-                    if (by != null)
+                    CalendarService.PaymentDetailDTO payment = cell.DataContext as CalendarService.PaymentDetailDTO;
+                    if (payment != null)
                     {
-                        foreach (CalendarService.PaymentMethod @do in this.PaymentMethodList)
+                        foreach (CalendarService.PaymentMethod paymentMethod in this.PaymentMethodList)
                         {
-                            if (by.PaymentMethod != null && by.PaymentMethod.PaymentMethodId == @do.PaymentMethodId)
+                            if (payment.PaymentMethod != null && payment.PaymentMethod.PaymentMethodId == paymentMethod.PaymentMethodId)
                             {
-                                (x as ComboBox).SelectedItem = @do;
+                                (sender as ComboBox).SelectedItem = paymentMethod;
                                 break;
                             }
                         }
                     }
                 }
             }
-            y.Handled = true;
+            e.Handled = true;
         }
 
-        private void OnPaymentMethodSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnPaymentMethodSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130890144));
-            if (x != null)
+            if (sender != null)
             {
-                DataGridCell @as = CellEventHelper.FindAncestor<DataGridCell>(x as ComboBox);
-                if (@as != null)
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(sender as ComboBox);
+                if (cell != null)
                 {
-                    CalendarService.PaymentDetailDTO by = @as.DataContext as CalendarService.PaymentDetailDTO;
-                    if (by != null)
+                    CalendarService.PaymentDetailDTO payment = cell.DataContext as CalendarService.PaymentDetailDTO;
+                    if (payment != null)
                     {
-                        by.PaymentMethod = (x as ComboBox).SelectedItem as CalendarService.PaymentMethod;
+                        payment.PaymentMethod = (sender as ComboBox).SelectedItem as CalendarService.PaymentMethod;
                     }
                     else
                     {
                         // As with items, a method chosen on the placeholder row is parked and
                         // applied by OnPaymentInitializing. Column 2 is focused to start the new
                         // row.
-                        pendingPaymentMethod = (x as ComboBox).SelectedItem as CalendarService.PaymentMethod;
-                        DataGridRow @do = CellEventHelper.FindAncestor<DataGridRow>(@as);
-                        if (@do != null)
+                        pendingPaymentMethod = (sender as ComboBox).SelectedItem as CalendarService.PaymentMethod;
+                        DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(cell);
+                        if (row != null)
                         {
-                            DataGridCell id = CellEventHelper.GetCell(paymentsGrid, @do, 2);
-                            if (id != null)
+                            DataGridCell targetCell = CellEventHelper.GetCell(paymentsGrid, row, 2);
+                            if (targetCell != null)
                             {
-                                id.Focus();
+                                targetCell.Focus();
                                 paymentsGrid.BeginEdit();
                             }
                         }
                     }
                 }
             }
-            y.Handled = true;
+            e.Handled = true;
             Log.Info(ResourceStrings.rd(2130890133));
         }
 
-        private void OnComboPreviewMouseDown(object x, MouseButtonEventArgs y)
+        private void OnComboPreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130864044));
-            ComboBox @as = x as ComboBox;
-            if (@as != null && !@as.IsDropDownOpen)
+            ComboBox comboBox = sender as ComboBox;
+            if (comboBox != null && !comboBox.IsDropDownOpen)
             {
-                @as.Focus();
-                @as.IsDropDownOpen = true;
-                y.Handled = true;
+                comboBox.Focus();
+                comboBox.IsDropDownOpen = true;
+                e.Handled = true;
             }
             Log.Info(ResourceStrings.rd(2130863203));
         }
 
-        private void OnDiscountTextChanged(object x, RoutedEventArgs y)
+        private void OnDiscountTextChanged(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887241));
-            TextBox @as = x as TextBox;
-            if (@as != null)
+            TextBox textBox = sender as TextBox;
+            if (textBox != null)
             {
-                DataGridRow by = CellEventHelper.FindAncestor<DataGridRow>(@as);
-                if (by != null)
+                DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(textBox);
+                if (row != null)
                 {
-                    CalendarService.LineItemDTO @do = by.DataContext as CalendarService.LineItemDTO;
-                    if (@do != null)
+                    CalendarService.LineItemDTO lineItem = row.DataContext as CalendarService.LineItemDTO;
+                    if (lineItem != null)
                     {
-                        double id = 0;
-                        if (double.TryParse(@as.Text, out id))
+                        double discount = 0;
+                        if (double.TryParse(textBox.Text, out discount))
                         {
                             // Typing a discount that differs from the current one detaches the
                             // discount code, so CalculateLineItem stops replacing the typed value
                             // with the code's percentage.
-                            if (@do.Discount != id)
+                            if (lineItem.Discount != discount)
                             {
-                                @do.Discount = id;
-                                @do.DiscountCode = null;
-                                @do.DiscountRate = 0;
+                                lineItem.Discount = discount;
+                                lineItem.DiscountCode = null;
+                                lineItem.DiscountRate = 0;
                             }
                         }
-                        RefreshLineItemRow(by);
+                        RefreshLineItemRow(row);
                     }
                 }
             }
-            y.Handled = true;
+            e.Handled = true;
             Log.Info(ResourceStrings.rd(2130887216));
         }
 
-        private void OnLineValueTextChanged(object x, RoutedEventArgs y)
+        private void OnLineValueTextChanged(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887190));
-            TextBox @as = x as TextBox;
-            if (@as != null)
+            TextBox textBox = sender as TextBox;
+            if (textBox != null)
             {
-                DataGridRow by = CellEventHelper.FindAncestor<DataGridRow>(@as);
-                RefreshLineItemRow(by);
+                DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(textBox);
+                RefreshLineItemRow(row);
             }
-            y.Handled = true;
+            e.Handled = true;
             Log.Info(ResourceStrings.rd(2130887421));
         }
 
-        private void OnRoundOffTextChanged(object x, RoutedEventArgs y)
+        private void OnRoundOffTextChanged(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887190));
-            double @as = Transaction.RoundOff;
-            if (double.TryParse(roundOffBox.Text, out @as))
+            double roundOff = Transaction.RoundOff;
+            if (double.TryParse(roundOffBox.Text, out roundOff))
             {
-                Transaction.RoundOff = @as;
+                Transaction.RoundOff = roundOff;
                 UpdateTotals(false);
             }
             Log.Info(ResourceStrings.rd(2130887421));
         }
 
-        private void UpdateTotals(bool x)
+        private void UpdateTotals(bool recalculateRoundOff)
         {
             Log.Info(ResourceStrings.rd(2130887331));
-            double y = 0;
+            double linesTotal = 0;
             discountTotal = 0;
-            foreach (CalendarService.LineItemDTO id in this.LineItems)
+            foreach (CalendarService.LineItemDTO lineItem in this.LineItems)
             {
-                y += id.TotalAmount;
-                discountTotal += id.Discount;
+                linesTotal += lineItem.TotalAmount;
+                discountTotal += lineItem.Discount;
             }
             // TotalAmount is already net of each line's discount, so adding the discounts back
             // gives the pre-discount subtotal. For lines with totals 90 and 45 and discounts 10
             // and 5, SubTotal is 150 and discountTotal is 15.
-            Transaction.SubTotal = y + discountTotal;
+            Transaction.SubTotal = linesTotal + discountTotal;
             if (Transaction.AdditionalTaxCode != null)
             {
                 // The additional tax is charged on the post-discount line totals, which already
                 // include line tax. For totals of 135 and a 2% code it is 2.7. When no code is
                 // selected, the previous AdditionalTaxes value stays in the total.
-                Transaction.AdditionalTaxes = y * (Transaction.AdditionalTaxCode.TaxRate / 100);
+                Transaction.AdditionalTaxes = linesTotal * (Transaction.AdditionalTaxCode.TaxRate / 100);
             }
             // The flag is true only when the caller asks for it, round-off is enabled, and the
             // grand total stored on the record no longer equals the sum of the parts plus the
             // current round-off. That means an input has changed since the round-off was last set.
             // A matching total leaves a saved record's round-off as it is.
-            if (x && roundOffEnabled)
+            if (recalculateRoundOff && roundOffEnabled)
             {
-                double @do = y + Transaction.AdditionalTaxes + Transaction.AdditionalCharges1 + Transaction.AdditionalCharges2 + Transaction.RoundOff;
-                if (Transaction.GrandTotal != @do)
+                double expectedGrandTotal = linesTotal + Transaction.AdditionalTaxes + Transaction.AdditionalCharges1 + Transaction.AdditionalCharges2 + Transaction.RoundOff;
+                if (Transaction.GrandTotal != expectedGrandTotal)
                 {
-                    x = true;
+                    recalculateRoundOff = true;
                 }
                 else
                 {
-                    x = false;
+                    recalculateRoundOff = false;
                 }
             }
             else
             {
-                x = false;
+                recalculateRoundOff = false;
             }
             // The grand total is built first without round-off, so the round-off can be derived
             // from it. The round-off is added only after that.
-            Transaction.GrandTotal = y + Transaction.AdditionalTaxes + Transaction.AdditionalCharges1 + Transaction.AdditionalCharges2;
+            Transaction.GrandTotal = linesTotal + Transaction.AdditionalTaxes + Transaction.AdditionalCharges1 + Transaction.AdditionalCharges2;
             if (roundOffEnabled || Transaction.RoundOff != 0)
             {
-                if (Transaction.Id == Guid.Empty || x)
+                if (Transaction.Id == Guid.Empty || recalculateRoundOff)
                 {
                     // The round-off is the amount that brings the grand total to a whole number.
                     // For 123.46 it is 123 − 123.46 = −0.46. Math.Round rounds halves to even by
@@ -1016,14 +1016,14 @@ namespace App
             commissionAmountBox.Text = Transaction.CommissionAmount.ToString(ResourceStrings.rd(2130887305));
             discountTotalBox.Text = discountTotal.ToString(ResourceStrings.rd(2130887305));
             amountWordsLabel.Content = CurrencyFormatter.ToWords(Transaction.GrandTotal, settings.HomeCurrency);
-            double @as = 0;
-            foreach (CalendarService.PaymentDetailDTO @if in this.PaymentDetails)
+            double paidTotal = 0;
+            foreach (CalendarService.PaymentDetailDTO payment in this.PaymentDetails)
             {
-                @as += @if.Amount;
+                paidTotal += payment.Amount;
             }
             // Full payment is unchecked once the payments stop matching the grand total exactly.
             // The check is never set again here.
-            if (@as != Transaction.GrandTotal)
+            if (paidTotal != Transaction.GrandTotal)
             {
                 fullPaymentCheckBox.IsChecked = false;
             }
@@ -1034,63 +1034,63 @@ namespace App
             Log.Info(ResourceStrings.rd(2130887323));
         }
 
-        private void CalculateLineItem(LineItemDTO x)
+        private void CalculateLineItem(LineItemDTO lineItem)
         {
             Log.Info(ResourceStrings.rd(2130887488));
-            if (x.Item != null)
+            if (lineItem.Item != null)
             {
-                if (x.Item.TaxCode != null)
+                if (lineItem.Item.TaxCode != null)
                 {
-                    x.TaxCodeName = x.Item.TaxCode.CodeName;
+                    lineItem.TaxCodeName = lineItem.Item.TaxCode.CodeName;
                 }
-                if (x.Item.UnitOfMeasure != null)
+                if (lineItem.Item.UnitOfMeasure != null)
                 {
-                    x.UnitOfMeasure = x.Item.UnitOfMeasure.Unit;
+                    lineItem.UnitOfMeasure = lineItem.Item.UnitOfMeasure.Unit;
                 }
-                double y = 0;
-                bool @as = false;
+                double taxRate = 0;
+                bool rateIncludesTax = false;
                 // A line that is new or has just had its item changed (Line_Number <= 0) takes its
                 // tax rate and inclusive flag from the item. A saved line keeps its own stored
                 // TaxRate and RateIncludesTax, so later changes to the item's tax code do not
                 // alter it.
-                if (x.Line_Number <= 0 && x.Item.TaxCode != null)
+                if (lineItem.Line_Number <= 0 && lineItem.Item.TaxCode != null)
                 {
-                    y = x.Item.TaxCode.TaxRate;
-                    @as = x.Item.RateIncludesTax;
+                    taxRate = lineItem.Item.TaxCode.TaxRate;
+                    rateIncludesTax = lineItem.Item.RateIncludesTax;
                 }
                 else
                 {
-                    if (x.Item.TaxCode != null)
+                    if (lineItem.Item.TaxCode != null)
                     {
-                        y = x.TaxRate;
-                        @as = x.RateIncludesTax;
+                        taxRate = lineItem.TaxRate;
+                        rateIncludesTax = lineItem.RateIncludesTax;
                     }
                 }
-                if (x.DiscountCode != null)
+                if (lineItem.DiscountCode != null)
                 {
                     // A discount code recomputes the discount from its percentage of the rate, so
                     // a manual discount is overwritten while a code is set. For quantity 3, rate
                     // 50 and a 10% code: 3 × (10 × 50 / 100) = 15.
-                    x.Discount = x.Quantity * (x.DiscountRate * x.Rate / 100);
+                    lineItem.Discount = lineItem.Quantity * (lineItem.DiscountRate * lineItem.Rate / 100);
                 }
-                if (@as)
+                if (rateIncludesTax)
                 {
                     // With a tax-inclusive rate the entered price already holds the tax, so the
                     // tax is taken back out of the discounted gross. For quantity 2, rate 110,
                     // discount 0 and a 10% tax: gross 220, tax = 220 − 220 / 1.1 = 20, Amount 200,
                     // TotalAmount 220.
-                    x.Tax = (x.Quantity * x.Rate) - x.Discount - (x.Quantity * x.Rate - x.Discount) / (1 + y / 100);
-                    x.Amount = (x.Quantity * x.Rate) - x.Discount - x.Tax;
-                    x.TotalAmount = (x.Quantity * x.Rate) - x.Discount;
+                    lineItem.Tax = (lineItem.Quantity * lineItem.Rate) - lineItem.Discount - (lineItem.Quantity * lineItem.Rate - lineItem.Discount) / (1 + taxRate / 100);
+                    lineItem.Amount = (lineItem.Quantity * lineItem.Rate) - lineItem.Discount - lineItem.Tax;
+                    lineItem.TotalAmount = (lineItem.Quantity * lineItem.Rate) - lineItem.Discount;
                 }
                 else
                 {
                     // With a tax-exclusive rate the tax is added on top of the discounted amount.
                     // For rate 100, quantity 2, discount 20 and a 10% tax: Amount 180, Tax 18,
                     // TotalAmount 198.
-                    x.Amount = x.Rate * x.Quantity - x.Discount;
-                    x.Tax = x.Amount * y / 100;
-                    x.TotalAmount = x.Amount + x.Tax;
+                    lineItem.Amount = lineItem.Rate * lineItem.Quantity - lineItem.Discount;
+                    lineItem.Tax = lineItem.Amount * taxRate / 100;
+                    lineItem.TotalAmount = lineItem.Amount + lineItem.Tax;
                 }
                 // UpdateTotals writes roundOffBox.Text. Detaching the handler keeps that write
                 // from re-entering OnRoundOffTextChanged. Removing a handler that is not attached
@@ -1103,11 +1103,11 @@ namespace App
             Log.Info(ResourceStrings.rd(2130887465));
         }
 
-        private void OnLineItemInitializing(object x, InitializingNewItemEventArgs y)
+        private void OnLineItemInitializing(object sender, InitializingNewItemEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887441));
-            LineItemDTO @as = y.NewItem as LineItemDTO;
-            if (@as != null)
+            LineItemDTO lineItem = e.NewItem as LineItemDTO;
+            if (lineItem != null)
             {
                 if (pendingItem == null)
                 {
@@ -1115,25 +1115,25 @@ namespace App
                     // first. A row created without a pending choice therefore starts empty.
                     pendingItem = ItemList[0];
                 }
-                if (@as.Item == null)
+                if (lineItem.Item == null)
                 {
-                    @as.Item = pendingItem;
+                    lineItem.Item = pendingItem;
                     // Quantity defaults to 1 only for a new line whose item has a non-zero rate.
                     // Otherwise the row's own quantity, normally 0, is kept.
-                    ApplyItemDefaults(@as, @as.Quantity == 0 && @as.Item.Rate != 0 && @as.Line_Number <= 0 ? 1 : @as.Quantity);
+                    ApplyItemDefaults(lineItem, lineItem.Quantity == 0 && lineItem.Item.Rate != 0 && lineItem.Line_Number <= 0 ? 1 : lineItem.Quantity);
                     pendingItem = null;
                 }
             }
             Log.Info(ResourceStrings.rd(2130887622));
         }
 
-        private void OnPaymentInitializing(object x, InitializingNewItemEventArgs y)
+        private void OnPaymentInitializing(object sender, InitializingNewItemEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887610));
-            PaymentDetailDTO @as = y.NewItem as PaymentDetailDTO;
-            if (@as != null)
+            PaymentDetailDTO payment = e.NewItem as PaymentDetailDTO;
+            if (payment != null)
             {
-                @as.PaymentDate = DateTime.Today;
+                payment.PaymentDate = DateTime.Today;
                 if (pendingPaymentMethod == null)
                 {
                     // With no pending method the first payment method is used. This indexes the
@@ -1141,16 +1141,16 @@ namespace App
                     // OnFullPaymentClick.
                     pendingPaymentMethod = PaymentMethodList[0];
                 }
-                if (@as.PaymentMethod == null)
+                if (payment.PaymentMethod == null)
                 {
-                    @as.PaymentMethod = pendingPaymentMethod;
+                    payment.PaymentMethod = pendingPaymentMethod;
                     pendingPaymentMethod = null;
                 }
             }
             Log.Info(ResourceStrings.rd(2130886761));
         }
 
-        private void OnAdditionalTaxSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnAdditionalTaxSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130886743));
             Transaction.AdditionalTaxCode = additionalTaxComboBox.SelectedItem as CalendarService.TaxCode;
@@ -1158,127 +1158,127 @@ namespace App
             Log.Info(ResourceStrings.rd(2130886674));
         }
 
-        private void RefreshLineItemRow(DataGridRow x)
+        private void RefreshLineItemRow(DataGridRow row)
         {
             Log.Info(ResourceStrings.rd(2130886860));
-            if (x != null)
+            if (row != null)
             {
-                LineItemDTO y = x.DataContext as LineItemDTO;
-                if (y != null)
+                LineItemDTO lineItem = row.DataContext as LineItemDTO;
+                if (lineItem != null)
                 {
-                    CalculateLineItem(y);
-                    DataGridCell @as = CellEventHelper.GetCell(lineItemsGrid, x, 1);
-                    if (@as != null)
+                    CalculateLineItem(lineItem);
+                    DataGridCell descriptionCell = CellEventHelper.GetCell(lineItemsGrid, row, 1);
+                    if (descriptionCell != null)
                     {
-                        CellWriter.WriteValue(@as.Content, y.Description);
+                        CellWriter.WriteValue(descriptionCell.Content, lineItem.Description);
                     }
-                    DataGridCell by = CellEventHelper.GetCell(lineItemsGrid, x, 2);
-                    if (by != null)
+                    DataGridCell quantityCell = CellEventHelper.GetCell(lineItemsGrid, row, 2);
+                    if (quantityCell != null)
                     {
-                        CellWriter.WriteValue(by.Content, y.Quantity);
+                        CellWriter.WriteValue(quantityCell.Content, lineItem.Quantity);
                     }
-                    DataGridCell @do = CellEventHelper.GetCell(lineItemsGrid, x, 3);
-                    if (@do != null)
+                    DataGridCell unitCell = CellEventHelper.GetCell(lineItemsGrid, row, 3);
+                    if (unitCell != null)
                     {
-                        CellWriter.WriteValue(@do.Content, y.UnitOfMeasure);
+                        CellWriter.WriteValue(unitCell.Content, lineItem.UnitOfMeasure);
                     }
-                    DataGridCell id = CellEventHelper.GetCell(lineItemsGrid, x, 4);
-                    if (id != null)
+                    DataGridCell rateCell = CellEventHelper.GetCell(lineItemsGrid, row, 4);
+                    if (rateCell != null)
                     {
-                        CellWriter.WriteValue(id.Content, y.Rate);
+                        CellWriter.WriteValue(rateCell.Content, lineItem.Rate);
                     }
                     // The discount cell is rewritten only when a code produced the value or the
                     // value is zero. This way a discount the user is typing is not overwritten
                     // mid-edit.
-                    if (y.DiscountCode != null || y.Discount == 0)
+                    if (lineItem.DiscountCode != null || lineItem.Discount == 0)
                     {
-                        DataGridCell @if = CellEventHelper.GetCell(lineItemsGrid, x, 5);
-                        if (@if != null)
+                        DataGridCell discountCell = CellEventHelper.GetCell(lineItemsGrid, row, 5);
+                        if (discountCell != null)
                         {
-                            CellWriter.WriteValue(@if.Content, y.Discount);
+                            CellWriter.WriteValue(discountCell.Content, lineItem.Discount);
                         }
                     }
-                    DataGridCell @in = CellEventHelper.GetCell(lineItemsGrid, x, 6);
-                    if (@in != null)
+                    DataGridCell taxCell = CellEventHelper.GetCell(lineItemsGrid, row, 6);
+                    if (taxCell != null)
                     {
-                        CellWriter.WriteValue(@in.Content, y.Tax);
+                        CellWriter.WriteValue(taxCell.Content, lineItem.Tax);
                     }
-                    DataGridCell @is = CellEventHelper.GetCell(lineItemsGrid, x, 7);
-                    if (@is != null)
+                    DataGridCell totalCell = CellEventHelper.GetCell(lineItemsGrid, row, 7);
+                    if (totalCell != null)
                     {
-                        CellWriter.WriteValue(@is.Content, y.TotalAmount);
+                        CellWriter.WriteValue(totalCell.Content, lineItem.TotalAmount);
                     }
                 }
             }
             Log.Info(ResourceStrings.rd(2130886844));
         }
 
-        private void OnAdditionalChargeTextChanged(object x, TextChangedEventArgs y)
+        private void OnAdditionalChargeTextChanged(object sender, TextChangedEventArgs e)
         {
             UpdateTotals(true);
         }
 
-        private void OnGridPreviewKeyDown(object x, KeyEventArgs y)
+        private void OnGridPreviewKeyDown(object sender, KeyEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130859189));
-            DataGrid @as = x as DataGrid;
-            if (y.Key == Key.Return || y.Key == Key.Tab)
+            DataGrid grid = sender as DataGrid;
+            if (e.Key == Key.Return || e.Key == Key.Tab)
             {
-                DataGridCell by = CellEventHelper.FindAncestor<DataGridCell>(y.OriginalSource as FrameworkElement);
-                DataGridRow @do = CellEventHelper.FindAncestor<DataGridRow>(by);
-                if (by != null && by.Column.DisplayIndex == @as.Columns.Count - 1)
+                DataGridCell cell = CellEventHelper.FindAncestor<DataGridCell>(e.OriginalSource as FrameworkElement);
+                DataGridRow row = CellEventHelper.FindAncestor<DataGridRow>(cell);
+                if (cell != null && cell.Column.DisplayIndex == grid.Columns.Count - 1)
                 {
-                    @as.UpdateLayout();
-                    @as.ItemContainerGenerator.IndexFromContainer(@do);
+                    grid.UpdateLayout();
+                    grid.ItemContainerGenerator.IndexFromContainer(row);
                     // Enter or Tab on the last cell of a row moves to the first cell of the next
                     // row. A next row that is not yet visible commits the edit and moves the
                     // selection; a visible one begins the edit.
-                    DataGridRow id = CellEventHelper.GetRow(@as, @do.GetIndex() + 1);
-                    if (id != null)
+                    DataGridRow nextRow = CellEventHelper.GetRow(grid, row.GetIndex() + 1);
+                    if (nextRow != null)
                     {
-                        y.Handled = true;
-                        if (!id.IsVisible)
+                        e.Handled = true;
+                        if (!nextRow.IsVisible)
                         {
-                            @as.CommitEdit();
-                            @do.IsSelected = false;
-                            id.IsSelected = true;
+                            grid.CommitEdit();
+                            row.IsSelected = false;
+                            nextRow.IsSelected = true;
                         }
                         else
                         {
-                            y.Handled = true;
-                            @as.BeginEdit();
+                            e.Handled = true;
+                            grid.BeginEdit();
                         }
-                        DataGridCell @if = CellEventHelper.GetCell(@as, id, 0);
-                        @if.Focus();
-                        @if.IsEditing = true;
+                        DataGridCell firstCell = CellEventHelper.GetCell(grid, nextRow, 0);
+                        firstCell.Focus();
+                        firstCell.IsEditing = true;
                     }
                 }
             }
             Log.Info(ResourceStrings.rd(2130859167));
         }
 
-        private void OnItemComboKeyDown(object x, KeyEventArgs y)
+        private void OnItemComboKeyDown(object sender, KeyEventArgs e)
         {
-            CellEventHelper.HandleTabInComboBox(lineItemsGrid, x, y);
+            CellEventHelper.HandleTabInComboBox(lineItemsGrid, sender, e);
         }
 
-        private void OnComboGotFocus(object x, RoutedEventArgs y)
+        private void OnComboGotFocus(object sender, RoutedEventArgs e)
         {
-            ComboBox @as = x as ComboBox;
+            ComboBox comboBox = sender as ComboBox;
             // The drop-down opens only when the combo itself has focus, not when focus lands on
             // one of its parts.
-            if (@as != null && @as.IsFocused)
+            if (comboBox != null && comboBox.IsFocused)
             {
-                @as.IsDropDownOpen = true;
+                comboBox.IsDropDownOpen = true;
             }
         }
 
-        private void OnPaymentMethodComboKeyDown(object x, KeyEventArgs y)
+        private void OnPaymentMethodComboKeyDown(object sender, KeyEventArgs e)
         {
-            CellEventHelper.HandleTabInComboBox(paymentsGrid, x, y);
+            CellEventHelper.HandleTabInComboBox(paymentsGrid, sender, e);
         }
 
-        private void OnCommissionPercentTextChanged(object x, TextChangedEventArgs y)
+        private void OnCommissionPercentTextChanged(object sender, TextChangedEventArgs e)
         {
             if (Transaction.IsCommissionPercentage)
             {
@@ -1287,37 +1287,37 @@ namespace App
             }
         }
 
-        private void OnAdditionalCharge1Loaded(object x, RoutedEventArgs y)
+        private void OnAdditionalCharge1Loaded(object sender, RoutedEventArgs e)
         {
             // Saved charge labels are other instances than those in the list, so they are matched
             // by AdditionalChargesId.
             if (Transaction.AdditionalChargesLabel1 != null && additionalCharge1ComboBox != null && additionalCharge1ComboBox.ItemsSource != null)
             {
-                foreach (CalendarService.AdditionalChargesLabel @as in additionalCharge1ComboBox.ItemsSource)
+                foreach (CalendarService.AdditionalChargesLabel chargeLabel in additionalCharge1ComboBox.ItemsSource)
                 {
-                    if (@as.AdditionalChargesId == Transaction.AdditionalChargesLabel1.AdditionalChargesId)
+                    if (chargeLabel.AdditionalChargesId == Transaction.AdditionalChargesLabel1.AdditionalChargesId)
                     {
-                        additionalCharge1ComboBox.SelectedItem = @as;
+                        additionalCharge1ComboBox.SelectedItem = chargeLabel;
                     }
                 }
             }
         }
 
-        private void OnAdditionalCharge2Loaded(object x, RoutedEventArgs y)
+        private void OnAdditionalCharge2Loaded(object sender, RoutedEventArgs e)
         {
             if (Transaction.AdditionalChargesLabel2 != null && additionalCharge2ComboBox != null && additionalCharge2ComboBox.ItemsSource != null)
             {
-                foreach (CalendarService.AdditionalChargesLabel @as in additionalCharge2ComboBox.ItemsSource)
+                foreach (CalendarService.AdditionalChargesLabel chargeLabel in additionalCharge2ComboBox.ItemsSource)
                 {
-                    if (@as.AdditionalChargesId == Transaction.AdditionalChargesLabel2.AdditionalChargesId)
+                    if (chargeLabel.AdditionalChargesId == Transaction.AdditionalChargesLabel2.AdditionalChargesId)
                     {
-                        additionalCharge2ComboBox.SelectedItem = @as;
+                        additionalCharge2ComboBox.SelectedItem = chargeLabel;
                     }
                 }
             }
         }
 
-        private void OnCommissionTypeSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnCommissionTypeSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Index 0 means percentage: the amount becomes read-only and is derived, and the
             // percent box is editable. Index 1 reverses this.
@@ -1338,7 +1338,7 @@ namespace App
             }
         }
 
-        private void OnCopyClick(object x, RoutedEventArgs y)
+        private void OnCopyClick(object sender, RoutedEventArgs e)
         {
             // The current window closes first. Its record is then turned into a new one: empty Id,
             // receipt number 0, child Ids 0, active, and a prefixed title. It opens modally in a
@@ -1347,84 +1347,84 @@ namespace App
             Transaction.Id = Guid.Empty;
             Transaction.ReceiptNo = 0;
             Transaction.Title = LocalizedStrings.GetText2130853729() + Transaction.Title;
-            foreach (CalendarService.LineItemDTO @do in Transaction.LineItems)
+            foreach (CalendarService.LineItemDTO lineItem in Transaction.LineItems)
             {
-                @do.Id = 0;
+                lineItem.Id = 0;
             }
-            foreach (CalendarService.PaymentDetailDTO id in Transaction.PaymentDetails)
+            foreach (CalendarService.PaymentDetailDTO payment in Transaction.PaymentDetails)
             {
-                id.Id = 0;
+                payment.Id = 0;
             }
             Transaction.IsActive = true;
-            TransactionDetailWindow @if = new TransactionDetailWindow(CurrentApp.GetInstance(), Transaction);
-            @if.ShowInTaskbar = false;
-            @if.ShowDialog();
+            TransactionDetailWindow copyWindow = new TransactionDetailWindow(CurrentApp.GetInstance(), Transaction);
+            copyWindow.ShowInTaskbar = false;
+            copyWindow.ShowDialog();
         }
 
-        private void OnFullPaymentClick(object x, RoutedEventArgs y)
+        private void OnFullPaymentClick(object sender, RoutedEventArgs e)
         {
-            bool? @as = fullPaymentCheckBox.IsChecked;
+            bool? isChecked = fullPaymentCheckBox.IsChecked;
             // Only a checked box adds a row. The new row is for the shortfall, for example 300
             // when 700 of 1000 is already paid. An overpayment adds a negative row, which the save
             // filter later drops.
-            if (@as.GetValueOrDefault() && @as.HasValue)
+            if (isChecked.GetValueOrDefault() && isChecked.HasValue)
             {
-                double by = 0;
-                foreach (CalendarService.PaymentDetailDTO @do in this.PaymentDetails)
+                double paidTotal = 0;
+                foreach (CalendarService.PaymentDetailDTO payment in this.PaymentDetails)
                 {
-                    by += @do.Amount;
+                    paidTotal += payment.Amount;
                 }
-                if (by != Transaction.GrandTotal)
+                if (paidTotal != Transaction.GrandTotal)
                 {
-                    PaymentDetailDTO id = new PaymentDetailDTO();
-                    id.Amount = Transaction.GrandTotal - by;
-                    id.PaymentDate = DateTime.Today;
-                    id.PaymentMethod = PaymentMethodList[0];
-                    this.PaymentDetails.Add(id);
+                    PaymentDetailDTO shortfallPayment = new PaymentDetailDTO();
+                    shortfallPayment.Amount = Transaction.GrandTotal - paidTotal;
+                    shortfallPayment.PaymentDate = DateTime.Today;
+                    shortfallPayment.PaymentMethod = PaymentMethodList[0];
+                    this.PaymentDetails.Add(shortfallPayment);
                 }
             }
         }
 
-        private void OnCategorySelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnCategorySelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            TransactionCategory @as;
-            ComboBox by = x as ComboBox;
-            if (by != null)
+            TransactionCategory selectedCategory;
+            ComboBox comboBox = sender as ComboBox;
+            if (comboBox != null)
             {
-                string @do = string.Empty;
+                string previousTemplate = string.Empty;
                 // The notes are replaced by the new category's template only if they are empty or
                 // still equal the previous category's template. Notes the user has edited are
                 // kept.
-                if (y.RemovedItems.Count > 0)
+                if (e.RemovedItems.Count > 0)
                 {
-                    TransactionCategory id = y.RemovedItems[0] as TransactionCategory;
-                    if (id != null)
+                    TransactionCategory previousCategory = e.RemovedItems[0] as TransactionCategory;
+                    if (previousCategory != null)
                     {
-                        foreach (CalendarService.NotesTemplate @if in DataService.GetNotesTemplates(false))
+                        foreach (CalendarService.NotesTemplate template in DataService.GetNotesTemplates(false))
                         {
-                            if (id.TransactionCategoryId == @if.EntityId)
+                            if (previousCategory.TransactionCategoryId == template.EntityId)
                             {
-                                @do = @if.TemplateText;
+                                previousTemplate = template.TemplateText;
                             }
                         }
                     }
                 }
-                @as = by.SelectedItem as TransactionCategory;
-                if (string.IsNullOrWhiteSpace(Transaction.Notes) || string.CompareOrdinal(Transaction.Notes, @do) == 0)
+                selectedCategory = comboBox.SelectedItem as TransactionCategory;
+                if (string.IsNullOrWhiteSpace(Transaction.Notes) || string.CompareOrdinal(Transaction.Notes, previousTemplate) == 0)
                 {
-                    foreach (CalendarService.NotesTemplate @in in DataService.GetNotesTemplates(false))
+                    foreach (CalendarService.NotesTemplate template in DataService.GetNotesTemplates(false))
                     {
-                        if (@as != null && @as.TransactionCategoryId == @in.EntityId)
+                        if (selectedCategory != null && selectedCategory.TransactionCategoryId == template.EntityId)
                         {
-                            notesTextBox.Text = @in.TemplateText;
+                            notesTextBox.Text = template.TemplateText;
                         }
                     }
                 }
-                foreach (CalendarService.TransactionCategory @is in DataService.GetTransactionCategories(false))
+                foreach (CalendarService.TransactionCategory category in DataService.GetTransactionCategories(false))
                 {
-                    if (@as != null && @as.TransactionCategoryId == @is.TransactionCategoryId)
+                    if (selectedCategory != null && selectedCategory.TransactionCategoryId == category.TransactionCategoryId)
                     {
-                        dueDateGracePeriod = @is.DueDateGracePeriod;
+                        dueDateGracePeriod = category.DueDateGracePeriod;
                         // The due date is the transaction date plus the category's grace period.
                         // For a transaction on the 10th with a 30-day period, it falls 30 days
                         // later.
@@ -1432,20 +1432,20 @@ namespace App
                         dueDatePicker.SelectedDate = Transaction.DueDate;
                     }
                 }
-                UpdateInternalTaxPanel(@as);
+                UpdateInternalTaxPanel(selectedCategory);
             }
         }
 
-        private void UpdateInternalTaxPanel(TransactionCategory x)
+        private void UpdateInternalTaxPanel(TransactionCategory category)
         {
             // The internal tax panel appears only for balance-sheet-relevant categories that have
             // an internal tax code. The code is selected only once the combo has its items.
-            if (x != null && x.InternalTaxCode != null && x.IsBalanceSheetRelevant)
+            if (category != null && category.InternalTaxCode != null && category.IsBalanceSheetRelevant)
             {
                 internalTaxPanel.Visibility = System.Windows.Visibility.Visible;
                 if (internalTaxComboBox.ItemsSource != null)
                 {
-                    SelectInternalTaxCode(x.InternalTaxCode);
+                    SelectInternalTaxCode(category.InternalTaxCode);
                 }
             }
             else
@@ -1454,62 +1454,62 @@ namespace App
             }
         }
 
-        private void SelectInternalTaxCode(TaxCode x)
+        private void SelectInternalTaxCode(TaxCode taxCode)
         {
-            if (x == null)
+            if (taxCode == null)
             {
                 return;
             }
-            foreach (CalendarService.TaxCode y in internalTaxComboBox.ItemsSource)
+            foreach (CalendarService.TaxCode listedTaxCode in internalTaxComboBox.ItemsSource)
             {
-                if (y.TaxCodeId == x.TaxCodeId)
+                if (listedTaxCode.TaxCodeId == taxCode.TaxCodeId)
                 {
-                    internalTaxComboBox.SelectedItem = y;
+                    internalTaxComboBox.SelectedItem = listedTaxCode;
                     break;
                 }
             }
         }
 
-        private void OnNotesDoubleClick(object x, MouseButtonEventArgs y)
+        private void OnNotesDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            DependencyObject @as = (DependencyObject)y.OriginalSource;
-            while (@as != null && !(@as is Control))
+            DependencyObject element = (DependencyObject)e.OriginalSource;
+            while (element != null && !(element is Control))
             {
-                @as = System.Windows.Media.VisualTreeHelper.GetParent(@as);
+                element = System.Windows.Media.VisualTreeHelper.GetParent(element);
             }
             // Only double-clicks inside the text box or its scroll viewer open the editor. The
             // climb up the visual tree stops at the first Control.
-            if (@as.GetType() == typeof(TextBox) || @as.GetType() == typeof(ScrollViewer))
+            if (element.GetType() == typeof(TextBox) || element.GetType() == typeof(ScrollViewer))
             {
-                NoteEditorWindow by = new NoteEditorWindow(this, notesTextBox.Text);
-                by.ShowInTaskbar = false;
-                by.ShowDialog();
-                notesTextBox.Text = by.GetNote();
+                NoteEditorWindow editor = new NoteEditorWindow(this, notesTextBox.Text);
+                editor.ShowInTaskbar = false;
+                editor.ShowDialog();
+                notesTextBox.Text = editor.GetNote();
             }
         }
 
-        private void OnNotesEditorMouseDown(object x, MouseButtonEventArgs y)
+        private void OnNotesEditorMouseDown(object sender, MouseButtonEventArgs e)
         {
-            NoteEditorWindow @as = new NoteEditorWindow(this, notesTextBox.Text);
-            @as.ShowInTaskbar = false;
-            @as.ShowDialog();
-            notesTextBox.Text = @as.GetNote();
+            NoteEditorWindow editor = new NoteEditorWindow(this, notesTextBox.Text);
+            editor.ShowInTaskbar = false;
+            editor.ShowDialog();
+            notesTextBox.Text = editor.GetNote();
         }
 
-        private void OnInternalTaxSelectionChanged(object x, SelectionChangedEventArgs y)
+        private void OnInternalTaxSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (internalTaxComboBox.SelectedItem != null)
             {
-                CalendarService.TaxCode @as = internalTaxComboBox.SelectedItem as CalendarService.TaxCode;
+                CalendarService.TaxCode taxCode = internalTaxComboBox.SelectedItem as CalendarService.TaxCode;
                 // A tax code with Id <= 0 clears the internal tax. Re-selecting the current code
                 // keeps the stored rate, so the saved rate is not replaced by the code's current
                 // rate.
-                if (@as != null && @as.TaxCodeId > 0)
+                if (taxCode != null && taxCode.TaxCodeId > 0)
                 {
-                    if (Transaction.InternalTaxCode == null || Transaction.InternalTaxCode.TaxCodeId != @as.TaxCodeId)
+                    if (Transaction.InternalTaxCode == null || Transaction.InternalTaxCode.TaxCodeId != taxCode.TaxCodeId)
                     {
-                        Transaction.InternalTaxCode = @as;
-                        Transaction.InternalTaxRate = @as.TaxRate;
+                        Transaction.InternalTaxCode = taxCode;
+                        Transaction.InternalTaxRate = taxCode.TaxRate;
                     }
                 }
                 else
@@ -1521,18 +1521,18 @@ namespace App
             }
         }
 
-        private void OnTransactionDateChanged(object x, SelectionChangedEventArgs y)
+        private void OnTransactionDateChanged(object sender, SelectionChangedEventArgs e)
         {
             // The due date is recomputed only when a previous date was replaced. The first
             // assignment, with nothing removed, leaves a loaded due date alone.
-            if (y.RemovedItems != null && y.RemovedItems.Count > 0)
+            if (e.RemovedItems != null && e.RemovedItems.Count > 0)
             {
-                CalendarService.TransactionCategory @as = categoryComboBox.SelectedItem as CalendarService.TransactionCategory;
-                foreach (CalendarService.TransactionCategory by in DataService.GetTransactionCategories(false))
+                CalendarService.TransactionCategory selectedCategory = categoryComboBox.SelectedItem as CalendarService.TransactionCategory;
+                foreach (CalendarService.TransactionCategory category in DataService.GetTransactionCategories(false))
                 {
-                    if (@as != null && @as.TransactionCategoryId == by.TransactionCategoryId)
+                    if (selectedCategory != null && selectedCategory.TransactionCategoryId == category.TransactionCategoryId)
                     {
-                        dueDateGracePeriod = by.DueDateGracePeriod;
+                        dueDateGracePeriod = category.DueDateGracePeriod;
                         Transaction.DueDate = Transaction.TransactionDate.AddDays((double)dueDateGracePeriod);
                         dueDatePicker.SelectedDate = Transaction.DueDate;
                     }
@@ -1540,44 +1540,44 @@ namespace App
             }
         }
 
-        private void OnTextBoxGotFocus(object x, RoutedEventArgs y)
+        private void OnTextBoxGotFocus(object sender, RoutedEventArgs e)
         {
-            TextBox @as = x as TextBox;
-            if (@as != null)
+            TextBox textBox = sender as TextBox;
+            if (textBox != null)
             {
-                @as.SelectAll();
+                textBox.SelectAll();
             }
         }
 
-        private void OnTextBoxLostFocus(object x, RoutedEventArgs y)
+        private void OnTextBoxLostFocus(object sender, RoutedEventArgs e)
         {
-            TextBox @as = x as TextBox;
-            if (@as != null)
+            TextBox textBox = sender as TextBox;
+            if (textBox != null)
             {
-                @as.Select(0, 0);
+                textBox.Select(0, 0);
             }
         }
 
-        private void OnSaveClick(object x, RoutedEventArgs y)
+        private void OnSaveClick(object sender, RoutedEventArgs e)
         {
             Log.Info(ResourceStrings.rd(2130887019));
             if (!SaveTransaction())
             {
-                y.Handled = true;
+                e.Handled = true;
                 return;
             }
             // The wait cursor is set before the short background delay. RunWorkerCompleted runs
             // back on the UI thread, where printing and preview need lineItemsGrid. The finally
             // clears the cursor even if printing throws.
             Mouse.OverrideCursor = Cursors.Wait;
-            BackgroundWorker @as = new BackgroundWorker();
-            @as.DoWork += OnPrintWork;
-            @as.RunWorkerCompleted += OnPrintCompleted;
-            @as.RunWorkerAsync();
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += OnPrintWork;
+            worker.RunWorkerCompleted += OnPrintCompleted;
+            worker.RunWorkerAsync();
             Log.Info(ResourceStrings.rd(2130886986));
         }
 
-        private void OnPrintCompleted(object x, RunWorkerCompletedEventArgs y)
+        private void OnPrintCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
             {
@@ -1589,32 +1589,32 @@ namespace App
             }
         }
 
-        private void OnSaveAndPrintClick(object x, RoutedEventArgs y)
+        private void OnSaveAndPrintClick(object sender, RoutedEventArgs e)
         {
             if (!SaveTransaction())
             {
-                y.Handled = true;
+                e.Handled = true;
                 return;
             }
             Mouse.OverrideCursor = Cursors.Wait;
-            BackgroundWorker @as = new BackgroundWorker();
-            @as.DoWork += OnPrintWork;
-            @as.RunWorkerCompleted += OnPreviewCompleted;
-            @as.RunWorkerAsync();
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += OnPrintWork;
+            worker.RunWorkerCompleted += OnPreviewCompleted;
+            worker.RunWorkerAsync();
         }
 
-        private void OnPrintWork(object x, DoWorkEventArgs y)
+        private void OnPrintWork(object sender, DoWorkEventArgs e)
         {
             System.Threading.Thread.Sleep(20);
         }
 
-        private void OnPreviewCompleted(object x, RunWorkerCompletedEventArgs y)
+        private void OnPreviewCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
             {
                 // 816 × 1056 is a page of 8.5 × 11 inches at WPF's 96 units per inch.
-                FlowDocument @as = InvoicePrinter.BuildDocument(Transaction, lineItemsGrid, discountTotal, 816, 1056, settings);
-                DocumentViewWindow viewdocument = new DocumentViewWindow(this, LocalizedStrings.Text2130847490, @as);
+                FlowDocument document = InvoicePrinter.BuildDocument(Transaction, lineItemsGrid, discountTotal, 816, 1056, settings);
+                DocumentViewWindow viewdocument = new DocumentViewWindow(this, LocalizedStrings.Text2130847490, document);
                 viewdocument.ShowInTaskbar = false;
                 viewdocument.ShowDialog();
             }
