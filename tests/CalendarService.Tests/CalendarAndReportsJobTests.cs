@@ -59,7 +59,7 @@ namespace CalendarService.Tests
 
         private IEnumerable<string> AppointmentTitles(UserDetailDTO user)
         {
-            return service.GetAppointmentList(user, new AppointmentFilter(), 0).Select(a => a.Title).Where(t => t.StartsWith("s6c ")).OrderBy(t => t);
+            return service.GetAppointmentList(user, new AppointmentFilter(), 0).Select(a => a.Title).Where(t => t.StartsWith("cal ")).OrderBy(t => t);
         }
 
         [Fact]
@@ -67,63 +67,63 @@ namespace CalendarService.Tests
         {
             service.SaveAppointmentTypeList(new List<AppointmentType>
             {
-                new AppointmentType { TypeName = "s6c Visit", IsActive = true }, new AppointmentType { TypeName = "s6c Retired", IsActive = false }
+                new AppointmentType { TypeName = "cal Visit", IsActive = true }, new AppointmentType { TypeName = "cal Retired", IsActive = false }
             });
             service.SaveAppointmentCategoryList(new List<AppointmentCategory>
             {
-                new AppointmentCategory { CategoryName = "s6c Blue", AppointmentColour = "#0000FF", IsActive = true },
-                new AppointmentCategory { CategoryName = "s6c Red", AppointmentColour = "#FF0000", IsActive = true }
+                new AppointmentCategory { CategoryName = "cal Blue", AppointmentColour = "#0000FF", IsActive = true },
+                new AppointmentCategory { CategoryName = "cal Red", AppointmentColour = "#FF0000", IsActive = true }
             });
-            AppointmentDetailDTO appointment = NewAppointment("s6c typed", DateTime.UtcNow, Admin());
-            appointment.AppointmentType = service.GetAppointmentTypeList().Single(t => t.TypeName == "s6c Visit");
-            appointment.Category = service.GetAppointmentCategoryList().Single(c => c.CategoryName == "s6c Red");
+            AppointmentDetailDTO appointment = NewAppointment("cal typed", DateTime.UtcNow, Admin());
+            appointment.AppointmentType = service.GetAppointmentTypeList().Single(t => t.TypeName == "cal Visit");
+            appointment.Category = service.GetAppointmentCategoryList().Single(c => c.CategoryName == "cal Red");
             Assert.True(appointment.AppointmentType.CanDelete);
 
             service.SaveAppointment(appointment, Admin());
 
-            Assert.Equal(new[] { "s6c Visit" }, service.GetAppointmentTypeList().Where(t => t.TypeName.StartsWith("s6c")).Select(t => t.TypeName));
-            Assert.False(service.GetAppointmentTypeList().Single(t => t.TypeName == "s6c Visit").CanDelete);
-            Assert.Equal(new[] { "s6c Blue True", "s6c Red False" }, service.GetAppointmentCategoryList()
-                .Where(c => c.CategoryName.StartsWith("s6c")).Select(c => c.CategoryName + " " + c.CanDelete).OrderBy(s => s));
+            Assert.Equal(new[] { "cal Visit" }, service.GetAppointmentTypeList().Where(t => t.TypeName.StartsWith("cal")).Select(t => t.TypeName));
+            Assert.False(service.GetAppointmentTypeList().Single(t => t.TypeName == "cal Visit").CanDelete);
+            Assert.Equal(new[] { "cal Blue True", "cal Red False" }, service.GetAppointmentCategoryList()
+                .Where(c => c.CategoryName.StartsWith("cal")).Select(c => c.CategoryName + " " + c.CanDelete).OrderBy(s => s));
         }
 
         [Fact]
         public void NormalUsersListOnlyAppointmentsAssignedToOrCreatedByThemAndOnlyTheCreatorDeletes()
         {
-            UserDetailDTO admin = Admin(), first = NewUser("s6c-appt1"), second = NewUser("s6c-appt2");
-            long shared = SaveAppointment("s6c shared", DateTime.UtcNow, admin, first, second);
-            SaveAppointment("s6c own", DateTime.UtcNow, second, admin);
-            SaveAppointment("s6c admin only", DateTime.UtcNow, admin, admin);
+            UserDetailDTO admin = Admin(), first = NewUser("cal-appt1"), second = NewUser("cal-appt2");
+            long shared = SaveAppointment("cal shared", DateTime.UtcNow, admin, first, second);
+            SaveAppointment("cal own", DateTime.UtcNow, second, admin);
+            SaveAppointment("cal admin only", DateTime.UtcNow, admin, admin);
 
-            Assert.Equal(new[] { "s6c shared" }, AppointmentTitles(first));
-            Assert.Equal(new[] { "s6c own", "s6c shared" }, AppointmentTitles(second));
-            Assert.Subset(new HashSet<string>(AppointmentTitles(admin)), new HashSet<string> { "s6c admin only", "s6c own", "s6c shared" });
+            Assert.Equal(new[] { "cal shared" }, AppointmentTitles(first));
+            Assert.Equal(new[] { "cal own", "cal shared" }, AppointmentTitles(second));
+            Assert.Subset(new HashSet<string>(AppointmentTitles(admin)), new HashSet<string> { "cal admin only", "cal own", "cal shared" });
             AppointmentDetailDTO detail = service.GetAppointmentDetail(shared, 0);
             Assert.Equal(new[] { first.Id, second.Id }, detail.AssignedTo.Select(a => a.AssignedTo.Id).OrderBy(i => i));
             Assert.Equal(admin.Id, detail.CreatedBy.Id);
 
             service.DeleteAppointment(detail, first);
-            Assert.Contains("s6c shared", AppointmentTitles(first));
+            Assert.Contains("cal shared", AppointmentTitles(first));
             service.DeleteAppointment(detail, admin);
-            Assert.DoesNotContain("s6c shared", AppointmentTitles(first));
+            Assert.DoesNotContain("cal shared", AppointmentTitles(first));
         }
 
         [Fact]
         public void EachAssigneeRepliesForThemselvesAndTheGoogleIdSurvivesAnEdit()
         {
-            UserDetailDTO admin = Admin(), first = NewUser("s6c-reply1"), second = NewUser("s6c-reply2");
-            long id = SaveAppointment("s6c review", DateTime.UtcNow, admin, first, second);
+            UserDetailDTO admin = Admin(), first = NewUser("cal-reply1"), second = NewUser("cal-reply2");
+            long id = SaveAppointment("cal review", DateTime.UtcNow, admin, first, second);
             AppointmentAssignmentDTO reply = service.GetAppointmentDetail(id, 0).AssignedTo.Single(a => a.AssignedTo.Id == first.Id);
             reply.AcceptanceType = service.GetAcceptanceTypeList().First(a => a.AcceptanceName == "Decline");
 
             service.SaveAssignment(reply, first);
             service.UpdateGoogleAppointmentId(id, "g'6c");
             AppointmentDetailDTO detail = service.GetAppointmentDetail(id, 0);
-            detail.Title = "s6c review moved";
+            detail.Title = "cal review moved";
             service.SaveAppointment(detail, admin);
 
             AppointmentDetailDTO stored = service.GetAppointmentDetail(id, 0);
-            Assert.Equal("s6c review moved", stored.Title);
+            Assert.Equal("cal review moved", stored.Title);
             Assert.Equal("g'6c", stored.GoogleAppointmentId);
             Assert.Equal("Decline", stored.AssignedTo.Single(a => a.AssignedTo.Id == first.Id).AcceptanceType.AcceptanceName);
             Assert.Null(stored.AssignedTo.Single(a => a.AssignedTo.Id == second.Id).AcceptanceType);
@@ -132,21 +132,21 @@ namespace CalendarService.Tests
         [Fact]
         public void MonthViewKeepsOneDayOfTwoMonthsApartAndCountsEveryItemOfADay()
         {
-            UserDetailDTO admin = Admin(), user = NewUser("s6c-month");
+            UserDetailDTO admin = Admin(), user = NewUser("cal-month");
             DateTime day = new DateTime(2090, 2, 10, 9, 0, 0);
-            SaveAppointment("s6c m1", day, admin, user);
-            SaveAppointment("s6c m2", day.AddHours(1), admin, user);
-            SaveAppointment("s6c m3", day.AddHours(1), admin, user);
-            SaveAppointment("s6c m4", day.AddMonths(1), admin, user);
-            SaveTask("s6c t1", day, admin, user);
-            SaveTask("s6c t2", day.AddHours(2), admin, user);
-            SaveTask("s6c t3", day.AddHours(2), admin, user);
-            SaveTask("s6c t0", day.AddDays(-5), admin, user);
+            SaveAppointment("cal m1", day, admin, user);
+            SaveAppointment("cal m2", day.AddHours(1), admin, user);
+            SaveAppointment("cal m3", day.AddHours(1), admin, user);
+            SaveAppointment("cal m4", day.AddMonths(1), admin, user);
+            SaveTask("cal t1", day, admin, user);
+            SaveTask("cal t2", day.AddHours(2), admin, user);
+            SaveTask("cal t3", day.AddHours(2), admin, user);
+            SaveTask("cal t0", day.AddDays(-5), admin, user);
             TransactionCategory otherIncome = service.GetTransactionCategoryList().Single(c => c.CategoryName == "Other Income");
             service.SaveTransaction(new TransactionDetailDTO
             {
                 TransactionType = otherIncome.TransactionType, TransactionCategory = otherIncome, IsActive = true, TransactionDate = day.AddDays(-5), DueDate = day.AddDays(-5),
-                LineItems = new List<LineItemDTO> { new LineItemDTO { Item = service.GetItemList()[0], Description = "s6c", Quantity = 1, Rate = 10, TotalAmount = 10 } },
+                LineItems = new List<LineItemDTO> { new LineItemDTO { Item = service.GetItemList()[0], Description = "cal", Quantity = 1, Rate = 10, TotalAmount = 10 } },
                 PaymentDetails = new List<PaymentDetailDTO>()
             }, user, 0);
 
@@ -160,32 +160,32 @@ namespace CalendarService.Tests
         [Fact]
         public void CalendarDataGivesUsersWithoutTasksNoOtherUsersTasks()
         {
-            UserDetailDTO admin = Admin(), user = NewUser("s6c-calendar"), stranger = NewUser("s6c-stranger");
+            UserDetailDTO admin = Admin(), user = NewUser("cal-calendar"), stranger = NewUser("cal-stranger");
             DateTime day = new DateTime(2091, 5, 10, 9, 0, 0);
-            SaveAppointment("s6c meeting", day, admin, user);
-            SaveTask("s6c admin task", day, admin, admin);
+            SaveAppointment("cal meeting", day, admin, user);
+            SaveTask("cal admin task", day, admin, admin);
             Func<UserDetailDTO, IEnumerable<string>> titles = u => service.GetCalendarData(
                 new CalendarDataFilter { DateRangeStart = day.Date, DateRangeEnd = day.Date.AddDays(1) }, u).Select(e => e.ElementType + " " + e.Title).OrderBy(t => t);
 
-            Assert.Equal(new[] { "Appointment s6c meeting" }, titles(user));
+            Assert.Equal(new[] { "Appointment cal meeting" }, titles(user));
             Assert.Empty(titles(stranger));
-            Assert.Equal(new[] { "Appointment s6c meeting", "Task s6c admin task" }, titles(admin));
+            Assert.Equal(new[] { "Appointment cal meeting", "Task cal admin task" }, titles(admin));
         }
 
         [Fact]
         public void ReminderDataListsOnlyTheUsersOwnUndismissedItems()
         {
-            UserDetailDTO admin = Admin(), first = NewUser("s6c-remind1"), second = NewUser("s6c-remind2");
+            UserDetailDTO admin = Admin(), first = NewUser("cal-remind1"), second = NewUser("cal-remind2");
             DateTime day = new DateTime(2092, 3, 4, 9, 0, 0);
-            long standup = SaveAppointment("s6c standup", day, admin, first, second);
-            SaveTask("s6c report", day, admin, first);
+            long standup = SaveAppointment("cal standup", day, admin, first, second);
+            SaveTask("cal report", day, admin, first);
 
             service.DismissAppointmentReminder(new List<long> { standup }, first);
 
             Func<UserDetailDTO, IEnumerable<string>> titles = u => service.GetReminderData(
                 new CalendarDataFilter { DateRangeStart = day.Date, DateRangeEnd = day.Date.AddDays(1) }, u).Select(e => e.Title);
-            Assert.Equal(new[] { "s6c report" }, titles(first));
-            Assert.Equal(new[] { "s6c standup" }, titles(second));
+            Assert.Equal(new[] { "cal report" }, titles(first));
+            Assert.Equal(new[] { "cal standup" }, titles(second));
         }
 
         [Fact]
@@ -197,12 +197,12 @@ namespace CalendarService.Tests
                 service.GetDuesSourceList().Select(s => s.DuesSourceName + " " + s.Selected + " " + s.CompanyCode).OrderBy(s => s));
 
             TransactionType income = service.GetTransactionTypeList().First(t => t.TypeName == Constants.income);
-            service.SaveDuesList(new[] { "s6c-due1", "s6c-due2" }.Select(r => new DuesDTO
+            service.SaveDuesList(new[] { "cal-due1", "cal-due2" }.Select(r => new DuesDTO
             {
                 Id = -1, ReferenceNo = r, CustomerName = "Customer " + r, DueAmount = 10, DueDateTime = DateTime.UtcNow, TransactionType = income, DuesSourceType = sage
             }).ToList());
-            DuesDTO due = service.GetDuesList().Single(d => d.ReferenceNo == "s6c-due1");
-            Assert.Equal("Customer s6c-due2", service.GetDuesList().Single(d => d.ReferenceNo == "s6c-due2").CustomerName);
+            DuesDTO due = service.GetDuesList().Single(d => d.ReferenceNo == "cal-due1");
+            Assert.Equal("Customer cal-due2", service.GetDuesList().Single(d => d.ReferenceNo == "cal-due2").CustomerName);
             due.DueAmount = 15;
             service.SaveDuesDetail(due);
             service.SaveCompletedStatus(due.Id, true);
@@ -214,7 +214,7 @@ namespace CalendarService.Tests
 
             service.DeleteDues();
             Assert.Null(service.GetDuesDetail(due.Id));
-            Assert.DoesNotContain(service.GetDuesList(), d => d.ReferenceNo.StartsWith("s6c"));
+            Assert.DoesNotContain(service.GetDuesList(), d => d.ReferenceNo.StartsWith("cal"));
         }
 
         [Fact]
@@ -222,10 +222,10 @@ namespace CalendarService.Tests
         {
             long id = service.GetDeploymentInfo().Id;
 
-            service.SaveDeploymentInfo(new DeploymentInfo { LicenseData = "licence-s6c", AdditionalInfo = "info-s6c", SchemaVersion = "0.1" });
+            service.SaveDeploymentInfo(new DeploymentInfo { LicenseData = "licence-cal", AdditionalInfo = "info-cal", SchemaVersion = "0.1" });
 
             DeploymentInfo stored = service.GetDeploymentInfo();
-            Assert.Equal(new object[] { id, "1.3", "licence-s6c", "info-s6c" }, new object[] { stored.Id, stored.SchemaVersion, stored.LicenseData, stored.AdditionalInfo });
+            Assert.Equal(new object[] { id, "1.3", "licence-cal", "info-cal" }, new object[] { stored.Id, stored.SchemaVersion, stored.LicenseData, stored.AdditionalInfo });
         }
 
         private static FontDetails Font(string family, double size)
@@ -238,7 +238,7 @@ namespace CalendarService.Tests
         {
             PrintFormat format = service.GetPrintFormat() ?? new PrintFormat();
             format.HeaderPrintOption = 2;
-            format.LogoFile = "logo-s6c.png";
+            format.LogoFile = "logo-cal.png";
             format.CompanyHeaderFont = Font("Arial", 16);
             format.AddressFont = Font("Arial", 10);
             format.TermsAndConditionsFont = Font("Courier", 8);
@@ -250,7 +250,7 @@ namespace CalendarService.Tests
 
             PrintFormat stored = service.GetPrintFormat();
             Assert.Equal(saved.Id, stored.Id);
-            Assert.Equal("logo-s6c.png", stored.LogoFile);
+            Assert.Equal("logo-cal.png", stored.LogoFile);
             Assert.Equal(new[] { "Arial 16", "Arial 10", "Courier 8", "Times 12" },
                 new[] { stored.CompanyHeaderFont, stored.AddressFont, stored.TermsAndConditionsFont, stored.DefaultFont }.Select(f => f.FontFamily + " " + f.FontSize));
         }
@@ -293,15 +293,15 @@ namespace CalendarService.Tests
             long india = service.GetCountryList().First(c => c.CountryName == "India").CountryId;
             service.SaveTaxCodeList(new List<TaxCode>
             {
-                new TaxCode { CodeName = "s6c GST", TaxRate = 10, IsActive = true }, new TaxCode { CodeName = "s6c CESS", TaxRate = 5, IsActive = true }
+                new TaxCode { CodeName = "cal GST", TaxRate = 10, IsActive = true }, new TaxCode { CodeName = "cal CESS", TaxRate = 5, IsActive = true }
             });
             ReportData data = new ReportData();
-            data.Gst = service.GetTaxCodeList(india).Single(c => c.CodeName == "s6c GST");
-            data.Cess = service.GetTaxCodeList(india).Single(c => c.CodeName == "s6c CESS");
+            data.Gst = service.GetTaxCodeList(india).Single(c => c.CodeName == "cal GST");
+            data.Cess = service.GetTaxCodeList(india).Single(c => c.CodeName == "cal CESS");
             TransactionType income = service.GetTransactionTypeList().First(t => t.TypeName == Constants.income);
             service.SaveTransactionCategoryList(new List<TransactionCategory>
             {
-                new TransactionCategory { CategoryName = "s6c Sales", TransactionType = income, IsActive = true, IsBalanceSheetRelevant = true, InternalTaxCode = data.Gst }
+                new TransactionCategory { CategoryName = "cal Sales", TransactionType = income, IsActive = true, IsBalanceSheetRelevant = true, InternalTaxCode = data.Gst }
             });
             TransactionSettings settings = service.GetTransactionSettings();
             settings.IncludeAgentInfoIncome = true;
@@ -312,19 +312,19 @@ namespace CalendarService.Tests
                 Id = -1, Name = "Nuts & Bolts", Rate = 10, IsActive = true, TrackInventory = true, CurrentStock = 50, StockUpdated = true,
                 ItemType = service.GetItemTypeList().First(t => t.TypeName == Constants.product), TaxCode = data.Gst, UnitOfMeasure = service.GetUnitOfMeasureList()[0]
             });
-            service.SaveContactWithAddress(new ContactDetailDTO { Id = -1, FirstName = "s6c", LastName = "Agent", PhonePrimary = "555-6", ContactType = service.GetContactTypeList()[0] }, admin);
-            ContactRefDTO agent = new ContactRefDTO { Id = service.GetContactList(new ContactsFilter(), 0).Single(c => c.FirstName == "s6c").Id };
+            service.SaveContactWithAddress(new ContactDetailDTO { Id = -1, FirstName = "cal", LastName = "Agent", PhonePrimary = "555-6", ContactType = service.GetContactTypeList()[0] }, admin);
+            ContactRefDTO agent = new ContactRefDTO { Id = service.GetContactList(new ContactsFilter(), 0).Single(c => c.FirstName == "cal").Id };
 
-            TransactionCategory sales = service.GetTransactionCategoryList().Single(c => c.CategoryName == "s6c Sales");
+            TransactionCategory sales = service.GetTransactionCategoryList().Single(c => c.CategoryName == "cal Sales");
             TransactionCategory purchase = service.GetTransactionCategoryList().First(c => c.CategoryName == "Purchase");
             data.Sale = service.SaveTransaction(Transaction(sales, data.Gst, agent), admin, 0);
             data.OtherSale = service.SaveTransaction(Transaction(sales, data.Cess, agent), admin, 0);
             data.Purchase = service.SaveTransaction(Transaction(purchase, data.Gst, agent), admin, 0);
 
-            service.SaveBankAccountList(new List<BankAccountDTO> { new BankAccountDTO { Id = -1, BankName = "s6c Bank", AccountNumber = "s6c-001", IsActive = true } }, admin);
-            service.SaveBankRecord(service.GetBankAccountsList().Single(a => a.BankName == "s6c Bank").Id, new BankRecords
+            service.SaveBankAccountList(new List<BankAccountDTO> { new BankAccountDTO { Id = -1, BankName = "cal Bank", AccountNumber = "cal-001", IsActive = true } }, admin);
+            service.SaveBankRecord(service.GetBankAccountsList().Single(a => a.BankName == "cal Bank").Id, new BankRecords
             {
-                Amount = 100, Remarks = "s6c deposit", TransactionDate = new DateTime(2093, 1, 20).Ticks,
+                Amount = 100, Remarks = "cal deposit", TransactionDate = new DateTime(2093, 1, 20).Ticks,
                 TransactionType = service.GetBankTransactionTypeList().First(t => t.TypeName == Constants.credit)
             }, admin);
             return reportData = data;
@@ -359,12 +359,12 @@ namespace CalendarService.Tests
                 { PredefinedReport.IncomeExpenseReport, data.Sale.Id.ToString() },
                 { PredefinedReport.IncomeByCategoryReport, data.Sale.Id.ToString() },
                 { PredefinedReport.ExpenseByCategoryReport, data.Purchase.Id.ToString() },
-                { PredefinedReport.TransactionByContactReport, "s6c Agent" },
+                { PredefinedReport.TransactionByContactReport, "cal Agent" },
                 { PredefinedReport.PaymentDueReport, data.OtherSale.Id.ToString() },
-                { PredefinedReport.TaxDetailReport, "s6c GST" },
-                { PredefinedReport.AgentCommissionReport, "s6c Agent" },
+                { PredefinedReport.TaxDetailReport, "cal GST" },
+                { PredefinedReport.AgentCommissionReport, "cal Agent" },
                 { PredefinedReport.ItemInventoryReport, "Nuts & Bolts" },
-                { PredefinedReport.BankBalanceReport, "s6c deposit" },
+                { PredefinedReport.BankBalanceReport, "cal deposit" },
                 { PredefinedReport.InternalTaxPurchaseReport, data.Purchase.Id.ToString() },
                 { PredefinedReport.InternalTaxSalesReport, data.OtherSale.Id.ToString() }
             };
@@ -378,7 +378,7 @@ namespace CalendarService.Tests
                 XDocument rows = XDocument.Parse(reports.GetReportData(report.ReportId, 0, 0, Year2093(), adminId));
                 Assert.True(rows.Descendants("Row").Attributes().Any(a => a.Value == expected[report.ReportId]), report.Name);
             }
-            string clerkView = reports.GetReportData(PredefinedReport.IncomeExpenseReport, 0, 0, Year2093(), NewUser("s6c-clerk").Id);
+            string clerkView = reports.GetReportData(PredefinedReport.IncomeExpenseReport, 0, 0, Year2093(), NewUser("cal-clerk").Id);
             Assert.DoesNotContain(data.Sale.Id.ToString(), clerkView);
         }
 
@@ -393,7 +393,7 @@ namespace CalendarService.Tests
                 .Descendants("Row").Single(r => (string)r.Attribute("TaxCode") == "Total");
 
             Assert.Equal("66.00", (string)total.Attribute("SalesAmount"));
-            Assert.Equal(new[] { "s6c CESS 33.00", "s6c GST 33.00" },
+            Assert.Equal(new[] { "cal CESS 33.00", "cal GST 33.00" },
                 total.Elements("Row").Select(g => (string)g.Attribute("TaxCode") + " " + (string)g.Attribute("SalesAmount")).OrderBy(s => s));
             Assert.All(total.Descendants("Row").Where(r => r.Attribute("Commodity") != null), r => Assert.Equal("Nuts & Bolts", (string)r.Attribute("Commodity")));
         }

@@ -10,7 +10,7 @@ using Xunit;
 namespace CalendarService.Tests
 {
     /// <summary>
-    /// Jobs 1 to 9 of the service: company profile and mail, contact types and contacts, task
+    /// The service's company profile and mail, contact types and contacts, task
     /// set-up and tasks, users and login, notes templates, called as the client calls them.
     /// </summary>
     [Collection("Database")]
