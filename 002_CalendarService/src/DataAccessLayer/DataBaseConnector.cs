@@ -44,25 +44,25 @@ namespace CalendarService.DataAccessLayer
             administratorRole.IsDefault = false;
             // Levels order the roles from 1000 (administrator) down to 0 (no access); only "Normal
             // User" is flagged as the default.
-            administratorRole.Level = 1000;
+            administratorRole.Level = Constants.AdminUserLevel;
             PersistenceManager.getInstance().Save<UserRole>(administratorRole);
 
             UserRole powerUserRole = new UserRole();
             powerUserRole.RoleName = "Power User";
             powerUserRole.IsDefault = false;
-            powerUserRole.Level = 500;
+            powerUserRole.Level = Constants.PowerUserLevel;
             PersistenceManager.getInstance().Save<UserRole>(powerUserRole);
 
             UserRole normalUserRole = new UserRole();
             normalUserRole.RoleName = "Normal User";
             normalUserRole.IsDefault = true;
-            normalUserRole.Level = 100;
+            normalUserRole.Level = Constants.NormalUserLevel;
             PersistenceManager.getInstance().Save<UserRole>(normalUserRole);
 
             UserRole noAccessUserRole = new UserRole();
             noAccessUserRole.RoleName = "No Access";
             noAccessUserRole.IsDefault = false;
-            noAccessUserRole.Level = 0;
+            noAccessUserRole.Level = Constants.NoAccessLevel;
             PersistenceManager.getInstance().Save<UserRole>(noAccessUserRole);
 
             // default administrator user
