@@ -194,7 +194,7 @@ namespace CalendarService.Tests
         public void TransactionListShowsANormalUserOnlyTheirOwnAndFiltersByContactAndDate()
         {
             UserDetailDTO admin = Admin();
-            UserDetailDTO clerk = NewUser(100);
+            UserDetailDTO clerk = NewUser(Constants.NormalUserLevel);
             service.SaveContactWithAddress(new ContactDetailDTO { Id = -1, FirstName = "Buyer " + tag, IsActive = true, ContactType = service.GetContactTypeList()[0] }, admin);
             ContactRefDTO buyer = service.GetContactListForReference(null).Single(c => c.FullName.Contains(tag));
             ItemDTO item = service.GetItemList().First(i => i.Name == "General Service");
@@ -217,9 +217,9 @@ namespace CalendarService.Tests
         [Fact]
         public void TransactionsAreDeletedByTheirCreatorOrAPowerUserRestoredAndPurgedOnlyWhenDeleted()
         {
-            UserDetailDTO clerk = NewUser(100);
-            UserDetailDTO otherClerk = NewUser(100);
-            UserDetailDTO power = NewUser(500);
+            UserDetailDTO clerk = NewUser(Constants.NormalUserLevel);
+            UserDetailDTO otherClerk = NewUser(Constants.NormalUserLevel);
+            UserDetailDTO power = NewUser(Constants.PowerUserLevel);
             ItemDTO item = service.GetItemList().First(i => i.Name == "General Service");
             TransactionDetailDTO kept = service.SaveTransaction(NewTransaction("Sales", item, 1), clerk, 0);
             TransactionDetailDTO unpaid = NewTransaction("Sales", item, 1);

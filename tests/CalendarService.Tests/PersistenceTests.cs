@@ -32,7 +32,7 @@ namespace CalendarService.Tests
             UserDetailDTO admin = service.Login("ADMIN", DatabaseFixture.AdminPassword);
 
             Assert.Equal("admin", admin.UserName);
-            Assert.Equal(1000, admin.UserRole.Level);
+            Assert.Equal(Constants.AdminUserLevel, admin.UserRole.Level);
             Assert.Null(service.Login("admin", "wrong"));
         }
 
@@ -135,7 +135,7 @@ namespace CalendarService.Tests
         [Fact]
         public void SavingAUserKeepsThePasswordThatOnlyChangePasswordChanges()
         {
-            UserRole normal = service.GetUserRoleList().First(r => r.Level == 100);
+            UserRole normal = service.GetUserRoleList().First(r => r.Level == Constants.NormalUserLevel);
             service.SaveUser(new UserDetailDTO { Id = -1, UserName = "clerk", Password = "p1", FirstName = "C", UserRole = normal });
             UserDetailDTO clerk = service.Login("clerk", "p1");
             clerk.FirstName = "Clerk";
