@@ -105,7 +105,7 @@ namespace App
         protected override Visual GetVisualChild(int index)
         {
             if (index < 0 || index >= VisualChildrenCount)
-                throw new ArgumentOutOfRangeException(ResourceStrings.GetString(2130888157), (object)index, ResourceStrings.GetString(2130888616));
+                throw new ArgumentOutOfRangeException(ResourceStrings.GetString(2130888157), index, ResourceStrings.GetString(2130888616));
             return (visualChildren == null) ? base.GetVisualChild(index) : visualChildren[index];
         }
 
