@@ -185,7 +185,7 @@ namespace App
             log.Info("Enter GridViewColumnHeaderRoutedEventHandler");
 
             GridViewColumnHeader column = e.OriginalSource as GridViewColumnHeader;
-            if ((object)column != null)
+            if (column != null)
             {
                 ListViewSortBehavior.ToggleSort(sender as ListView, e.OriginalSource as GridViewColumnHeader);
                 log.Info("Exit GridViewColumnHeaderRoutedEventHandler");
