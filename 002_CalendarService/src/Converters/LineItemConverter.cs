@@ -86,7 +86,7 @@ namespace CalendarService.Converters
                 // present.
                 if (sourceDto.DiscountCode != null)
                 {
-                    lineItem.DiscountRate = (double)sourceDto.DiscountRate;
+                    lineItem.DiscountRate = sourceDto.DiscountRate;
                     lineItem.DiscountCode = sourceDto.DiscountCode;
 
                 }
