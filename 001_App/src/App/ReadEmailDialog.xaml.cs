@@ -162,11 +162,11 @@ namespace App {
         
         private void Window_Loaded(object sender, System.Windows.RoutedEventArgs e) {
             Log.Info(ResourceStrings.GetString(2130861814));
-            typeCombo.ItemsSource = (System.Collections.IEnumerable)TaskService.GetTaskTypes(false);
-            priorityCombo.ItemsSource = (System.Collections.IEnumerable)TaskService.GetTaskPriorities();
-            statusCombo.ItemsSource = (System.Collections.IEnumerable)TaskService.GetTaskStatuses();
-            assigneeCombo.ItemsSource = (System.Collections.IEnumerable)UserDirectory.GetUsers();
-            contactCombo.ItemsSource = (System.Collections.IEnumerable)ContactService.GetInstance().GetContactRefs();
+            typeCombo.ItemsSource = TaskService.GetTaskTypes(false);
+            priorityCombo.ItemsSource = TaskService.GetTaskPriorities();
+            statusCombo.ItemsSource = TaskService.GetTaskStatuses();
+            assigneeCombo.ItemsSource = UserDirectory.GetUsers();
+            contactCombo.ItemsSource = ContactService.GetInstance().GetContactRefs();
             bool isNew = task.Id == -1L;
             foreach (CalendarService.TaskType taskType in typeCombo.ItemsSource) {
                 bool matches = task.TaskType != null && taskType.TypeId == task.TaskType.TypeId;
