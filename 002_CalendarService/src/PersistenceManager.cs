@@ -127,8 +127,7 @@ namespace CalendarService {
         {
           criteria.AddOrder(new Order(sortProperty, sortOrder));
         }
-        IList<T> results = criteria.List<T>();
-        return results;
+        return criteria.List<T>();
       }
     }
 
@@ -145,8 +144,7 @@ namespace CalendarService {
         {
           criteria.AddOrder(new Order(sortProperty, sortOrder));
         }
-        IList<T> results = criteria.List<T>();
-        return results;
+        return criteria.List<T>();
       }
     }
     /// <summary>
@@ -156,8 +154,7 @@ namespace CalendarService {
       using (ISession sess = dbConnector.OpenSession()) {
         ICriteria criteria = sess.CreateCriteria(typeof(T));
         criteria.Add(Restrictions.InsensitiveLike(propertyName, propertyValue));
-        IList<T> results = criteria.List<T>();
-        return results;
+        return criteria.List<T>();
       }
     }
 
@@ -173,8 +170,7 @@ namespace CalendarService {
         if (!string.IsNullOrWhiteSpace(sortProperty)) {
           criterion.AddOrder(new Order(sortProperty, sortOrder));
         }
-        IList<T> results = criterion.List<T>();
-        return results;
+        return criterion.List<T>();
       }
     }
 
