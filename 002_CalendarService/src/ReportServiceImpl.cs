@@ -38,8 +38,7 @@ namespace CalendarService
         {
             try
             {
-                string schemaData = ReportListProvider.getReportSchemaXML(reportId);
-                return schemaData;
+                return ReportListProvider.getReportSchemaXML(reportId);
             }
             catch (Exception e)
             {
