@@ -343,7 +343,6 @@ internal sealed class InvoicePrinter {
         return amountBlock;
     }
     private static string GetCategoryName(TransactionCategory category) {
-        string category_name = category.CategoryName;
-        return category_name;
+        return category.CategoryName;
     }
 }
