@@ -153,8 +153,7 @@ namespace App
         internal string GetSelectedFontColor()
         {
             // Color.ToString gives the "#AARRGGBB" form, which SetDefaultColor can parse back.
-            string color = FontColorPicker.SelectedColor.ToString();
-            return color;
+            return FontColorPicker.SelectedColor.ToString();
         }
     }
 }
