@@ -127,7 +127,7 @@ namespace App
         {
             log.Info("Entering Create Deposit");
 
-            ShowTransactionDialog((TransactionDetailDTO)null);
+            ShowTransactionDialog(null);
 
             log.Info("Exiting Create Deposit");
         }
