@@ -162,7 +162,7 @@ namespace App {
 			DiscountCodeWindow._logger.Info(ResourceStrings.Reference(2130864044));
 			ComboBox cb = sender as ComboBox;
 			if (!(cb is null)) {
-				CellEventHelper.FindAncestor<DataGridCell>((FrameworkElement)cb);
+				CellEventHelper.FindAncestor<DataGridCell>(cb);
 				cb.IsDropDownOpen = true;
 				e.Handled = true;
 			}
