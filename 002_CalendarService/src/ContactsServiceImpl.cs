@@ -406,7 +406,6 @@ namespace CalendarService
                     foreach (Task result in resultList)
                     {
                         TaskDTO item = TaskConverter.convert(result, langId);
-                        item.Completed = result.Status != null && result.Status.Level >= Constants.TaskCompletedLevel ? true : false;
 
                         outputLst.Add(item);
                     }
