@@ -77,10 +77,6 @@ public sealed class DuesCache
             _logger.Error(e.Error);
             return;
         }
-        _dues.Clear();
-        foreach (CalendarService.DTO.DuesDTO oDTO in (CalendarService.DTO.DuesDTO[])e.Result)
-        {
-            _dues.Add(oDTO);
-        }
+        SetDues((CalendarService.DTO.DuesDTO[])e.Result);
     }
 }
