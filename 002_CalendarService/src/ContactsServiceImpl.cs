@@ -741,7 +741,8 @@ namespace CalendarService
         {
             try
             {
-                if (loggedInUser.UserRole.Level >= Constants.AdminUserLevel)
+                IList<User> userList = PersistenceManager.getInstance().RetrieveEquals<User>("Id", loggedInUser.Id, null, true);
+                if (userList.Count == 1 && userList[0].UserRole.Level >= Constants.AdminUserLevel)
                 {
                     StringBuilder sb = new StringBuilder();
                     sb.AppendFormat("UPDATE User SET IsActive = '{0}' WHERE Id={1}", 0, userId);

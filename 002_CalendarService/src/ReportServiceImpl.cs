@@ -345,7 +345,7 @@ namespace CalendarService
                     }
                 }
 
-                if (transactionList.Count > 0)
+                if (currentReceiptType != null)
                 {
                     paymentDue.AppendFormat(
                         "<Row Type=\"{0}\" Total=\"{1}\" Due=\"{2}\"><Row Category=\"{3}\" Total=\"{4}\" Due=\"{5}\">{6}</Row>{7}</Row>",
@@ -510,7 +510,7 @@ namespace CalendarService
                     }
                 }
 
-                if (transactionList.Count > 0)
+                if (currentReceiptType != null)
                 {
                     incomeData.AppendFormat(
                         "<Row Type=\"{0}\" Amount=\"{1}\" Tax=\"{2}\" AdditionalCharges=\"{3}\" AdditionalTax=\"{4}\" Total=\"{5}\"><Row Category=\"{6}\" Amount=\"{7}\" Tax=\"{8}\" AdditionalCharges=\"{9}\" AdditionalTax=\"{10}\" Total=\"{11}\">{12}</Row>{13}</Row>",

@@ -383,6 +383,22 @@ namespace CalendarService.Tests
         }
 
         [Fact]
+        public void DueAndIncomeExpenseReportsOverOnlyNonBalanceSheetTransactionsHaveNoRows()
+        {
+            ReportData data = SaveReportData();
+            TransactionDetailDTO other = Transaction(service.GetTransactionCategoryList().Single(c => c.CategoryName == "Other Income"), data.Gst, null);
+            other.TransactionDate = new DateTime(2095, 1, 15);
+            other.DueDate = new DateTime(2095, 2, 15);
+            service.SaveTransaction(other, Admin(), 0);
+            ReportFilter filter = new ReportFilter { DateRangeStart = new DateTime(2095, 1, 1), DateRangeEnd = new DateTime(2096, 1, 1) };
+
+            foreach (PredefinedReport report in new[] { PredefinedReport.PaymentDueReport, PredefinedReport.IncomeExpenseReport })
+            {
+                Assert.Empty(XDocument.Parse(new ReportServiceImpl().GetReportData(report, 0, 0, filter, Admin().Id)).Descendants("Row"));
+            }
+        }
+
+        [Fact]
         public void InternalTaxSalesGroupsAllCarrySalesAmountAndItemNamesAreEncodedOnce()
         {
             ReportData data = SaveReportData();

@@ -247,6 +247,8 @@ namespace CalendarService.Tests
             Assert.Throws<FaultException<CalendarServiceFault>>(() => service.ChangePassword(clerk.Id, "not pw", "new"));
 
             service.DisableUser(temp.Id, clerk);
+            clerk.UserRole = admin.UserRole;
+            service.DisableUser(temp.Id, clerk);
             Assert.NotNull(service.Login("user.temp", "pw"));
             service.DisableUser(clerk.Id, admin);
 
