@@ -175,7 +175,6 @@ internal sealed class AppointmentStore : CacheBase
     private void GetAppointments(object sender, DoWorkEventArgs e)
     {
         _logger.Info(Locale.En.BasicInfo_GetAppointments);
-        _appointments.Clear();
         e.Result = AppointmentService.GetUserAppointments();
         _logger.Info(Locale.En.BasicInfo_GetAppointments_Finish);
     }
@@ -196,7 +195,8 @@ internal sealed class AppointmentStore : CacheBase
     {
         _logger.Info(Locale.En.BasicInfo_OnCompleteArgs);
         // RunWorkerCompleted is raised on the thread that started the worker when that thread has
-        // a synchronization context, such as the WPF dispatcher.
+        // a synchronization context, such as the WPF dispatcher, so the bound list is cleared here.
+        _appointments.Clear();
         if (e != null && e.Error == null && e.Result != null)
         {
                 SetNewAppointments(e.Result as CalendarService.DTO.AppointmentDTO[]);

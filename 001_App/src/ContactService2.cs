@@ -129,7 +129,6 @@ internal sealed class ContactService2 : DateRangeNotifier
             if (communicator != null)
                 ContactsServiceProvider.CloseService(communicator);
         }
-        ContactsServiceProvider.CloseService(communicator);
         log.Info(ResourceStrings.rd(2130868984));
         return _ContactDetail;
     }

@@ -32,8 +32,7 @@ namespace App
          */
         public CompanyEmailWindow( Window owner, string initialText )
         {
-            // The text passed in is shown as given and is used as the first argument when the mail
-            // is sent.
+            // The text passed in is shown as given; the mail goes to the address box.
             Log.Info( ResourceStrings.rd(2130844642));
             Owner = owner;
             InitializeComponent();
@@ -86,7 +85,7 @@ namespace App
                 // success and the failure path.
                 System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
 
-                SmtpMailer.SendEmail( InitialValueTextBox.Text, LocalizedStrings.GetText2130851456(), SecondaryTextBox.Text );              
+                SmtpMailer.SendEmail( EmailTextBox.Text, LocalizedStrings.GetText2130851456(), SecondaryTextBox.Text );              
 
                 System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
                 System.Windows.MessageBox.Show( LocalizedStrings.GetText2130893013(), LocalizedStrings.GetText2130851456(), MessageBoxButton.OK, MessageBoxImage.Information );

@@ -294,6 +294,7 @@ namespace App
             catch (Exception)
             {
                 MessageBox.Show(LocalizedStrings.GetText2130850872(), LocalizedStrings.GetText2130851322(), MessageBoxButton.OK, MessageBoxImage.Hand);
+                return false;
             }
             IsLoading(true);
             Log.Info(ResourceStrings.rd(2130890583));
