@@ -139,9 +139,8 @@ namespace App
                 GenerateBarCodeImage(productNumber, productbarcode, RotateFlipType.Rotate90FlipNone);
 
 
-            // This runs before WindowLoaded sets the orientation radios.
-            // HorizontalOrientationRadio is not yet checked, so the first preview uses the rotated
-            // (vertical) label size.
+            // This runs before WindowLoaded sets the orientation radios, so the label size follows
+            // the stored orientation, as the barcode image does.
             FixedDocument document = GeneratePagePreviewDocument(pageCount);
             PreviewScroll.Content = document;
 
@@ -279,7 +278,7 @@ namespace App
             // The gap is taken out of the label height, so rows sit at a pitch equal to
             // imageHeight with no separate row gap. Horizontal labels are 150 x (48 - 12.48 =
             // 35.52). Vertical labels are 48 wide and 150 - 12.48 = 137.52 high.
-            if (this.HorizontalOrientationRadio.IsChecked == true)
+            if (this.pageSetting.BarCodeOrientation == 0)
             {
                 imageHeight = barCodeImageHeight - horizontalGap;
                 imageWidth = barCodeImageWidth;

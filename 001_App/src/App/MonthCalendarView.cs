@@ -375,12 +375,13 @@ namespace App {
                 } else {
                     this.TimelineScrollViewer.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Visible;
                 }
-                // Scrolls to the current hour if it falls within opening hours, else to 9:00.
+                // Scrolls to the current hour if it falls within opening hours, else to 9:00; with no
+                // timeline panel yet (the list's template not applied) there is nothing to scroll.
                 System.TimeSpan currentHour = new System.TimeSpan(System.DateTime.Now.Hour, 0, 0);
-                if (((currentHour >= AppSettings.OpeningTime) 
+                if (((panel != null) && (currentHour >= AppSettings.OpeningTime) 
                             && (currentHour <= AppSettings.ClosingTime))) {
                     this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(currentHour));
-                } else {
+                } else if ((panel != null)) {
                     this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(new System.TimeSpan(9, 0, 0)));
                 }
             }
@@ -546,12 +547,13 @@ namespace App {
             Log.Info(ResourceStrings.rd(2130872141));
             System.Nullable<bool> allUsers = this.MultiWeekCheckBox.IsChecked;
             // The all-users day view needs at least two users; otherwise the week view for the
-            // current user is shown even when the box is checked.
+            // current user is shown even when the box is checked. Either starts from today when
+            // nothing is selected yet.
+            if (!this.selectionStart.HasValue) {
+                this.selectionStart = new System.Nullable<System.DateTime>(CurrentApp.today);
+            }
             if (((allUsers.GetValueOrDefault() && allUsers.HasValue) 
                         && (UserCache.GetInstance().GetUsers().Count >= 2))) {
-                if (!this.selectionStart.HasValue) {
-                    this.selectionStart = new System.Nullable<System.DateTime>(CurrentApp.today);
-                }
                 this.selectionEnd = new System.Nullable<System.DateTime>(this.selectionStart.Value.AddDays(1));
                 this.ShowDayForAllUsers(this.selectionStart.Value);
             } else {
@@ -631,10 +633,10 @@ namespace App {
                     this.TimelineScrollViewer.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Visible;
                 }
                 System.TimeSpan currentHour = new System.TimeSpan(System.DateTime.Now.Hour, 0, 0);
-                if (((currentHour >= AppSettings.OpeningTime) 
+                if (((panel != null) && (currentHour >= AppSettings.OpeningTime) 
                             && (currentHour <= AppSettings.ClosingTime))) {
                     this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(currentHour));
-                } else {
+                } else if ((panel != null)) {
                     this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(new System.TimeSpan(9, 0, 0)));
                 }
             }

@@ -28,22 +28,22 @@ namespace App
         {
             get
             {
-                // PM adds 12 to the 12-hour Hours, except 12 PM, which is noon.
+                // PM adds 12 to the 12-hour Hours, except 12 PM, which is noon; 12 AM is midnight.
                 if (string.Compare(AMPM, ResourceStrings.GetString(2130902839)) == 0)
                 {
                     return new TimeSpan(Hours % 12 + 12, Minutes, 0);
                 }
                 else
                 {
-                    return new TimeSpan(Hours, Minutes, 0);
+                    return new TimeSpan(Hours % 12, Minutes, 0);
                 }
             }
             set
             {
-                // Hour 12 itself stays in the AM branch, and 0 stays as hour 0 AM.
-                if (value.Hours > 12)
+                // Noon shows as 12 PM, and 0 stays as hour 0 AM.
+                if (value.Hours >= 12)
                 {
-                    Hours = value.Hours - 12;
+                    Hours = value.Hours > 12 ? value.Hours - 12 : 12;
                     AMPM = ResourceStrings.GetString(2130902839);
                 }
                 else
