@@ -195,11 +195,15 @@ internal sealed class AppointmentStore : CacheBase
     {
         _logger.Info(Locale.En.BasicInfo_OnCompleteArgs);
         // RunWorkerCompleted is raised on the thread that started the worker when that thread has
-        // a synchronization context, such as the WPF dispatcher, so the bound list is cleared here.
-        _appointments.Clear();
+        // a synchronization context, such as the WPF dispatcher, so the bound list is changed only
+        // here: refilled, or emptied when the fetch failed.
         if (e != null && e.Error == null && e.Result != null)
         {
                 SetNewAppointments(e.Result as CalendarService.DTO.AppointmentDTO[]);
+        }
+        else
+        {
+            _appointments.Clear();
         }
         System.Windows.Input.Mouse.OverrideCursor = null;
 

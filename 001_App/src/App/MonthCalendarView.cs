@@ -378,11 +378,13 @@ namespace App {
                 // Scrolls to the current hour if it falls within opening hours, else to 9:00; with no
                 // timeline panel yet (the list's template not applied) there is nothing to scroll.
                 System.TimeSpan currentHour = new System.TimeSpan(System.DateTime.Now.Hour, 0, 0);
-                if (((panel != null) && (currentHour >= AppSettings.OpeningTime) 
-                            && (currentHour <= AppSettings.ClosingTime))) {
-                    this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(currentHour));
-                } else if ((panel != null)) {
-                    this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(new System.TimeSpan(9, 0, 0)));
+                if ((panel != null)) {
+                    if (((currentHour >= AppSettings.OpeningTime) 
+                                && (currentHour <= AppSettings.ClosingTime))) {
+                        this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(currentHour));
+                    } else {
+                        this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(new System.TimeSpan(9, 0, 0)));
+                    }
                 }
             }
             Log.Info(ResourceStrings.rd(2130871047));
@@ -633,11 +635,13 @@ namespace App {
                     this.TimelineScrollViewer.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Visible;
                 }
                 System.TimeSpan currentHour = new System.TimeSpan(System.DateTime.Now.Hour, 0, 0);
-                if (((panel != null) && (currentHour >= AppSettings.OpeningTime) 
-                            && (currentHour <= AppSettings.ClosingTime))) {
-                    this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(currentHour));
-                } else if ((panel != null)) {
-                    this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(new System.TimeSpan(9, 0, 0)));
+                if ((panel != null)) {
+                    if (((currentHour >= AppSettings.OpeningTime) 
+                                && (currentHour <= AppSettings.ClosingTime))) {
+                        this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(currentHour));
+                    } else {
+                        this.TimelineScrollViewer.ScrollToVerticalOffset(panel.TimeToOffset(new System.TimeSpan(9, 0, 0)));
+                    }
                 }
             }
             Log.Info(ResourceStrings.rd(2130872239));
