@@ -215,6 +215,22 @@ namespace CalendarService.Tests
         }
 
         [Fact]
+        public void ATransactionIsCompletedOnlyWhenPaymentsCoverItsCharges()
+        {
+            TransactionDetailDTO sale = NewTransaction("Sales", service.GetItemList().First(i => i.Name == "General Service"), 1);
+            sale.LineItems[0].TotalAmount = 10;
+            sale.PaymentDetails[0].Amount = 10;
+            sale.AdditionalCharges1 = 3;
+            Guid id = service.SaveTransaction(sale, Admin(), 0).Id;
+            Assert.False(service.GetTransactionList(Admin(), new TransactionFilter(), 0).Single(t => t.Id == id).Completed);
+
+            sale = service.GetTransactionDetail(id, Admin(), 0);
+            sale.PaymentDetails[0].Amount = 13;
+            service.SaveTransaction(sale, Admin(), 0);
+            Assert.True(service.GetTransactionList(Admin(), new TransactionFilter(), 0).Single(t => t.Id == id).Completed);
+        }
+
+        [Fact]
         public void TransactionsAreDeletedByTheirCreatorOrAPowerUserRestoredAndPurgedOnlyWhenDeleted()
         {
             UserDetailDTO clerk = NewUser(Constants.NormalUserLevel);

@@ -96,14 +96,6 @@ namespace App
         {
             List<BankAccountDTO> list = new List<BankAccountDTO>();
 
-            //save the deleted ones first
-            if (deletedBankList.Count > 0)
-            {
-                // Deleted accounts are written before validation runs, so they are saved even when
-                // the remaining rows fail validation and the dialog stays open.
-                DataService.SaveBankAccounts(deletedBankList.ToArray());
-            }
-
             foreach (var bank in accounts)
             {
                 // Rows kept are those that have a number, or an Id of 0 or more. Rows added in the
@@ -119,6 +111,14 @@ namespace App
             //stop if bank info is not valid
             if (validateBankInfo(list) == false)
                 return;
+
+            //save the deleted ones first
+            if (deletedBankList.Count > 0)
+            {
+                // Deleted accounts are written only once the remaining rows pass validation, so a
+                // dialog left without saving keeps them.
+                DataService.SaveBankAccounts(deletedBankList.ToArray());
+            }
 
             DataService.SaveBankAccounts(list.ToArray());
             this.Close();

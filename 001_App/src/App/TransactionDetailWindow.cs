@@ -165,7 +165,7 @@ namespace App
                     lineItem.Rate = lineItem.Item.Rate;
                     lineItem.Description = lineItem.Item.Description;
                     lineItem.Quantity = quantity;
-                    lineItem.TaxCodeName = lineItem.Item.TaxCode.CodeName;
+                    lineItem.TaxCodeName = lineItem.Item.TaxCode != null ? lineItem.Item.TaxCode.CodeName : string.Empty;
                     if (lineItem.Item.DiscountCode != null)
                     {
                         lineItem.DiscountCode = lineItem.Item.DiscountCode;

@@ -182,6 +182,8 @@ namespace App {
                 this.titleTextBox.Text = LocalizedStrings.Text2130890792 + ResourceStrings.GetString(2130860403) + LocalizedStrings.GetText2130846325();
                 this.passwordBox.Password = null;
                 this.passwordBox.IsEnabled = true;
+                this.loginTextBox.IsEnabled = true;
+                this.deleteButton.IsEnabled = true;
             } else {
                 this.user = userDetail;
                 this.titleTextBox.Text = LocalizedStrings.Text2130890792 + ResourceStrings.GetString(2130860403) + LocalizedStrings.Text2130851387;

@@ -173,10 +173,10 @@ namespace CalendarService.Converters
                 transactionEntity.PaymentDetails.Add(paymentDetail);
                 amountPaid += paymentDetailDTO.Amount;
             }
-            // Completed is set when payments cover the line subtotal. Additional charges,
-            // additional taxes and round-off are not part of this comparison; a transaction with
-            // no lines and no payments counts as completed (0 >= 0).
-            if (amountPaid >= subTotal)
+            // Completed is set when payments cover the grand total: the line subtotal with the
+            // additional charges, additional taxes and round-off. A transaction with no lines and
+            // no payments counts as completed (0 >= 0).
+            if (amountPaid >= subTotal + transactionEntity.AdditionalCharges1 + transactionEntity.AdditionalCharges2 + transactionEntity.AdditionalTaxes + transactionEntity.RoundOff)
             {
                 transactionEntity.Completed = true;
             }
